@@ -1,0 +1,12 @@
+namespace AstroModule
+{
+    /// <summary>
+    /// Plain fields with no validation, so any long values are accepted.
+    /// </summary>
+    public class CalendarDate
+    {
+        public long Year;
+        public long Month;
+        public long Day;
+    }
+}

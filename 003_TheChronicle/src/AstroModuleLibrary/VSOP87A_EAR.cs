@@ -1,0 +1,6 @@
+namespace AstroModuleLibrary
+{
+    internal partial class VSOP87A_EAR
+    {
+    }
+}

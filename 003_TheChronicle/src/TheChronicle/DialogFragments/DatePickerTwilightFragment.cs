@@ -1,0 +1,51 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Widget;
+using AndroidX.AppCompat.App;
+using System;
+using TheChronicle.Fragments;
+
+namespace TheChronicle.DialogFragments
+{
+    /// <summary>
+    /// Date picker for the twilight screen; the Today button calls TwilightFragment directly
+    /// instead of going through the handler.
+    /// </summary>
+    public class DatePickerTwilightFragment : AppCompatDialogFragment, DatePickerDialog.IOnDateSetListener
+    {
+        public static readonly string TAG = "DatePickerTwilightFragment" + typeof(DatePickerFragment).Name.ToUpper();
+
+        // То, что будет вызывать наш обработчик.
+        Action<DateTime> _dateSelectedHandler = delegate { };
+        /// <summary>
+        /// Static, so the start date is shared by all instances and holds the value from the latest
+        /// NewInstance call.
+        /// </summary>
+        static DateTime currentDate;
+        public static DatePickerTwilightFragment NewInstance(Action<DateTime> onDateSelected, DateTime currently)
+        {
+            var frag = new DatePickerTwilightFragment();
+            frag._dateSelectedHandler = onDateSelected;
+            currentDate = currently;
+            return frag;
+        }
+
+        public override Dialog OnCreateDialog(Bundle savedInstanceState)
+        {
+            // DatePickerDialog counts months from zero, so 1 is subtracted: March, month 3, is
+            // passed as 2.
+            DatePickerDialog dialog = new DatePickerDialog(Activity, this, currentDate.Year, currentDate.Month - 1, currentDate.Day);
+            dialog.SetButton((int)DialogButtonType.Neutral, GetString(Resource.String.Today),
+                (sender, e) => TwilightFragment.btnSetCurrentDate_Click(sender, e));
+            return dialog;
+        }
+
+        public void OnDateSet(DatePicker view, int year, int monthOfYear, int dayOfMonth)
+        {
+            // Обратная связь от диалога DatePicker активити.
+            DateTime selectedDate = new DateTime(year, (monthOfYear + 1), dayOfMonth);
+            _dateSelectedHandler(selectedDate);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using AndroidX.Fragment.App;
+using Android.OS;
+using Android.Views;
+
+namespace TheChronicle.Fragments.MoonPhases
+{
+  /// <summary>
+  /// Placeholder screen for the yearly moon phases. It only inflates its layout and has no
+  /// behaviour yet.
+  /// </summary>
+  class MoonPhasesYearFragment : Fragment
+  {
+      public override void OnCreate(Bundle savedInstanceState)
+      {
+        base.OnCreate(savedInstanceState);
+      }
+
+      public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+      {
+        // Inflated with attachToRoot false because the fragment manager adds the view itself.
+        View rootView = inflater.Inflate(Resource.Layout.fragment_layout_moon_phases_year, container, false);
+        return rootView;
+      }
+   }
+}
