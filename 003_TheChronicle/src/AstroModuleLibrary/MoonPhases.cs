@@ -230,7 +230,7 @@ namespace AstroModuleLibrary
 
 		// Helper function which translates a fractional year into a given or nearest Lunation number such, that the true New Moon is at an integer number 
 		// and True Full Moon is at an half-integer number.
-		public static double LunationNumber(double fractionalYear, bool bNewMoon)
+		public static double LunationNumber(double fractionalYear, bool bNewMoon = false)
 		{
 			double k;
 			if (bNewMoon)

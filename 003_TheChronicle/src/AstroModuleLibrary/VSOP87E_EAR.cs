@@ -1,5 +1,3 @@
-using Android.Gms.Common.Data;
-using Java.Lang;
 
 namespace AstroModuleLibrary
 {

@@ -1,6 +1,5 @@
 using System;
 using AstroModuleLibrary.Astrology.Enums;
-using Java.Sql;
 
 namespace AstroModuleLibrary.Astrology
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using PlanetaryHoursCalculator.Astronomy;
-using static PlanetaryHoursCalculator.Astronomy.GregorianGeorgianCalendar;
-using AstroModuleLibrary.PlanetariumCalculations;
+using static AstroModuleLibrary.AADate;
 using static AstroModuleLibrary.Astrology.LunarDays;
-using UTC;
 
 namespace AstroModuleLibrary.Astrology
 {

@@ -1,13 +1,12 @@
 using AstroModuleLibrary.Astrology.Enums;
-using PlanetaryHoursCalculator.Astronomy;
 using System;
 using System.Collections.Generic;
-using static AstroModuleLibrary.Astrology.MoonPhases;
-using static AstroModuleLibrary.Astrology.MoonPerigeeSyzygy;
-using static AstroModuleLibrary.Astrology.MoonPerigeeApogee;
-using static AstroModuleLibrary.Astrology.Diameters;
-using static PlanetaryHoursCalculator.Astronomy.CoordinateTransformation;
-using static PlanetaryHoursCalculator.Astronomy.MoonIlluminatedFraction;
+using static AstroModuleLibrary.MoonPhases;
+using static AstroModuleLibrary.MoonPerigeeSyzygy;
+using static AstroModuleLibrary.MoonPerigeeApogee;
+using static AstroModuleLibrary.Diameters;
+using static AstroModuleLibrary.CoordinateTransformation;
+using static AstroModuleLibrary.MoonIlluminatedFraction;
 
 namespace AstroModuleLibrary.Astrology
 {
@@ -238,11 +237,11 @@ namespace AstroModuleLibrary.Astrology
          * i.e K for Perigee and Apogee */
         static void GetIncrementAndLunationNumberForPerigeeApogee(int yearOfPerigeeApogee, ref double k_start, ref double k_end)
         {
-            double k_start_perigee = LunationNumber(yearOfPerigeeApogee, true);
-            double k_end_perigee = LunationNumber(yearOfPerigeeApogee + 1, true);
+            double k_start_perigee = MoonPerigeeApogee.LunationNumber(yearOfPerigeeApogee, true);
+            double k_end_perigee = MoonPerigeeApogee.LunationNumber(yearOfPerigeeApogee + 1, true);
 
-            double k_start_apogee = LunationNumber(yearOfPerigeeApogee, false);
-            double k_end_apogee = LunationNumber(yearOfPerigeeApogee + 1, false);
+            double k_start_apogee = MoonPerigeeApogee.LunationNumber(yearOfPerigeeApogee, false);
+            double k_end_apogee = MoonPerigeeApogee.LunationNumber(yearOfPerigeeApogee + 1, false);
 
             k_start = (k_start_perigee < k_start_apogee) ? k_start_perigee : k_start_apogee;
             k_end = (k_end_perigee > k_end_apogee) ? k_end_perigee : k_end_apogee;

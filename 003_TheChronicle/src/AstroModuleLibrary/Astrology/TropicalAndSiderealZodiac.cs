@@ -1,5 +1,4 @@
 using AstroModuleLibrary.Astrology.Enums;
-using PlanetaryHoursCalculator.Astronomy;
 using System;
 using System.Collections.Generic;
 using static System.Enum;

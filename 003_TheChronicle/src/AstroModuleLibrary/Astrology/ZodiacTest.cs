@@ -1,7 +1,5 @@
-using UTC;
 using System;
-using PlanetaryHoursCalculator.Astronomy;
-using static PlanetaryHoursCalculator.Astronomy.GregorianGeorgianCalendar;
+using static AstroModuleLibrary.AADate;
 using AstroModuleLibrary.Astrology.Enums;
 using System.Runtime.InteropServices;
 

@@ -18,7 +18,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using TheChronicle.AstroModuleLibrary.Astrology.ChineseCalendar;
 using TheChronicle.Fragments;
 using TheChronicle.Helpers;
 using TheChronicle.Models;

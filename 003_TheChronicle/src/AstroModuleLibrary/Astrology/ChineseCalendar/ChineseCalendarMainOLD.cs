@@ -1,10 +1,7 @@
-using AstroModuleLibrary.Astrology.MathAlgoryphm;
 using System;
 using AstroModuleLibrary.Astrology.ChineseCalendar.Interfaces;
-using AstroModuleLibrary.Astrology.ChineseCalendar.Model;
 using AstroModuleLibrary.Astrology.ChineseCalendar.Enums;
 using AstroModuleLibrary.Astrology.ChineseCalendar.Models;
-using AstroModuleLibrary.Astrology.ChineseCalendar.Extensions;
 
 namespace AstroModuleLibrary.Astrology.ChineseCalendar
 {

@@ -1,7 +1,5 @@
 using AstroModuleLibrary.Astrology.ChineseCalendar.Interfaces;
-using AstroModuleLibrary.Astrology.ChineseCalendar.Model;
 using AstroModuleLibrary.Astrology.ChineseCalendar.Models;
-using AstroModuleLibrary.Astrology.MathAlgoryphm;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,4 +1,4 @@
-namespace AstroModuleLibrary.Astrology.ChineseCalendar.Constants
+namespace AstroModuleLibrary.Astrology.ChineseCalendar.Models
 {
     /// <summary>
     /// Юлианские даты начала некоторых эр Японии.

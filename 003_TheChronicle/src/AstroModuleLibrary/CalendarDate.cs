@@ -1,4 +1,4 @@
-namespace AstroModule
+namespace AstroModuleLibrary
 {
     /// <summary>
     /// Plain fields with no validation, so any long values are accepted.

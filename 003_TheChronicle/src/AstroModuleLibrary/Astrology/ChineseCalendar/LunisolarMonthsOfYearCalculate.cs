@@ -7,7 +7,7 @@ using AstroModuleLibrary.Astrology.ChineseCalendar.Enums;
 using AstroModuleLibrary.Astrology.ChineseCalendar.Interfaces;
 using AstroModuleLibrary.Astrology.ChineseCalendar.Models;
 
-namespace TheChronicle.AstroModuleLibrary.Astrology.ChineseCalendar
+namespace AstroModuleLibrary.Astrology.ChineseCalendar
 {
     /// <summary>
     /// Singleton that builds a lunisolar year and its months from one shared calendar engine held
