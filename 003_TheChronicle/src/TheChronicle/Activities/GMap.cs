@@ -16,7 +16,7 @@ using Android.Gms.Maps.Model;
 using Newtonsoft.Json;
 using TheChronicle.Helpers;
 using TheChronicle.Models;
-using TheChronicle.Models.MapPlace;
+using static TheChronicle.Models.MapPlace;
 
 using AstroModuleLibrary.Astrology;
 using AndroidX.DrawerLayout.Widget;

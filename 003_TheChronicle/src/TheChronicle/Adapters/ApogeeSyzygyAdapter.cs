@@ -4,13 +4,13 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using System.Collections.Generic;
-using TheChronicle.Models.ApogeSyzygyInfoView;
+using static TheChronicle.Models.ApogeSyzygyInfoView;
 using AndroidX.Core.Content.Resources;
 
 namespace TheChronicle.Adapters
 {
     using System;
-    using TheChronicle.Models.ApogeSyzygyInfoView;
+    using static TheChronicle.Models.ApogeSyzygyInfoView;
     
     /// <summary>
     /// List adapter for the apogee-syzygy (micromoon) screen. Rows are either year headers or event

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using AstroModuleLibrary;
 using static AstroModuleLibrary.MoonPerigeeSyzygy;
-using TheChronicle.Models.PerigeeSyzygyInfoView;
+using static TheChronicle.Models.PerigeeSyzygyInfoView;
 using TheChronicle.Helpers;
 using Android.Text.Method;
 using AstroModuleLibrary.Astrology;
@@ -12,7 +12,7 @@ using static AstroModuleLibrary.MoonGraphicalMethods;
 using static Android.Media.Midi.MidiDeviceServer;
 using static Android.Telephony.CarrierConfigManager;
 using static AstroModuleLibrary.MoonPerigeeApogee;
-using TheChronicle.Models.ApogeSyzygyInfoView;
+using static TheChronicle.Models.ApogeSyzygyInfoView;
 
 namespace TheChronicle.Adapters
 {
@@ -32,7 +32,7 @@ namespace TheChronicle.Adapters
             // The range runs from 1 January of currentYear to 1 January of currentYear +
             // rangeYears, in dynamical time. For example, 2024 with rangeYears 3 covers 2024
             // through 2026.
-            ExtMethods.GetStartAndEndDateInTDT(currentYear, 1, 1, currentYear + rangeYears, 1, 1, out jdeStart, out jdeEnd);
+            ExtMethods.GetStartAndEndDateInTDT(currentYear, 1, 1, currentYear + rangeYears, 1, 1, ref jdeStart, ref jdeEnd);
 
             List<MoonPerigeeApogeeDetails> perigeesApogesData = MoonPerigeeApogee.GetAllPerigeeApogeeInTheRangeOfDates(jdeStart, jdeEnd, eventType);
 

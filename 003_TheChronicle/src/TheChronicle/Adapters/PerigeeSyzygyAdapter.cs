@@ -4,13 +4,13 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using System.Collections.Generic;
-using TheChronicle.Models.PerigeeSyzygyInfoView;
+using static TheChronicle.Models.PerigeeSyzygyInfoView;
 using AndroidX.Core.Content.Resources;
 
 namespace TheChronicle.Adapters
 {
     using System;
-    using TheChronicle.Models.PerigeeSyzygyInfoView;
+    using static TheChronicle.Models.PerigeeSyzygyInfoView;
     
     /// <summary>
     /// List adapter for the perigee-syzygy (supermoon) screen. It reuses the apogee-syzygy row

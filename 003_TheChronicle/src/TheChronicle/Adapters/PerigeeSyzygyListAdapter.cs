@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using AstroModuleLibrary;
 using static AstroModuleLibrary.MoonPerigeeSyzygy;
-using TheChronicle.Models.PerigeeSyzygyInfoView;
+using static TheChronicle.Models.PerigeeSyzygyInfoView;
 using TheChronicle.Helpers;
 using Android.Text.Method;
 using AstroModuleLibrary.Astrology;
@@ -28,7 +28,7 @@ namespace TheChronicle.Adapters
             double jdeStart = 0, jdeEnd = 0;
             // The range covers 1 January of currentYear up to, but not including, 1 January of
             // currentYear + rangeYears, in dynamical time.
-            ExtMethods.GetStartAndEndDateInTDT(currentYear, 1,1, currentYear+rangeYears, 1,1, out jdeStart, out jdeEnd);
+            ExtMethods.GetStartAndEndDateInTDT(currentYear, 1,1, currentYear+rangeYears, 1,1, ref jdeStart, ref jdeEnd);
 
             List<MoonPerigeeSyzygyDetails> perigeesSyzgysData = MoonPerigeeSyzygy.GetAllPerigeeSyzygysInTheRangeOfDates(jdeStart, jdeEnd, superMoonType, lunation);
 

@@ -10,7 +10,7 @@ using TheChronicle.Models;
 using TheChronicle.Helpers;
 using AstroModuleLibrary;
 using AstroModuleLibrary.Astrology;
-using AstroModuleLibrary.MoonPerigeeSyzygy;
+using static AstroModuleLibrary.MoonPerigeeSyzygy;
 using AndroidX.Core.Content.Resources;
 
 using static AstroModuleLibrary.Astrology.SuperMoonsRNolle;

@@ -13,7 +13,6 @@ using Android.Runtime;
 using AstroModuleLibrary.Astrology.Enums;
 using AstroModuleLibrary.Astrology.ChineseCalendar.Models;
 
-using TheChronicle.DataAccessNative.Helpers;
 using TheChronicle.DataAccessNative.Models;
 using TheChronicle.Models;
 

@@ -375,8 +375,8 @@ namespace TheChronicle.DialogFragments
             showHideBtn.SetColorFilter(new Android.Graphics.Color(showDescriptions ? activatedColor : deactivatedColor));
             showHideBtn.Tag = !showDescriptions;
 
-            // Persists the applied value for this day, with both update flags set.
-            DataAccess.Instance.InsertOrReplaceLunarDayDescriptionSettingsIntoUserDatabase(ldi.DayNumber, showDescriptions, isNeedUpdateLD: true, isNeedUpdateZS: true);
+            // Persists the applied value for this day, with the custom and zodiac-sign descriptions shown.
+            DataAccess.Instance.InsertOrReplaceLunarDayDescriptionSettingsIntoUserDatabase(ldi.DayNumber, showDescriptions, isShowCustomDescription: true, isShowZodiacSignDescription: true);
         }
 
         private void NotesLunarDayDescriptionClick(object sender, Android.Views.View v)

@@ -8,7 +8,6 @@ using TheChronicle.Helpers;
 using Android.Graphics;
 using AndroidX.AppCompat.App;
 using TheChronicle.Models;
-using TheChronicle.DataMigration;
 using AndroidX.AppCompat.Widget;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;

@@ -17,7 +17,6 @@ using AndroidX.Core.Content;
 using AndroidX.Core.Content.Resources;
 using AstroModuleLibrary;
 using AstroModuleLibrary.Astrology;
-using AstroModuleLibrary.ExceptionServices;
 using TheChronicle;
 using TheChronicle.Helpers;
 using TheChronicle.Adapters;

@@ -22,7 +22,7 @@ namespace TheChronicle.Helpers
         /// Formats the instant in the device's default zone, then parses the text back, so the
         /// result holds local wall-clock time.
         /// </summary>
-        public static DateTime NativeDateToDateTime(Date date)
+        public static DateTime NativeDateToDateTime(this Date date)
         {
             string s = new SimpleDateFormat("yyyy-MM-dd HH:mm:ss").Format(date);
             // A null provider means the current culture does the parsing; the string has no

@@ -15,7 +15,7 @@ namespace TheChronicle.Helpers
     {
 
 
-        public static ISpanned FromHtml(string html)
+        public static ISpanned FromHtml(this string html)
         {
 
             ISpanned result;
@@ -56,7 +56,7 @@ namespace TheChronicle.Helpers
             return sb.ToString();
         }
 
-        public static string LocationToString(double location)
+        public static string LocationToString(this double location)
         {
             double seconds = Math.Round(DateTransformation.DHSec(location));
             // The sign is dropped, so north and south, or east and west, print the same; seconds
@@ -67,7 +67,7 @@ namespace TheChronicle.Helpers
         /// <summary>
         /// Transforms a double of the utc offset to a string
         /// </summary>
-        public static string UTC_To_String(double utc)
+        public static string UTC_To_String(this double utc)
         {
             double hours = Math.Abs(Math.Truncate(utc));
             // Keeps whole minutes only, so 5.75 gives "+05:45" and a fraction below one minute is
@@ -91,7 +91,7 @@ namespace TheChronicle.Helpers
 
         }
 
-        public static string Degrees2String(double position, bool bDMSFormat)
+        public static string Degrees2String(double position, bool bDMSFormat = true)
         {
             StringBuilder builder = new StringBuilder();
 
@@ -127,7 +127,7 @@ namespace TheChronicle.Helpers
             return new string(a);
         }
 
-        public static double ConvertStringToDouble(string value)
+        public static double ConvertStringToDouble(this string value)
         {
             if (value == null) return 0.0;
             double parsed;
@@ -142,7 +142,7 @@ namespace TheChronicle.Helpers
             return parsed;
         }
 
-        public static double GetDoubleTimeZoneFromString(string value)
+        public static double GetDoubleTimeZoneFromString(this string value)
         {
             // Throws on null input, unlike ConvertStringToDouble.
             value = value.Trim();

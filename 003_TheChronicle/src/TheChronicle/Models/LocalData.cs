@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TheChronicle.DataAccessNative;
 using TheChronicle.DataAccessNative.Models;
-using TheChronicle.NewMoonCharts_.Resources;
 
 namespace TheChronicle.Models
 {

@@ -1,5 +1,4 @@
 using AstroModuleLibrary.Astrology.ChineseCalendar.Models;
-using TheChronicle.BirthStarActivity;
 
 namespace TheChronicle.Models
 {

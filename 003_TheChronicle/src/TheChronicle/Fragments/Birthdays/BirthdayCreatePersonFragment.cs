@@ -35,7 +35,6 @@ using System;
 using System.Text;
 using static Com.Github.Shchurov.HorizontalWheelView;
 using AndroidX.Fragment.App;
-using TheChronicle.Enums;
 using static TheChronicle.Helpers.ExtMethods;
 using DateTime = System.DateTime;
 using Uri = Android.Net.Uri;
@@ -530,7 +529,7 @@ namespace TheChronicle.Fragments.Birthdays
         private void ShowPromptDialog(Activity activity, string message)
         {
             new PromptDialog(activity)
-                .SetDialogType(PromptDialogTypes.ERROR)
+                .SetDialogType(PromptDialogTypes.Wrong)
                 .SetAnimationEnable(true)
                 .SetTitleText(activity.GetString(Resource.String.error))
                 .SetContentText(message)
