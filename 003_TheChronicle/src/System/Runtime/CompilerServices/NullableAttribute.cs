@@ -12,6 +12,7 @@ namespace System.Runtime.CompilerServices
                             Inherited = false)]
     sealed partial class NullableAttribute : Attribute
     {
+        public readonly byte[] NullableFlags;
         /// <summary>
         /// Single-byte form: one nullability flag that applies to the whole type.
         /// </summary>
@@ -31,6 +32,7 @@ namespace System.Runtime.CompilerServices
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Delegate | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Struct, AllowMultiple = false, Inherited = false)]
     sealed partial class NullableContextAttribute : System.Attribute
     {
+        public readonly byte Flag;
         /// <summary>
         /// Sets the default nullability for members inside the annotated type or method.
         /// </summary>
