@@ -10,7 +10,7 @@ namespace AstroModuleLibrary
         internal double DistanceEarthSunR { get; set; }
 
 
-        // distance Earth Moon (in AU - astronomical units)
+        // distance Earth Moon (in km)
         internal double DistanceEarthMoonDelta { get; set; }
 
 
