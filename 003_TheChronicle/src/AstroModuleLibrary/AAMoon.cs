@@ -155,16 +155,16 @@ namespace AstroModuleLibrary
 
 		/// <summary>
 		/// Rise, transit and set of the Moon for the day starting at JD (0h UT), in hours UT after
-		/// JD (Meeus, ch. 15, with h0 = 0.7275 π - 0.5667°). Longitude west-positive, degrees.
+		/// JD (Meeus, ch. 15: positions at 0h TD of the day before, the day and the day after;
+		/// h0 = 0.7275 π - 0.5667°). Longitude west-positive, degrees.
 		/// </summary>
 		public static RiseTransitSetDetails GetMoonRiseTransitSet(double JD, double Longitude, double Latitude)
 		{
-			double JDTT = DynamicalTime.UTC2TT(JD);
 			double[] alpha = new double[3], delta = new double[3];
 			double parallax = 0;
 			for (int i = 0; i < 3; i++)
 			{
-				ApparentEquatorialPosition(JDTT + i - 1, out double a, out delta[i], out double distance);
+				ApparentEquatorialPosition(JD + i - 1, out double a, out delta[i], out double distance);
 				alpha[i] = a / 15;
 				if (i == 1)
 					parallax = Math.Asin(6378.14 / distance) * 180 / Math.PI;

@@ -19,10 +19,10 @@ namespace AstroModuleLibrary
 			ExtremeApogees
 		}
 
-		// An extreme perigee comes closer, an extreme apogee goes farther than these (km): within
-		// about 400 km of the closest and farthest distances of the centuries around 2000.
+		// An extreme perigee comes closer, an extreme apogee goes farther than these (km); over
+		// 1900-2100 that is one perigee and one apogee in every two or three years.
 		private const double ExtremePerigeeDistance = 356800;
-		private const double ExtremeApogeeDistance = 406300;
+		private const double ExtremeApogeeDistance = 406600;
 
 		// Tables 50.A and 50.B: multiples of D, M, F; coefficient and its change per century T.
 		// Times in days (sine terms), parallaxes in arcseconds (cosine terms).
