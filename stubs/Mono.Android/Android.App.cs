@@ -177,8 +177,6 @@ namespace Android.App
 	/// <summary>A window over the activity: Show registers it in AndroidHost.Device.Dialogs, Dismiss removes it.</summary>
 	public class Dialog : Java.Lang.Object, IDialogInterface
 	{
-		public interface IOnDismissListener : Android.Runtime.IJavaObject { void OnDismiss(IDialogInterface dialog); }
-		public interface IOnCancelListener : Android.Runtime.IJavaObject { void OnCancel(IDialogInterface dialog); }
 
 		AndroidHost.HostWindow window;
 		bool created;
@@ -192,7 +190,7 @@ namespace Android.App
 		public bool Cancelable { get; private set; } = true;
 		public bool CanceledOnTouchOutside { get; private set; } = true;
 		public string Title { get; private set; }
-		public IOnDismissListener DismissListener { get; private set; }
+		public IDialogInterface.IOnDismissListener DismissListener { get; private set; }
 
 		public event EventHandler DismissEvent;
 		public event EventHandler CancelEvent;
@@ -210,7 +208,7 @@ namespace Android.App
 		public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
 		public virtual void SetCancelable(bool flag) { Cancelable = flag; }
 		public virtual void SetCanceledOnTouchOutside(bool cancel) { CanceledOnTouchOutside = cancel; }
-		public virtual void SetOnDismissListener(IOnDismissListener listener) { DismissListener = listener; }
+		public virtual void SetOnDismissListener(IDialogInterface.IOnDismissListener listener) { DismissListener = listener; }
 
 		public virtual void Show()
 		{
@@ -365,8 +363,7 @@ namespace Android.App
 
 		public TimePickerDialog(Context context, IOnTimeSetListener listener, int hourOfDay, int minute, bool is24HourView) : base(context)
 		{
-			TimePicker = new TimePicker(context) { Hour = hourOfDay, Minute = minute };
-			TimePicker.SetIs24HourView(new Java.Lang.Boolean(is24HourView));
+			TimePicker = new TimePicker(context) { Hour = hourOfDay, Minute = minute, Is24HourView = is24HourView };
 			SetView(TimePicker);
 			SetButton(DialogButtonType.Positive, context.GetString(Android.Resource.String.Ok),
 				(s, e) => listener?.OnTimeSet(TimePicker, TimePicker.Hour, TimePicker.Minute));

@@ -77,6 +77,8 @@ namespace Android.Content
 	{
 		void Cancel();
 		void Dismiss();
+
+		public interface IOnDismissListener : Android.Runtime.IJavaObject { void OnDismiss(IDialogInterface dialog); }
 	}
 
 	public class DialogClickEventArgs : EventArgs

@@ -109,6 +109,21 @@ namespace Java.Lang
 		public RuntimeException(string message) : base(message) { }
 	}
 
+	public class IllegalArgumentException : RuntimeException
+	{
+		public IllegalArgumentException(string message) : base(message) { }
+	}
+
+	public class IllegalStateException : RuntimeException
+	{
+		public IllegalStateException(string message) : base(message) { }
+	}
+
+	public static class JavaSystem
+	{
+		public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+	}
+
 	public class Error : Throwable
 	{
 		public Error(string message, Throwable cause) : base(message, cause) { }
