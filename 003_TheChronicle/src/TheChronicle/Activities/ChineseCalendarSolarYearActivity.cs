@@ -212,8 +212,8 @@ namespace TheChronicle.Activities
 
                 // The same JD gives both date and time. On an even row this is also the month's
                 // start shown in the month start date column.
-                model.CellDate.GregorianDate = MyDateTime.JD_To_StringDayAndMonth(jdInStdTZ, mtl_solar_calendar: true);
-                model.CellDate.GregorianTime = MyDateTime.JD_To_24HoursStringTime(jdInStdTZ, mtl_solar_calendar: true);
+                model.CellDate.GregorianDate = MyDateTime.JD_To_StringDayAndMonth(jdInStdTZ);
+                model.CellDate.GregorianTime = MyDateTime.JD_To_24HoursStringTime(jdInStdTZ);
                 model.CellSunLongitude.Longitude = $"{CoordinateTransformation.MapTo0To360Range(lonSwitch)}°";
 
                 // solarTermsSpecifics is indexed by row, not by month. It must list its 24 entries

@@ -64,7 +64,7 @@ namespace TheChronicle.Helpers
         }
 
         // JD to Local Date/Time string
-        public static string JD_To_StringDayAndMonth(double JD, bool bLongMonthName)
+        public static string JD_To_StringDayAndMonth(double JD, bool bLongMonthName = false)
         {
             var curLocale = LocaleManager.GetCurrentLocale;
             DateTimeFormatInfo dtfi = CultureInfo.CreateSpecificCulture(curLocale.Language).DateTimeFormat;
@@ -192,7 +192,7 @@ namespace TheChronicle.Helpers
             return gmtDtUt.ToString(backDatePattern,
                 CultureInfo.CreateSpecificCulture(curLocale.Language)) + " " + sTime;
         }
-        public static string JD_To_LocalStringTime(double JD, bool bLongTimeFormat)
+        public static string JD_To_LocalStringTime(double JD, bool bLongTimeFormat = false)
         {
             // A JD of exactly 0.0 means "no value" and is shown as "--:--".
             if (JD != 0.0)
@@ -290,7 +290,7 @@ namespace TheChronicle.Helpers
         /// <summary>
         /// Always zero-padded 24-hour output, regardless of culture or calendar.
         /// </summary>
-        public static string JD_To_24HoursStringTime(double JD, bool bLongTimeFormat)
+        public static string JD_To_24HoursStringTime(double JD, bool bLongTimeFormat = false)
         {
             if (JD != 0.0)
             {

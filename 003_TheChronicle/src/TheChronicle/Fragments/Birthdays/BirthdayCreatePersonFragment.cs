@@ -33,6 +33,7 @@ using TheChronicle.Observers;
 using TheChronicle.MRichEditor;
 using System;
 using System.Text;
+using Com.Github.Shchurov;
 using static Com.Github.Shchurov.HorizontalWheelView;
 using AndroidX.Fragment.App;
 using static TheChronicle.Helpers.ExtMethods;

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using Android.OS;
 using Android.Runtime;
+using Java.Interop;
 
 namespace TheChronicle.Models.Parcelables
 {
