@@ -217,11 +217,13 @@ namespace AndroidHost
 		{
 			if (s == null) return null;
 			var sb = new StringBuilder();
-			bool quoted = false;
+			bool quoted = false, space = false;
 			for (int i = 0; i < s.Length; i++)
 			{
 				char c = s[i];
 				if (c == '"') { quoted = !quoted; continue; }
+				if (!quoted && char.IsWhiteSpace(c)) { space = sb.Length > 0; continue; }
+				if (space) { sb.Append(' '); space = false; }
 				if (c == '\\' && i + 1 < s.Length)
 				{
 					char n = s[++i];
@@ -231,14 +233,9 @@ namespace AndroidHost
 					else sb.Append(n);
 					continue;
 				}
-				if (!quoted && char.IsWhiteSpace(c))
-				{
-					if (sb.Length > 0 && sb[sb.Length - 1] != ' ') sb.Append(' ');
-					continue;
-				}
 				sb.Append(c);
 			}
-			return quoted ? sb.ToString() : sb.ToString().Trim();
+			return sb.ToString();
 		}
 
 		static readonly Regex spec = new Regex(@"%(\d+\$)?([-#+ 0,(]*)(\d+)?(\.\d+)?([a-zA-Z%])");

@@ -137,6 +137,7 @@ namespace Android.Database.Sqlite
 		{
 			try { return f(); }
 			catch (SqliteException e) { throw new SQLiteException(e.Message); }
+			catch (InvalidOperationException e) { throw new Java.Lang.IllegalStateException(e.Message); }
 		}
 		static void Run(Action a) => Run(() => { a(); return 0; });
 
