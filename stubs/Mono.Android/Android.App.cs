@@ -177,6 +177,8 @@ namespace Android.App
 	/// <summary>A window over the activity: Show registers it in AndroidHost.Device.Dialogs, Dismiss removes it.</summary>
 	public class Dialog : Java.Lang.Object, IDialogInterface
 	{
+		public interface IOnDismissListener : IDialogInterface.IOnDismissListener { }
+
 
 		AndroidHost.HostWindow window;
 		bool created;
