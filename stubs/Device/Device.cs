@@ -61,10 +61,10 @@ namespace AndroidHost
 			return (string)root.Attribute(XName.Get(attribute, "http://schemas.android.com/apk/res/android")) ?? (string)root.Attribute(attribute);
 		}
 
-		/// <summary>Starts the app afresh: resources, the [Application] class (AttachBaseContext, OnCreate), then the MainLauncher activity.</summary>
+		/// <summary>Starts the app afresh on the calling thread (which becomes the main thread): resources, the [Application] class (AttachBaseContext, OnCreate), then the MainLauncher activity.</summary>
 		public static void Launch(Assembly app)
 		{
-			if (!MainThread.IsMainThread) MainThread.Attach();
+			MainThread.Attach();
 			stack.Clear(); Dialogs.Clear(); Toasts.Clear();
 			SharedPreferences.Forget(); ResourceValues.Forget();
 			Java.Util.Locale.Default = new Java.Util.Locale("en", "US");
