@@ -147,3 +147,9 @@ namespace Android.Graphics.Drawables
 		public virtual void SetGradientCenter(float x, float y) { CenterX = x; CenterY = y; }
 	}
 }
+
+namespace Android.Graphics.Drawables.Shapes
+{
+	/// <summary>Placeholder: the app only imports this namespace.</summary>
+	public static class NamespacePlaceholder { }
+}

@@ -56,3 +56,9 @@ namespace Android.Text.Format
 		public static bool Is24HourFormat(Context context) => !System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern.Contains("t");
 	}
 }
+
+namespace Android.Text.Method
+{
+	/// <summary>Placeholder: the app only imports this namespace.</summary>
+	public static class NamespacePlaceholder { }
+}

@@ -260,3 +260,9 @@ namespace Android.Views.InputMethods
 		public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) { IsSoftInputShown = !IsSoftInputShown; }
 	}
 }
+
+namespace Android.InputMethodServices
+{
+	/// <summary>Placeholder: the app only imports this namespace.</summary>
+	public static class NamespacePlaceholder { }
+}
