@@ -59,7 +59,7 @@ namespace Android.Views
 		readonly IOnGestureListener listener;
 		MotionEvent down, lastTapUp;
 		float lastX, lastY;
-		bool scrolling;
+		bool scrolling, longPressed;
 
 		public GestureDetector(Context context, IOnGestureListener listener) { this.listener = listener; }
 
@@ -72,7 +72,9 @@ namespace Android.Views
 					bool handled = false;
 					if (listener is IOnDoubleTapListener dt && lastTapUp != null && ev.EventTime - lastTapUp.EventTime <= DoubleTapTimeout)
 					{ handled = dt.OnDoubleTap(down) | dt.OnDoubleTapEvent(ev); lastTapUp = null; }
-					down = ev; lastX = ev.GetX(); lastY = ev.GetY(); scrolling = false;
+					down = ev; lastX = ev.GetX(); lastY = ev.GetY(); scrolling = longPressed = false;
+					// A press held still reports itself after the timeout, while the finger is down.
+					AndroidHost.MainThread.PostDelayed(() => { if (down == ev && !scrolling) LongPress(ev); }, LongPressTimeout);
 					return listener.OnDown(ev) | handled;
 				case MotionEventActions.Move:
 					if (down == null) return false;
@@ -91,7 +93,8 @@ namespace Android.Views
 						float vx = (ev.GetX() - d.GetX()) / t, vy = (ev.GetY() - d.GetY()) / t;
 						return (Math.Abs(vx) > MinFlingVelocity || Math.Abs(vy) > MinFlingVelocity) && listener.OnFling(d, ev, vx, vy);
 					}
-					if (ev.EventTime - d.EventTime >= LongPressTimeout) { listener.OnLongPress(d); return true; }
+					if (!longPressed && ev.EventTime - d.EventTime >= LongPressTimeout) LongPress(d);
+					if (longPressed) return false;
 					lastTapUp = ev;
 					return listener.OnSingleTapUp(ev);
 				default:
@@ -99,5 +102,7 @@ namespace Android.Views
 					return false;
 			}
 		}
+
+		void LongPress(MotionEvent e) { longPressed = true; listener.OnLongPress(e); }
 	}
 }
