@@ -186,11 +186,11 @@ namespace Android.Content.PM
 			public NameNotFoundException(string name) : base(name) { }
 		}
 
-		/// <summary>Only the app itself is installed; its version comes from Properties/AndroidManifest.xml.</summary>
+		/// <summary>Only the app itself is installed; its version comes from Properties/AndroidManifest.xml (else 1.0 / 1, the Android build's defaults).</summary>
 		public virtual PackageInfo GetPackageInfo(string packageName, int flags)
 		{
 			if (packageName != AndroidHost.Device.PackageName) throw new NameNotFoundException(packageName);
-			return new PackageInfo { PackageName = packageName, VersionName = AndroidHost.Device.Manifest("versionName"),
+			return new PackageInfo { PackageName = packageName, VersionName = AndroidHost.Device.Manifest("versionName") ?? "1.0",
 				VersionCode = int.TryParse(AndroidHost.Device.Manifest("versionCode"), out var c) ? c : 1 };
 		}
 	}
