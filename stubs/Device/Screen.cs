@@ -70,7 +70,6 @@ namespace AndroidHost
 			string text = (v as TextView)?.Text;
 			if (v is EditText && string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(((TextView)v).Hint)) state.Add("hint \"" + ((TextView)v).Hint + "\"");
 			if (v is CompoundButton c && c.Checked) state.Add("checked");
-			if (v is RadioGroup rg && rg.CheckedRadioButtonId != -1) state.Add("checked " + ResourceTable.NameOf(rg.CheckedRadioButtonId));
 			if (v is ImageView img && img.Drawable != null) state.Add("image " + (img.ImageResource != 0 ? ResourceTable.NameOf(img.ImageResource) : System.IO.Path.GetFileName(img.ImageBitmap?.Path)));
 			if (v is Spinner sp && sp.SelectedItemPosition >= 0) state.Add("selected " + sp.SelectedItemPosition + " \"" + sp.SelectedItem + "\"");
 			if (v is DatePicker dp) state.Add(string.Format(CultureInfo.InvariantCulture, "date {0:D4}-{1:D2}-{2:D2}", dp.Year, dp.Month + 1, dp.DayOfMonth));
