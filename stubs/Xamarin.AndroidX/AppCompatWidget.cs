@@ -1,0 +1,57 @@
+// Stands in for AndroidX.AppCompat.Widget.Toolbar: its title and navigation button are child views (as on Android), so the
+// screen dump shows them and the device taps the button by the id android.R.id.home.
+using Android.Content;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+namespace AndroidX.AppCompat.Widget
+{
+	public class Toolbar : ViewGroup
+	{
+		TextView title;
+		ImageButton navigation;
+		View.IOnClickListener navigationListener;
+		// Set by the support action bar: a navigation tap with no listener of its own selects the Home item.
+		internal System.Action HomeSelected;
+
+		public Toolbar(Context context) : base(context) { }
+		public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+		public virtual string Title
+		{
+			get => title?.Text;
+			set
+			{
+				if (title == null) { title = new TextView(Context); AddView(title, navigation == null ? 0 : 1); }
+				title.Text = value;
+			}
+		}
+
+		internal ImageButton NavigationButton
+		{
+			get
+			{
+				if (navigation == null)
+				{
+					navigation = new ImageButton(Context) { Id = Android.Resource.Id.Home };
+					navigation.Click += (s, e) => { if (navigationListener != null) navigationListener.OnClick(navigation); else HomeSelected?.Invoke(); };
+					AddView(navigation, 0);
+				}
+				return navigation;
+			}
+		}
+
+		public virtual void SetNavigationIcon(int resId)
+		{
+			NavigationButton.SetImageResource(resId);
+			NavigationButton.Visibility = resId == 0 ? ViewStates.Gone : ViewStates.Visible;
+		}
+
+		public virtual void SetNavigationOnClickListener(View.IOnClickListener listener)
+		{
+			navigationListener = listener;
+			NavigationButton.Visibility = ViewStates.Visible;
+		}
+	}
+}
