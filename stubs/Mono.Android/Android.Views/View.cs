@@ -76,8 +76,18 @@ namespace Android.Views
 		public virtual IViewParent Parent => parent;
 		public virtual View RootView { get { View v = this; while (v.parent != null) v = v.parent; return v; } }
 		public virtual IBinder WindowToken => null;
-		// No layout pass: a view is as high as its layout parameters say when they give pixels, else 0.
-		public virtual int Height => LayoutParameters != null && LayoutParameters.Height > 0 ? LayoutParameters.Height : 0;
+		// No layout pass: a view is as high as its layout parameters say in pixels; match_parent (and a window's root)
+		// as high as its parent, up to the screen; wrap_content 0.
+		public virtual int Height
+		{
+			get
+			{
+				int h = LayoutParameters?.Height ?? ViewGroup.LayoutParams.MatchParent;
+				if (h >= 0) return h;
+				if (h != ViewGroup.LayoutParams.MatchParent && parent != null) return 0;
+				return parent?.Height ?? Resources?.DisplayMetrics?.HeightPixels ?? 0;
+			}
+		}
 		public virtual ViewTreeObserver ViewTreeObserver => observer ??= new ViewTreeObserver(this);
 		public virtual bool HasFocus => focused;
 		public int PaddingLeft { get; private set; }
@@ -139,8 +149,10 @@ namespace Android.Views
 		public virtual void RequestLayout() { }
 		public virtual void GetWindowVisibleDisplayFrame(Rect outRect)
 		{
+			// The screen, less the soft keyboard (two fifths of it) while that is shown.
 			var m = Resources?.DisplayMetrics;
-			outRect.Left = 0; outRect.Top = 0; outRect.Right = m?.WidthPixels ?? 0; outRect.Bottom = m?.HeightPixels ?? 0;
+			bool keyboard = (Context?.GetSystemService(Context.InputMethodService) as Android.Views.InputMethods.InputMethodManager)?.IsSoftInputShown == true;
+			outRect.Left = 0; outRect.Top = 0; outRect.Right = m?.WidthPixels ?? 0; outRect.Bottom = (m?.HeightPixels ?? 0) * (keyboard ? 3 : 5) / 5;
 		}
 		public virtual void SetBackgroundColor(Color color) { Background = new ColorDrawable(color); }
 		public virtual void SetBackgroundResource(int resid) { Background = resid == 0 ? null : new ResourceDrawable(resid); }
