@@ -94,7 +94,10 @@ namespace AndroidHost
 				}
 				else if (tag == "fragment")
 				{
-					throw new Android.Views.InflateException("<fragment> needs AndroidX.Fragment.App.FragmentManager");
+					int id = IdOf(e.Attribute(A + "id")?.Value);
+					var v = AndroidX.Fragment.App.FragmentManager.InflateFragmentTag(context, e.Attribute(A + "name")?.Value ?? e.Attribute("class")?.Value,
+						id == -1 ? 0 : id, e.Attribute(A + "tag")?.Value, group);
+					if (v.Parent == null) { v.LayoutParameters = Params(context, group, e); group.AddView(v); }
 				}
 				else if (tag == "requestFocus") group.RequestFocus();
 				else
