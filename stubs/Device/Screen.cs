@@ -9,14 +9,8 @@ using Android.Widget;
 
 namespace AndroidHost
 {
-	/// <summary>Views whose children are list rows (dumped as "row N:"), e.g. RecyclerView.</summary>
-	public interface IRowContainer { }
-
 	public static class Screen
 	{
-		/// <summary>State of view types this part does not know (wheels, date pickers, maps): text to show, or null.</summary>
-		public static readonly List<Func<View, string>> Describers = new List<Func<View, string>>();
-
 		/// <summary>One line per shown view that has an id or text: `id [Type] "text" state`, indented by depth; rows of
 		/// lists as `row N:` with their views beneath.</summary>
 		public static string Dump(View root)
@@ -54,7 +48,7 @@ namespace AndroidHost
 			string line = Describe(v);
 			if (line != null) { sb.Append(' ', 2 * depth).AppendLine(line); depth++; }
 			if (!(v is ViewGroup g)) return;
-			bool rows = g is AdapterView || g is IRowContainer;
+			bool rows = g is AdapterView || g is AndroidX.RecyclerView.Widget.RecyclerView;
 			for (int i = 0; i < g.ChildCount; i++)
 			{
 				var c = g.GetChildAt(i);
@@ -75,7 +69,9 @@ namespace AndroidHost
 			if (v is DatePicker dp) state.Add(string.Format(CultureInfo.InvariantCulture, "date {0:D4}-{1:D2}-{2:D2}", dp.Year, dp.Month + 1, dp.DayOfMonth));
 			if (v is TimePicker tp) state.Add(string.Format(CultureInfo.InvariantCulture, "time {0:D2}:{1:D2}", tp.Hour, tp.Minute));
 			if (v is Android.Webkit.WebView wv) state.Add(wv.Html != null ? "page \"" + Android.Text.Html.FromHtml(wv.Html) + "\"" : "url " + wv.Url);
-			foreach (var f in Describers) if (f(v) is string s) state.Add(s);
+			if (v is AndroidX.AppCompat.Widget.Toolbar tb && !string.IsNullOrEmpty(tb.Title)) state.Add("title \"" + tb.Title + "\"");
+			if (v is Florent37.SingleDateAndTimePickerLib.SingleDateAndTimePicker sd) state.Add("date \"" + sd.Displayed + "\"");
+			if (v is Com.Github.Shchurov.HorizontalWheelView hw) state.Add("angle " + hw.RadiansAngle.ToString("0.###", CultureInfo.InvariantCulture));
 			if (!v.Enabled) state.Add("disabled");
 			if (v.Alpha == 0) state.Add("transparent");
 			if (name == null && string.IsNullOrEmpty(text) && state.Count == 0) return null;
