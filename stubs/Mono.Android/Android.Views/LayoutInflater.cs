@@ -43,6 +43,7 @@ namespace AndroidHost
 	{
 		public static readonly XNamespace A = "http://schemas.android.com/apk/res/android";
 		static readonly ConcurrentDictionary<string, Type> types = new ConcurrentDictionary<string, Type>();
+		static Tuple<int, List<Type>> viewTypes;
 
 		public static View Inflate(Context context, int resource, ViewGroup root, bool attachToRoot)
 		{
@@ -215,8 +216,11 @@ namespace AndroidHost
 		/// else the full name in any loaded assembly (case-insensitively, then by its class name).</summary>
 		public static Type TypeOf(string name) => name == null ? null : types.GetOrAdd(name, n =>
 		{
-			var views = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException x) { return x.Types.Where(t => t != null); } })
-				.Where(t => typeof(View).IsAssignableFrom(t) && !t.IsAbstract).ToList();
+			var assemblies = AppDomain.CurrentDomain.GetAssemblies();
+			if (viewTypes == null || viewTypes.Item1 != assemblies.Length)
+				viewTypes = Tuple.Create(assemblies.Length, assemblies.Where(a => !a.IsDynamic).SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException x) { return x.Types.Where(t => t != null); } })
+					.Where(t => typeof(View).IsAssignableFrom(t) && !t.IsAbstract).ToList());
+			var views = viewTypes.Item2;
 			if (!n.Contains('.')) foreach (var ns in new[] { "Android.Widget.", "Android.Views.", "Android.Webkit." })
 				if (views.FirstOrDefault(t => t.FullName == ns + n) is Type s) return s;
 			return views.FirstOrDefault(t => t.FullName == n) ?? views.FirstOrDefault(t => string.Equals(t.FullName, n, StringComparison.OrdinalIgnoreCase))
