@@ -214,7 +214,20 @@ namespace AndroidHost
 
 		/// <summary>A view class by layout element name: Android.Widget / Android.Views / Android.Webkit for short names,
 		/// else the full name in any loaded assembly (case-insensitively, then by its class name).</summary>
-		public static Type TypeOf(string name) => name == null ? null : types.GetOrAdd(name, n =>
+		public static Type TypeOf(string name)
+		{
+			if (name == null) return null;
+			var t = Find(name);
+			if (t != null) return t;
+			// Not loaded yet (an assembly is loaded when first used): load what the loaded ones reference, and look again.
+			var loaded = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name));
+			foreach (var r in AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetReferencedAssemblies()).ToList())
+				if (loaded.Add(r.Name)) try { System.Reflection.Assembly.Load(r); } catch (System.IO.IOException) { }
+			types.TryRemove(name, out _);
+			return Find(name);
+		}
+
+		static Type Find(string name) => types.GetOrAdd(name, n =>
 		{
 			var assemblies = AppDomain.CurrentDomain.GetAssemblies();
 			if (viewTypes == null || viewTypes.Item1 != assemblies.Length)
