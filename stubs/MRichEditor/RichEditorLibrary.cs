@@ -22,6 +22,9 @@ namespace AndroidHost
 
 		sealed class Document { public string Html = ""; }
 
+		/// <summary>Whether an editor works in this WebView.</summary>
+		public static bool IsEditor(WebView view) => documents.TryGetValue(view, out _);
+
 		/// <summary>The HTML of the editor page shown in this WebView.</summary>
 		public static string Html(WebView view) => documents.GetOrCreateValue(view).Html;
 
@@ -40,7 +43,7 @@ namespace AndroidHost
 		static object Action(IJavaPeerable self, string member, object[] args)
 		{
 			var name = member.Substring(0, member.IndexOf('.'));
-			if (name == "<init>") { views.AddOrUpdate(self, (WebView)args[0]); return null; }
+			if (name == "<init>") { views.AddOrUpdate(self, (WebView)args[0]); documents.GetOrCreateValue((WebView)args[0]); return null; }
 			if (!views.TryGetValue(self, out var view)) return null;
 			var doc = documents.GetOrCreateValue(view);
 			switch (name)

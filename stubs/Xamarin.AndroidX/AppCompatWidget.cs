@@ -1,5 +1,5 @@
-// Stands in for AndroidX.AppCompat.Widget.Toolbar: its title and navigation button are child views (as on Android), so the
-// screen dump shows them and the device taps the button by the id android.R.id.home.
+// Stands in for AndroidX.AppCompat.Widget.Toolbar: it keeps its title; its navigation button is a child view (as on Android),
+// which the device taps by the id android.R.id.home.
 using Android.Content;
 using Android.Util;
 using Android.Views;
@@ -9,7 +9,6 @@ namespace AndroidX.AppCompat.Widget
 {
 	public class Toolbar : ViewGroup
 	{
-		TextView title;
 		ImageButton navigation;
 		View.IOnClickListener navigationListener;
 		// Set by the support action bar: a navigation tap with no listener of its own selects the Home item.
@@ -18,15 +17,7 @@ namespace AndroidX.AppCompat.Widget
 		public Toolbar(Context context) : base(context) { }
 		public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-		public virtual string Title
-		{
-			get => title?.Text;
-			set
-			{
-				if (title == null) { title = new TextView(Context); AddView(title, navigation == null ? 0 : 1); }
-				title.Text = value;
-			}
-		}
+		public virtual string Title { get; set; }
 
 		internal ImageButton NavigationButton
 		{

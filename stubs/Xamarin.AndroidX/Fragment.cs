@@ -240,10 +240,15 @@ namespace AndroidX.Fragment.App
 
 		void Move(Fragment f, int to) { if (to > f.state) f.Up(to); else if (to < f.state) f.Down(to); }
 
+		// The host's state; when it is destroyed its fragments are let go (the app may add them to the next host).
 		internal void Dispatch(int to)
 		{
 			state = to;
 			foreach (var f in added.ToArray()) Move(f, to);
+			if (to != Fragment.Initializing) return;
+			foreach (var f in added.Concat(backStack.SelectMany(t => t.Removed)).ToArray()) { f.Down(Fragment.Initializing); f.manager = null; }
+			added.Clear();
+			backStack.Clear();
 		}
 
 		internal ViewGroup Container(int id)
