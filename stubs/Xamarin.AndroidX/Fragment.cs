@@ -210,6 +210,12 @@ namespace AndroidX.Fragment.App
 			return true;
 		}
 
+		// Pops the back stack down to this transaction, it included (a DialogFragment shown on the back stack is dismissed).
+		internal void PopBackStack(FragmentTransaction t) => AndroidHost.MainThread.Post(() =>
+		{
+			if (backStack.Contains(t)) while (backStack.Contains(t)) PopBackStackImmediate();
+		});
+
 		public bool ExecutePendingTransactions() { AndroidHost.MainThread.RunPending(); return true; }
 
 		internal void Executed(FragmentTransaction t)
@@ -381,6 +387,7 @@ namespace AndroidX.Fragment.App
 	{
 		Dialog dialog;
 		bool dismissed, viewDestroyed;
+		FragmentTransaction shownBy;
 
 		public DialogFragment() { }
 
@@ -391,12 +398,14 @@ namespace AndroidX.Fragment.App
 		public virtual void Show(FragmentManager manager, string tag)
 		{
 			dismissed = false;
+			shownBy = null;
 			manager.BeginTransaction().Add(this, tag).Commit();
 		}
 
 		public virtual int Show(FragmentTransaction transaction, string tag)
 		{
 			dismissed = false;
+			shownBy = transaction;
 			return transaction.Add(this, tag).Commit();
 		}
 
@@ -406,7 +415,8 @@ namespace AndroidX.Fragment.App
 			dismissed = true;
 			dialog?.Dismiss();
 			viewDestroyed = true;
-			if (IsAdded) manager.BeginTransaction().Remove(this).Commit();
+			if (shownBy != null && shownBy.OnBackStack) manager?.PopBackStack(shownBy);
+			else if (IsAdded) manager.BeginTransaction().Remove(this).Commit();
 		}
 
 		/// <summary>The dialog went away (Back, a button): the fragment goes with it.</summary>
