@@ -18,6 +18,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using AstroModuleLibrary.Astrology.ChineseCalendar;
 using TheChronicle.Fragments;
 using TheChronicle.Helpers;
 using TheChronicle.Models;

@@ -62,7 +62,7 @@ namespace TheChronicle.Adapters
             try {
                 IMenuItemsType currentRow = items[position];
                 // In this model, TYPE_ITEM marks a header row, not an event row.
-                if (currentRow.GetMenuItemsType() == ApogeSyzygyInfoView.TYPE_ITEM)
+                if (currentRow.GetMenuItemsType() == Models.ApogeSyzygyInfoView.TYPE_ITEM)
                 {
                     MenuHeaderItem item = (MenuHeaderItem)currentRow;
                     // A null parent means the layout's root parameters are not applied.
@@ -73,7 +73,7 @@ namespace TheChronicle.Adapters
                     TextView itemId = view.FindViewById<TextView>(Resource.Id.menu_header);
                     itemId.Text = item.HeaderText;
                 }
-                else if (currentRow.GetMenuItemsType() == ApogeSyzygyInfoView.TYPE_SEPORATOR)
+                else if (currentRow.GetMenuItemsType() == Models.ApogeSyzygyInfoView.TYPE_SEPORATOR)
                 {
                     MenuContentItem item = (MenuContentItem)currentRow;
                     view = inflater.Inflate(TheChronicle.Resource.Layout.ApogeeSyzygyInfoViewMenuContentRow, null);

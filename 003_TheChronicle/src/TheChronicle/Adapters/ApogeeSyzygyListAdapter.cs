@@ -141,20 +141,20 @@ namespace TheChronicle.Adapters
 				var diameterDesc = $"{string.Format(CultureInfo.InvariantCulture, "{0:### ###} ", Math.Round(distEarthMoon))}{context.GetString(Resource.String.Kilometers)}";
 				var beMoonAtApoDesc = $"{string.Format(CultureInfo.InvariantCulture, "{0:### ###} ", Math.Round(beMoonAtApo))}{context.GetString(Resource.String.Kilometers)}";
 
-				apogeeSyzygyView.Add(new MenuContentItem(isNewMoon: list[i].IsApogeeInNewMoon,
-				                                         geocentricPhaseDate: geocentricPhaseDMS,
-				                                         geocentricApogeeDate: geocentricApogeeDMS,
-				                                         geocentricPhaseTime: geocentricPhaseTime,
-				                                         geocentricApogeeTime: geocentricApogeeTime,
-				                                         geocentricPhaseRaTime: geocentricPhaseRaTime,
-				                                         geocentricApogeeRaTime: geocentricApogeeRaTime,
-				                                         diameter: diameterDesc,
-				                                         distanceToBeMoonAtApogee: beMoonAtApoDesc,
-				                                         moonSemidiameter: moonSD,
-				                                         relativeDistance: relDistance.ToString(),
-				                                         phaseDifference: duration,
-				                                         isFurtherApogeeSyzygyOfTheYear: false,
-				                                         isExtremeApogeeSyzygy: list[i].IsExtremeApogeeSyzygy));
+				apogeeSyzygyView.Add(new MenuContentItem(IsApogeeInNewMoon: list[i].IsApogeeInNewMoon,
+				                                         DateOfApogeeSyzygy: geocentricPhaseDMS,
+				                                         DateOfApogee: geocentricApogeeDMS,
+				                                         UniversalTimeOfApogeeSyzygy: geocentricPhaseTime,
+				                                         UniversalTimeOfApogee: geocentricApogeeTime,
+				                                         StandardTimeOfApogeeSyzygy: geocentricPhaseRaTime,
+				                                         StandardTimeOfApogee: geocentricApogeeRaTime,
+				                                         GeocentricDistanceEarthMoon: diameterDesc,
+				                                         GeocentricDistanceEarthMoonAtApogee: beMoonAtApoDesc,
+				                                         GeocentricApparentDiameterOfTheMoon: moonSD,
+				                                         RelativeDistance: relDistance.ToString(),
+				                                         DeltaApogee: duration,
+				                                         IsFurtherApogeeSyzygyOfTheYear: false,
+				                                         IsExtremeApogeeSyzygy: list[i].IsExtremeApogeeSyzygy));
 			}
 
             // This flags the last year, which the header check in the loop never gets to. When the

@@ -113,7 +113,7 @@ namespace TheChronicle.Helpers
             return builder.ToString();
         }
 
-        public static string UppercaseFirst(string s)
+        public static string UppercaseFirst(this string s)
         {
             // Check for empty string.
             if (string.IsNullOrEmpty(s))

@@ -26,7 +26,7 @@ namespace TheChronicle.Helpers
                 return String.Format("{0:d MMMM yyyy}", localDate);
             }
         }
-        public static string GetStringTime(DateTime localTime, bool bLongTimeFormat)
+        public static string GetStringTime(DateTime localTime, bool bLongTimeFormat = false)
         {
             var curLocale = LocaleManager.GetCurrentLocale;
 
@@ -385,7 +385,7 @@ namespace TheChronicle.Helpers
             else
                 return "-";
         }
-        public static string GetDayAndTimeDuration(Resources res, double decimalDays, bool bSeconds)
+        public static string GetDayAndTimeDuration(Resources res, double decimalDays, bool bSeconds = false)
         {
             // Whole days are split off and the rest becomes hours, e.g. 2.25 days → 2 days plus
             // 6.0 hours.

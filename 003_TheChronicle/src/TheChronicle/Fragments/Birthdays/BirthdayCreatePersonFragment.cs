@@ -365,7 +365,7 @@ namespace TheChronicle.Fragments.Birthdays
             DateTime dateUTC_ToUniversal = TzTimeInfo.GetZone(timeZone).ToUniversalTime(dateUTC, false);
             tmpTimeZoneOffset = (dateUTC - dateUTC_ToUniversal).TotalHours;
 
-            txtTimeZoneOffsetAuto.Text = "GMT " + UTC_To_String(tmpTimeZoneOffset);
+            txtTimeZoneOffsetAuto.Text = "GMT " + tmpTimeZoneOffset.UTC_To_String();
 
             txtTitleTimeZoneOffset.Visibility = ViewStates.Visible;
             txtTimeZoneOffsetAuto.Visibility = ViewStates.Visible;
