@@ -82,13 +82,14 @@ namespace AndroidHost
 			Settle();
 		}
 
-		/// <summary>The activity class the Intent names (a Type, or a class name), or null.</summary>
+		/// <summary>The activity class the Intent names (a Type, or a class name or [Activity(Name)]), or null.</summary>
 		public static Type ActivityType(Intent intent)
 		{
 			if (intent?.Component is Type t) return typeof(Activity).IsAssignableFrom(t) ? t : null;
 			if (!(intent?.Component is string name)) return null;
 			return new[] { appAssembly }.Concat(AppDomain.CurrentDomain.GetAssemblies()).Where(a => a != null)
-				.Select(a => a.GetType(name)).FirstOrDefault(x => x != null && typeof(Activity).IsAssignableFrom(x));
+				.Select(a => a.GetType(name)).FirstOrDefault(x => x != null && typeof(Activity).IsAssignableFrom(x))
+				?? appAssembly?.GetTypes().FirstOrDefault(x => x.GetCustomAttribute<ActivityAttribute>()?.Name == name);
 		}
 
 		public static void StartActivity(Context from, Intent intent, int requestCode, Activity caller) => StartActivity(from, intent, requestCode, caller, null);

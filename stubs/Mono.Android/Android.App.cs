@@ -38,6 +38,8 @@ namespace Android.App
 	public sealed class ActivityAttribute : Attribute
 	{
 		public bool MainLauncher { get; set; }
+		/// <summary>The activity's Java name (the manifest's android:name).</summary>
+		public string Name { get; set; }
 		public bool NoHistory { get; set; }
 		public string Label { get; set; }
 		public string Theme { get; set; }
