@@ -276,9 +276,9 @@ namespace TheChronicle.Fragments
             double cTimeZone = global::AstroModuleLibrary.Astrology.GlobalLocation.TimeZoneOffset;
 
             // Zero latitude counts as N and zero longitude counts as E; the sign only picks the
-            // letter.
+            // letter. GlobalLocation keeps the longitude west-positive, so east is the negative side.
             String geoLocation = TheChronicle.Helpers.ExtMethods.LocationToString(cLatitude) + (cLatitude >= 0.0 ? "N" : "S") + ", " +
-                TheChronicle.Helpers.ExtMethods.LocationToString(cLongitude) + (cLongitude >= 0.0 ? "E" : "W") + " GMT " +
+                TheChronicle.Helpers.ExtMethods.LocationToString(cLongitude) + (cLongitude <= 0.0 ? "E" : "W") + " GMT " +
                 cTimeZone.UTC_To_String();
 
             // The dimension comes in pixels; dividing by density gives a dp number, which is then
