@@ -162,13 +162,12 @@ namespace AndroidHost
 			Dialogs.RemoveAll(d => d.Context == a);
 		}
 
-		/// <summary>Builds the activity's options menu: OnCreateOptionsMenu, the fragments' items, OnPrepareOptionsMenu.</summary>
+		/// <summary>Builds the activity's options menu: OnCreateOptionsMenu, then the fragments' items.</summary>
 		public static void BuildMenu(Activity a)
 		{
 			var menu = new HostMenu();
 			a.OnCreateOptionsMenu(menu);
 			FragmentMenus?.Invoke(a, menu);
-			a.OnPrepareOptionsMenu(menu);
 			a.menu = menu;
 		}
 

@@ -85,9 +85,7 @@ namespace Android.App
 
 		public virtual void OnCreate() { }
 		public virtual void OnConfigurationChanged(Configuration newConfig) { }
-		public virtual void OnTerminate() { }
 		public virtual void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => callbacks.Add(callback);
-		public virtual void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => callbacks.Remove(callback);
 	}
 
 	public class Activity : ContextThemeWrapper
@@ -111,8 +109,6 @@ namespace Android.App
 		public virtual View CurrentFocus { get { foreach (var v in Window.DecorView.Descendants()) if (v.HasFocus) return v; return null; } }
 		public virtual string Title { get; set; }
 		public bool IsFinishing => finishing;
-		public bool IsDestroyed => destroyed;
-		public bool HasWindowFocus => resumed && AndroidHost.Device.Dialogs.Count == 0;
 		/// <summary>The options menu the host built after OnResume (null before).</summary>
 		public IMenu OptionsMenu => menu;
 
@@ -124,7 +120,6 @@ namespace Android.App
 
 		protected virtual void OnCreate(Bundle savedInstanceState) { }
 		public virtual void OnCreate(Bundle savedInstanceState, PersistableBundle persistentState) => OnCreate(savedInstanceState);
-		protected virtual void OnPostCreate(Bundle savedInstanceState) { }
 		protected virtual void OnStart() { }
 		protected virtual void OnRestart() { }
 		protected virtual void OnResume() { }
@@ -133,13 +128,10 @@ namespace Android.App
 		protected virtual void OnStop() { }
 		protected virtual void OnDestroy() { }
 		protected virtual void OnSaveInstanceState(Bundle outState) { }
-		protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
-		protected virtual void OnNewIntent(Intent intent) { }
 		protected virtual void OnActivityResult(int requestCode, [Android.Runtime.GeneratedEnum] Result resultCode, Intent data) { }
 		public virtual void OnConfigurationChanged(Configuration newConfig) { }
 
 		public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
-		public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
 		public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 		public virtual void InvalidateOptionsMenu() { if (resumed) AndroidHost.Device.BuildMenu(this); }
 
@@ -165,7 +157,7 @@ namespace Android.App
 		}
 
 		// Entry points for AndroidHost.Device (the lifecycle methods are protected, as on Android).
-		internal void DoCreate(Bundle b) { OnCreate(b); if (b != null) OnRestoreInstanceState(b); OnPostCreate(b); }
+		internal void DoCreate(Bundle b) => OnCreate(b);
 		internal void DoStart() => OnStart();
 		internal void DoRestart() => OnRestart();
 		internal void DoResume() { OnResume(); OnPostResume(); }
@@ -194,11 +186,9 @@ namespace Android.App
 		public bool Cancelable { get; private set; } = true;
 		public bool CanceledOnTouchOutside { get; private set; } = true;
 		public string Title { get; private set; }
-		public IDialogInterface.IOnDismissListener DismissListener { get; private set; }
+		IDialogInterface.IOnDismissListener dismissListener;
 
 		public event EventHandler DismissEvent;
-		public event EventHandler CancelEvent;
-		public event EventHandler ShowEvent;
 
 		protected virtual void OnCreate(Bundle savedInstanceState) { }
 		protected virtual void OnStart() { }
@@ -212,7 +202,7 @@ namespace Android.App
 		public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
 		public virtual void SetCancelable(bool flag) { Cancelable = flag; }
 		public virtual void SetCanceledOnTouchOutside(bool cancel) { CanceledOnTouchOutside = cancel; }
-		public virtual void SetOnDismissListener(IDialogInterface.IOnDismissListener listener) { DismissListener = listener; }
+		public virtual void SetOnDismissListener(IDialogInterface.IOnDismissListener listener) { dismissListener = listener; }
 
 		public virtual void Show()
 		{
@@ -221,7 +211,6 @@ namespace Android.App
 			IsShowing = true;
 			AndroidHost.Device.Dialogs.Add(this);
 			OnStart();
-			ShowEvent?.Invoke(this, EventArgs.Empty);
 		}
 
 		public virtual void Dismiss()
@@ -230,14 +219,13 @@ namespace Android.App
 			IsShowing = false;
 			AndroidHost.Device.Dialogs.Remove(this);
 			OnStop();
-			DismissListener?.OnDismiss(this);
+			dismissListener?.OnDismiss(this);
 			DismissEvent?.Invoke(this, EventArgs.Empty);
 		}
 
 		public virtual void Cancel()
 		{
 			if (!IsShowing) return;
-			CancelEvent?.Invoke(this, EventArgs.Empty);
 			Dismiss();
 		}
 
@@ -313,8 +301,6 @@ namespace Android.App
 			public virtual Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Positive, text, handler));
 			public virtual Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(context.GetString(textId), handler);
 			public virtual Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Negative, text, handler));
-			public virtual Builder SetNeutralButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNeutralButton(context.GetString(textId), handler);
-			public virtual Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Neutral, text, handler));
 
 			public virtual AlertDialog Create()
 			{
@@ -375,6 +361,5 @@ namespace Android.App
 		}
 
 		public TimePicker TimePicker { get; }
-		public void UpdateTime(int hourOfDay, int minute) { TimePicker.Hour = hourOfDay; TimePicker.Minute = minute; }
 	}
 }

@@ -83,8 +83,6 @@ namespace Android.Content.Res
 		public virtual string GetString(int id, params Java.Lang.Object[] formatArgs) =>
 			AndroidHost.ResourceValues.JavaFormat(GetString(id), formatArgs?.Select(a => (object)a).ToArray() ?? new object[0]);
 
-		public virtual Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
-
 		public virtual string[] GetStringArray(int id) => ((List<string>)Value(id, "Array")).Select(AndroidHost.ResourceValues.Unescape).ToArray();
 
 		public virtual int GetColor(int id) => GetColor(id, null);
@@ -113,12 +111,9 @@ namespace Android.Util
 	public class DisplayMetrics : Java.Lang.Object
 	{
 		public float Density { get; set; } = 2f;
-		public float ScaledDensity { get; set; } = 2f;
 		public DisplayMetricsDensity DensityDpi { get; set; } = DisplayMetricsDensity.Xhigh;
 		public int WidthPixels { get; set; } = 1080;
 		public int HeightPixels { get; set; } = 1920;
-		public float Xdpi { get; set; } = 320f;
-		public float Ydpi { get; set; } = 320f;
 	}
 
 	public sealed class Log : Java.Lang.Object
@@ -132,13 +127,13 @@ namespace Android.Util
 	{
 		public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics)
 		{
+			float dpi = (float)metrics.DensityDpi;
 			switch (unit)
 			{
-				case ComplexUnitType.Dip: return value * metrics.Density;
-				case ComplexUnitType.Sp: return value * metrics.ScaledDensity;
-				case ComplexUnitType.Pt: return value * metrics.Xdpi / 72f;
-				case ComplexUnitType.In: return value * metrics.Xdpi;
-				case ComplexUnitType.Mm: return value * metrics.Xdpi / 25.4f;
+				case ComplexUnitType.Dip: case ComplexUnitType.Sp: return value * metrics.Density; // font scale 1
+				case ComplexUnitType.Pt: return value * dpi / 72f;
+				case ComplexUnitType.In: return value * dpi;
+				case ComplexUnitType.Mm: return value * dpi / 25.4f;
 				default: return value;
 			}
 		}
@@ -289,7 +284,7 @@ namespace AndroidHost
 			return unchecked((int)uint.Parse(h, NumberStyles.HexNumber));
 		}
 
-		/// <summary>"16dp", "14sp", "2px", "1.5dip", "10pt", "1in", "3mm" in pixels.</summary>
+		/// <summary>"16dp", "14sp", "2px", "1.5dip" in pixels.</summary>
 		public static float ParseDimension(string value, DisplayMetrics metrics)
 		{
 			var m = Regex.Match(value.Trim(), @"^(-?[\d.]+)\s*([a-z]*)$");
@@ -298,9 +293,6 @@ namespace AndroidHost
 			{
 				case "dp": case "dip": return TypedValue.ApplyDimension(ComplexUnitType.Dip, n, metrics);
 				case "sp": return TypedValue.ApplyDimension(ComplexUnitType.Sp, n, metrics);
-				case "pt": return TypedValue.ApplyDimension(ComplexUnitType.Pt, n, metrics);
-				case "in": return TypedValue.ApplyDimension(ComplexUnitType.In, n, metrics);
-				case "mm": return TypedValue.ApplyDimension(ComplexUnitType.Mm, n, metrics);
 				default: return n;
 			}
 		}

@@ -105,9 +105,9 @@ namespace Android.Content
 		public string Action { get; set; }
 		public virtual Uri Data { get; set; }
 		/// <summary>The activity class this Intent names (a Type, or a class name string), or null.</summary>
-		public object Component { get; set; }
+		internal object Component { get; set; }
 		public ActivityFlags Flags { get; set; }
-		public string Package { get; private set; }
+		internal string Package { get; private set; }
 		public virtual Bundle Extras => extras == null ? null : new Bundle(extras);
 
 		Intent Put(string name, object value) { (extras ??= new Bundle())[name] = value; return this; }
@@ -118,14 +118,9 @@ namespace Android.Content
 		public virtual Intent PutExtra(string name, string value) => Put(name, value);
 		public virtual Intent PutExtra(string name, string[] value) => Put(name, value);
 		public virtual Intent PutExtra(string name, IParcelable value) => Put(name, value);
-		public virtual Intent PutExtras(Bundle b) { foreach (var k in b.KeySet()) Put(k, b[k]); return this; }
 		public virtual bool HasExtra(string name) => extras != null && extras.ContainsKey(name);
 		public virtual string GetStringExtra(string name) => extras?.GetString(name);
-		public virtual int GetIntExtra(string name, int defaultValue) => extras != null && extras[name] is int i ? i : defaultValue;
-		public virtual bool GetBooleanExtra(string name, bool defaultValue) => extras != null && extras[name] is bool b ? b : defaultValue;
-		public virtual double GetDoubleExtra(string name, double defaultValue) => extras != null && extras[name] is double d ? d : defaultValue;
 		public virtual Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
-		public virtual Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
 		public virtual Intent SetData(Uri data) { Data = data; return this; }
 		public virtual Intent SetPackage(string packageName) { Package = packageName; return this; }
 		public virtual Intent SetAction(string action) { Action = action; return this; }
@@ -143,10 +138,7 @@ namespace Android.Content
 		bool Contains(string key);
 		bool GetBoolean(string key, bool defValue);
 		int GetInt(string key, int defValue);
-		long GetLong(string key, long defValue);
-		float GetFloat(string key, float defValue);
 		string GetString(string key, string defValue);
-		IDictionary<string, object> All { get; }
 		ISharedPreferencesEditor Edit();
 	}
 
@@ -154,13 +146,8 @@ namespace Android.Content
 	{
 		ISharedPreferencesEditor PutBoolean(string key, bool value);
 		ISharedPreferencesEditor PutInt(string key, int value);
-		ISharedPreferencesEditor PutLong(string key, long value);
-		ISharedPreferencesEditor PutFloat(string key, float value);
 		ISharedPreferencesEditor PutString(string key, string value);
-		ISharedPreferencesEditor Remove(string key);
-		ISharedPreferencesEditor Clear();
 		void Apply();
-		bool Commit();
 	}
 }
 
@@ -241,7 +228,7 @@ namespace AndroidHost
 					System.Text.Json.JsonValueKind.String => v.GetString(),
 					System.Text.Json.JsonValueKind.True => true,
 					System.Text.Json.JsonValueKind.False => false,
-					System.Text.Json.JsonValueKind.Number => v.TryGetInt32(out var i) ? i : v.TryGetInt64(out var l) ? l : (object)v.GetSingle(),
+					System.Text.Json.JsonValueKind.Number => v.GetInt32(),
 					_ => null
 				};
 			}
@@ -251,10 +238,7 @@ namespace AndroidHost
 		public bool Contains(string key) { lock (values) return values.ContainsKey(key); }
 		public bool GetBoolean(string key, bool defValue) => Get(key, defValue);
 		public int GetInt(string key, int defValue) => Get(key, defValue);
-		public long GetLong(string key, long defValue) => values.TryGetValue(key, out var v) && v is int i ? i : Get(key, defValue);
-		public float GetFloat(string key, float defValue) => values.TryGetValue(key, out var v) && v is int i ? i : Get(key, defValue);
 		public string GetString(string key, string defValue) => Get(key, defValue);
-		public IDictionary<string, object> All { get { lock (values) return new Dictionary<string, object>(values); } }
 		public ISharedPreferencesEditor Edit() => new Editor(this);
 
 		sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
@@ -262,28 +246,20 @@ namespace AndroidHost
 			readonly SharedPreferences prefs;
 			readonly Dictionary<string, object> changes = new Dictionary<string, object>();
 			readonly HashSet<string> removed = new HashSet<string>();
-			bool clear;
 			public Editor(SharedPreferences prefs) { this.prefs = prefs; }
 			ISharedPreferencesEditor Put(string key, object v) { changes[key] = v; removed.Remove(key); return this; }
 			public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
 			public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
-			public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
-			public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
-			public ISharedPreferencesEditor PutString(string key, string value) => value == null ? Remove(key) : Put(key, value);
-			public ISharedPreferencesEditor Remove(string key) { changes.Remove(key); removed.Add(key); return this; }
-			public ISharedPreferencesEditor Clear() { clear = true; return this; }
-			public void Apply() => Commit();
-			public bool Commit()
+			public ISharedPreferencesEditor PutString(string key, string value) { if (value != null) return Put(key, value); changes.Remove(key); removed.Add(key); return this; }
+			public void Apply()
 			{
 				lock (prefs.values)
 				{
-					if (clear) prefs.values.Clear();
 					foreach (var k in removed) prefs.values.Remove(k);
 					foreach (var kv in changes) prefs.values[kv.Key] = kv.Value;
 					Directory.CreateDirectory(Path.GetDirectoryName(prefs.file));
 					System.IO.File.WriteAllText(prefs.file, System.Text.Json.JsonSerializer.Serialize(prefs.values));
 				}
-				return true;
 			}
 		}
 	}

@@ -21,23 +21,15 @@ namespace Android.Database
 	public interface ICursor : Android.Runtime.IJavaObject
 	{
 		int Count { get; }
-		int Position { get; }
-		int ColumnCount { get; }
 		bool MoveToFirst();
 		bool MoveToNext();
-		bool MoveToPosition(int position);
 		int GetColumnIndex(string columnName);
-		int GetColumnIndexOrThrow(string columnName);
 		string[] GetColumnNames();
 		string GetString(int columnIndex);
 		int GetInt(int columnIndex);
-		long GetLong(int columnIndex);
 		double GetDouble(int columnIndex);
 		float GetFloat(int columnIndex);
-		byte[] GetBlob(int columnIndex);
-		bool IsNull(int columnIndex);
 		void Close();
-		bool IsClosed { get; }
 	}
 
 	/// <summary>A query's rows, read at once (as Android's window), walked by position.</summary>
@@ -59,14 +51,10 @@ namespace Android.Database
 		}
 
 		public int Count => rows.Count;
-		public int Position => position;
-		public int ColumnCount => columns.Length;
-		public bool IsClosed { get; private set; }
-		public bool MoveToPosition(int p) { position = Math.Max(-1, Math.Min(p, rows.Count)); return position >= 0 && position < rows.Count; }
+		bool MoveToPosition(int p) { position = Math.Max(-1, Math.Min(p, rows.Count)); return position >= 0 && position < rows.Count; }
 		public bool MoveToFirst() => MoveToPosition(0);
 		public bool MoveToNext() => MoveToPosition(position + 1);
 		public int GetColumnIndex(string name) => Array.FindIndex(columns, c => string.Equals(c, name, StringComparison.OrdinalIgnoreCase));
-		public int GetColumnIndexOrThrow(string name) { var i = GetColumnIndex(name); return i >= 0 ? i : throw new Java.Lang.RuntimeException($"column '{name}' does not exist"); }
 		public string[] GetColumnNames() => (string[])columns.Clone();
 
 		object Cell(int column)
@@ -77,14 +65,12 @@ namespace Android.Database
 			return rows[position][column];
 		}
 
-		public bool IsNull(int c) => Cell(c) == null;
 		public string GetString(int c) { var v = Cell(c); return v == null ? null : v is byte[] b ? System.Text.Encoding.UTF8.GetString(b) : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture); }
-		public long GetLong(int c) { var v = Cell(c); return v == null ? 0 : v is string s ? (long.TryParse(s, out var l) ? l : (long)Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture)) : Convert.ToInt64(v); }
+		long GetLong(int c) { var v = Cell(c); return v == null ? 0 : v is string s ? (long.TryParse(s, out var l) ? l : (long)Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture)) : Convert.ToInt64(v); }
 		public int GetInt(int c) => unchecked((int)GetLong(c));
 		public double GetDouble(int c) { var v = Cell(c); return v == null ? 0 : v is string s ? (double.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var d) ? d : 0) : Convert.ToDouble(v); }
 		public float GetFloat(int c) => (float)GetDouble(c);
-		public byte[] GetBlob(int c) => Cell(c) as byte[];
-		public void Close() { IsClosed = true; rows.Clear(); }
+		public void Close() => rows.Clear();
 	}
 }
 
@@ -130,7 +116,7 @@ namespace Android.Database.Sqlite
 		public static SQLiteDatabase OpenOrCreateDatabase(string path, ICursorFactory factory) => new SQLiteDatabase(path, true, false);
 
 		public string Path { get; }
-		public bool IsOpen => connection.State == System.Data.ConnectionState.Open;
+		internal bool IsOpen => connection.State == System.Data.ConnectionState.Open;
 		public int Version { get => (int)Scalar("PRAGMA user_version"); set => ExecSQL("PRAGMA user_version = " + value); }
 
 		internal static T Run<T>(Func<T> f)
@@ -224,8 +210,6 @@ namespace Android.Database.Sqlite
 		}
 		bool failed;
 
-		public bool InTransaction => transactions.Count > 0;
-
 		public void Close()
 		{
 			while (transactions.Count > 0) { failed = true; EndTransaction(); }
@@ -246,17 +230,12 @@ namespace Android.Database.Sqlite
 		public void BindLong(int index, long value) => Set(index, value);
 		public void BindDouble(int index, double value) => Set(index, value);
 		public void BindString(int index, string value) => Set(index, value);
-		public void BindNull(int index) => Set(index, null);
 		public void ClearBindings() => args.Clear();
 
 		SqliteCommand Command() => SQLiteDatabase.Bind(db.Command(sql), args);
 		public void Execute() => SQLiteDatabase.Run(() => Command().ExecuteNonQuery());
-		public int ExecuteUpdateDelete() => SQLiteDatabase.Run(() => Command().ExecuteNonQuery());
 		public long ExecuteInsert() => SQLiteDatabase.Run(() =>
 			Command().ExecuteNonQuery() > 0 ? Convert.ToInt64(db.Command("SELECT last_insert_rowid()").ExecuteScalar()) : -1);
-		public long SimpleQueryForLong() => SQLiteDatabase.Run(() => Convert.ToInt64(Command().ExecuteScalar()));
-		public string SimpleQueryForString() => SQLiteDatabase.Run(() => Command().ExecuteScalar()?.ToString());
-		public void Close() { }
 	}
 
 	/// <summary>Opens DataDir/databases/&lt;name&gt; once and keeps it; user_version holds the schema version.</summary>
@@ -274,10 +253,8 @@ namespace Android.Database.Sqlite
 			this.version = version;
 		}
 
-		public string DatabaseName => name;
 		public abstract void OnCreate(SQLiteDatabase db);
 		public abstract void OnUpgrade(SQLiteDatabase db, int oldVersion, int newVersion);
-		public virtual void OnOpen(SQLiteDatabase db) { }
 
 		public virtual SQLiteDatabase WritableDatabase => Open();
 		public virtual SQLiteDatabase ReadableDatabase => Open();
@@ -298,7 +275,6 @@ namespace Android.Database.Sqlite
 				}
 				finally { db.EndTransaction(); }
 			}
-			OnOpen(db);
 			return db;
 		}
 

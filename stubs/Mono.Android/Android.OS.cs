@@ -22,23 +22,16 @@ namespace Android.OS
 
 		internal T Get<T>(string key, T def) => map.TryGetValue(key, out var v) && v is T t ? t : def;
 		public ICollection<string> KeySet() => map.Keys;
-		public bool ContainsKey(string key) => map.ContainsKey(key);
-		public int Size() => map.Count;
-		public bool IsEmpty => map.Count == 0;
-		public void Remove(string key) => map.Remove(key);
+		internal bool ContainsKey(string key) => map.ContainsKey(key);
 
 		public void PutBoolean(string key, bool value) => map[key] = value;
 		public void PutInt(string key, int value) => map[key] = value;
-		public void PutLong(string key, long value) => map[key] = value;
 		public void PutDouble(string key, double value) => map[key] = value;
 		public void PutString(string key, string value) => map[key] = value;
-		public void PutStringArray(string key, string[] value) => map[key] = value;
 		public bool GetBoolean(string key) => Get(key, false);
 		public int GetInt(string key) => Get(key, 0);
-		public long GetLong(string key) => Get(key, 0L);
 		public double GetDouble(string key) => Get(key, 0.0);
 		public string GetString(string key) => Get<string>(key, null);
-		public string[] GetStringArray(string key) => Get<string[]>(key, null);
 		internal object this[string key] { get => map.TryGetValue(key, out var v) ? v : null; set => map[key] = value; }
 	}
 
@@ -48,8 +41,6 @@ namespace Android.OS
 		public Bundle(Bundle b) : base(b) { }
 		public void PutParcelable(string key, IParcelable value) => map[key] = value;
 		public Java.Lang.Object GetParcelable(string key) => Get<Java.Lang.Object>(key, null);
-		public void PutBundle(string key, Bundle value) => map[key] = value;
-		public Bundle GetBundle(string key) => Get<Bundle>(key, null);
 	}
 
 	public sealed class PersistableBundle : BaseBundle { }
@@ -76,8 +67,6 @@ namespace Android.OS
 	{
 		readonly List<object> values = new List<object>();
 		int read;
-		public static Parcel Obtain() => new Parcel();
-		public void Recycle() { values.Clear(); read = 0; }
 		object Next() => values[read++];
 		public void WriteByte(sbyte val) => values.Add(val);
 		public void WriteInt(int val) => values.Add(val);
@@ -94,7 +83,6 @@ namespace Android.OS
 		readonly Java.Util.Locale[] locales;
 		public LocaleList(params Java.Util.Locale[] list) { locales = list; }
 		public Java.Util.Locale Get(int index) => index >= 0 && index < locales.Length ? locales[index] : null;
-		public int Size() => locales.Length;
 	}
 
 	/// <summary>The main thread's queue (AndroidHost.MainThread).</summary>
@@ -102,14 +90,6 @@ namespace Android.OS
 	{
 		static readonly Looper main = new Looper();
 		public static Looper MainLooper => main;
-		public static Looper MyLooper() => AndroidHost.MainThread.IsMainThread ? main : null;
 	}
 
-	public class Handler : Java.Lang.Object
-	{
-		public Handler() { }
-		public Handler(Looper looper) { }
-		public bool Post(Action action) { AndroidHost.MainThread.Post(action); return true; }
-		public bool PostDelayed(Action action, long delayMillis) { AndroidHost.MainThread.PostDelayed(action, delayMillis); return true; }
-	}
 }

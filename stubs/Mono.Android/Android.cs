@@ -10,7 +10,6 @@ namespace Android
 		public sealed class Permission : Java.Lang.Object
 		{
 			public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
-			public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
 		}
 	}
 
@@ -80,14 +79,13 @@ namespace Android.Net
 		public static Uri Parse(string uriString) => new StringUri(uriString ?? "");
 		public static Uri FromFile(Java.IO.File file) => new StringUri("file://" + file.AbsolutePath);
 
-		public abstract string Scheme { get; }
 		public abstract string Path { get; }
 
 		sealed class StringUri : Uri
 		{
 			readonly string text;
 			public StringUri(string text) { this.text = text; }
-			public override string Scheme { get { int i = text.IndexOf(':'); return i > 0 && text.IndexOfAny(new[] { '/', '?', '#' }) is int s && (s < 0 || s > i) ? text.Substring(0, i) : null; } }
+			string Scheme { get { int i = text.IndexOf(':'); return i > 0 && text.IndexOfAny(new[] { '/', '?', '#' }) is int s && (s < 0 || s > i) ? text.Substring(0, i) : null; } }
 			public override string Path
 			{
 				get

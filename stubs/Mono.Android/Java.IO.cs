@@ -27,18 +27,10 @@ namespace Java.IO
 		public string AbsolutePath => System.IO.Path.GetFullPath(Path);
 		public string Name => System.IO.Path.GetFileName(Path.TrimEnd('/'));
 		public bool Exists() => System.IO.File.Exists(Path) || Directory.Exists(Path);
-		public bool IsDirectory => Directory.Exists(Path);
 
 		public bool Mkdir()
 		{
 			if (Exists() || !Directory.Exists(System.IO.Path.GetDirectoryName(AbsolutePath))) return false;
-			Directory.CreateDirectory(Path);
-			return true;
-		}
-
-		public bool Mkdirs()
-		{
-			if (Exists()) return false;
 			Directory.CreateDirectory(Path);
 			return true;
 		}

@@ -97,7 +97,7 @@ namespace Java.Util
 		}
 	}
 
-	public class GregorianCalendar : Calendar { }
+	sealed class GregorianCalendar : Calendar { }
 }
 
 namespace Java.Util.Regex
