@@ -11,7 +11,7 @@ namespace AndroidHost
 {
 	public static class Screen
 	{
-		/// <summary>One line per shown view that has an id or text: `id [Type] "text" state`, indented by depth; rows of
+		/// <summary>One line per shown (visible, not fully transparent) view that has an id or text: `id [Type] "text" state`, indented by depth; rows of
 		/// lists as `row N:` with their views beneath.</summary>
 		public static string Dump(View root)
 		{
@@ -44,7 +44,7 @@ namespace AndroidHost
 
 		static void Walk(View v, int depth, StringBuilder sb)
 		{
-			if (v.Visibility != ViewStates.Visible) return;
+			if (v.Visibility != ViewStates.Visible || v.Alpha == 0) return;
 			string line = Describe(v);
 			if (line != null) { sb.Append(' ', 2 * depth).AppendLine(line); depth++; }
 			if (!(v is ViewGroup g)) return;
@@ -73,7 +73,6 @@ namespace AndroidHost
 			if (v is Florent37.SingleDateAndTimePickerLib.SingleDateAndTimePicker sd) state.Add("date \"" + sd.Displayed + "\"");
 			if (v is Com.Github.Shchurov.HorizontalWheelView hw) state.Add("angle " + hw.RadiansAngle.ToString("0.###", CultureInfo.InvariantCulture));
 			if (!v.Enabled) state.Add("disabled");
-			if (v.Alpha == 0) state.Add("transparent");
 			if (name == null && string.IsNullOrEmpty(text) && state.Count == 0) return null;
 			var sb = new StringBuilder(name ?? v.GetType().Name);
 			if (name != null) sb.Append(" [").Append(v.GetType().Name).Append(']');

@@ -216,7 +216,8 @@ namespace Android.Views.Animations
 		public float Alpha { get; set; } = 1;
 	}
 
-	// Nothing is animated: Start raises AnimationStart, then posts the final frame (ApplyTransformation(1)) and AnimationEnd to the main thread.
+	// Nothing is animated: as on Android the animation begins with the next frame, so Start posts AnimationStart,
+	// and that posts the final frame (ApplyTransformation(1)) and AnimationEnd.
 	public abstract class Animation : Java.Lang.Object
 	{
 		public class AnimationStartEventArgs : EventArgs { public AnimationStartEventArgs(Animation animation) { Animation = animation; } public Animation Animation { get; } }
@@ -232,13 +233,17 @@ namespace Android.Views.Animations
 		protected virtual void ApplyTransformation(float interpolatedTime, Transformation t) { }
 		public virtual void Start()
 		{
-			HasStarted = true; HasEnded = false;
-			AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
+			HasEnded = false;
 			AndroidHost.MainThread.Post(() =>
 			{
-				ApplyTransformation(1, new Transformation());
-				HasEnded = true;
-				AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+				HasStarted = true;
+				AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
+				AndroidHost.MainThread.Post(() =>
+				{
+					ApplyTransformation(1, new Transformation());
+					HasEnded = true;
+					AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+				});
 			});
 		}
 		public virtual void Cancel() { HasEnded = true; }
