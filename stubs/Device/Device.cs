@@ -193,7 +193,6 @@ namespace AndroidHost
 				var below = Top;
 				if (top && below != null)
 				{
-					if (!below.started) below.DoRestart();
 					if (!below.started) { below.started = true; below.DoStart(); Each(c => c.OnActivityStarted(below)); }
 				}
 				DeliverResult(a);

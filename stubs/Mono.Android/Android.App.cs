@@ -116,12 +116,10 @@ namespace Android.App
 		public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
 
 		public virtual void SetContentView(int layoutResID) => ((AndroidHost.HostWindow)Window).SetContentView(layoutResID);
-		public virtual void SetContentView(View view) => ((AndroidHost.HostWindow)Window).SetContentView(view);
 
 		protected virtual void OnCreate(Bundle savedInstanceState) { }
 		public virtual void OnCreate(Bundle savedInstanceState, PersistableBundle persistentState) => OnCreate(savedInstanceState);
 		protected virtual void OnStart() { }
-		protected virtual void OnRestart() { }
 		protected virtual void OnResume() { }
 		protected virtual void OnPostResume() { }
 		protected virtual void OnPause() { }
@@ -159,7 +157,6 @@ namespace Android.App
 		// Entry points for AndroidHost.Device (the lifecycle methods are protected, as on Android).
 		internal void DoCreate(Bundle b) => OnCreate(b);
 		internal void DoStart() => OnStart();
-		internal void DoRestart() => OnRestart();
 		internal void DoResume() { OnResume(); OnPostResume(); }
 		internal void DoPause() => OnPause();
 		internal void DoStop() => OnStop();
