@@ -135,10 +135,11 @@ namespace Android.Views
 			if (Enabled && touch != null) { var a = new TouchEventArgs(true, e); touch(this, a); if (a.Handled) return true; }
 			return OnTouchEvent(e);
 		}
+		// A press held 500 ms is a long click (a click if that is not handled); a disabled clickable view takes the touch and does nothing.
 		public virtual bool OnTouchEvent(MotionEvent e)
 		{
-			if (!Clickable && !HasClickHandler) return false;
-			if (Enabled && e.Action == MotionEventActions.Up) PerformClick();
+			if (!Clickable && !LongClickable && !HasClickHandler) return false;
+			if (Enabled && e.Action == MotionEventActions.Up && !(e.EventTime - e.DownTime >= 500 && LongClickable && PerformLongClick())) PerformClick();
 			return true;
 		}
 
