@@ -40,7 +40,7 @@ namespace AndroidHost
 			lock (handlers) return peer is IJavaObject o && fieldNames.TryGetValue(o.Handle, out var f) ? f : null;
 		}
 
-		internal static IntPtr NewHandle(object owner)
+		internal static IntPtr NewHandle()
 		{
 			lock (handlers) return (IntPtr)(++next);
 		}
@@ -54,8 +54,18 @@ namespace AndroidHost
 
 		internal static void Bind(IntPtr handle, object peer)
 		{
-			lock (handlers) { peers[handle] = new WeakReference(peer); strong.Remove(handle); }
+			lock (handlers)
+			{
+				if (peers.Count >= sweep)
+				{
+					foreach (var dead in peers.Where(p => !p.Value.IsAlive).Select(p => p.Key).ToList()) peers.Remove(dead);
+					sweep = Math.Max(4096, peers.Count * 2);
+				}
+				peers[handle] = new WeakReference(peer);
+				strong.Remove(handle);
+			}
 		}
+		static int sweep = 4096;
 
 		internal static void Release(IntPtr handle) { lock (handlers) strong.Remove(handle); }
 
@@ -208,7 +218,7 @@ namespace Java.Interop
 			internal JniInstanceMethods(string cls) { this.cls = cls; }
 
 			public unsafe JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters)
-				=> new JniObjectReference(AndroidHost.JavaLibraries.NewHandle(null));
+				=> new JniObjectReference(AndroidHost.JavaLibraries.NewHandle());
 
 			public unsafe void FinishCreateInstance(string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters)
 				=> AndroidHost.JavaLibraries.Call(cls, self, "<init>." + constructorSignature, parameters);
@@ -364,7 +374,7 @@ namespace Android.Runtime
 		}
 
 		public static IntPtr StartCreateInstance(string jniClassName, string constructorSignature, params JValue[] constructorParameters)
-			=> AndroidHost.JavaLibraries.NewHandle(null);
+			=> AndroidHost.JavaLibraries.NewHandle();
 
 		public static void FinishCreateInstance(IntPtr instance, string constructorSignature, params JValue[] constructorParameters) { }
 

@@ -9,7 +9,7 @@ namespace Java.Lang
 	{
 		IntPtr handle;
 
-		public Object() { SetHandle(AndroidHost.JavaLibraries.NewHandle(this), JniHandleOwnership.DoNotTransfer); }
+		public Object() { SetHandle(AndroidHost.JavaLibraries.NewHandle(), JniHandleOwnership.DoNotTransfer); }
 
 		protected Object(IntPtr handle, JniHandleOwnership transfer) { SetHandle(handle, transfer); }
 
