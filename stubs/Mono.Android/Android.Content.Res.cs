@@ -174,7 +174,8 @@ namespace AndroidHost
 			}
 		}
 
-		static string Inner(XElement e) => string.Concat(e.Nodes().Select(n => n is XText t ? t.Value : n.ToString()));
+		// The text without markup (<b>, <xliff:g>), as getString gives it.
+		static string Inner(XElement e) => string.Concat(e.DescendantNodes().OfType<XText>().Select(t => t.Value));
 
 		/// <summary>The raw value of kind/name (String, Array, Color, Dimension) for a language, following @kind/name references.</summary>
 		public static object Find(string language, string kind, string name)
