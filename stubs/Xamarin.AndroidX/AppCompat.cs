@@ -73,10 +73,7 @@ namespace AndroidX.AppCompat.App
 
 			Builder Step(Action<AlertDialog> a) { steps.Add(a); return this; }
 			public virtual Builder SetTitle(int titleId) => Step(d => d.SetTitle(titleId));
-			public virtual Builder SetTitle(string title) => Step(d => d.SetTitle(title));
-			public virtual Builder SetMessage(string message) => Step(d => d.SetMessage(message));
 			public virtual Builder SetView(View view) => Step(d => d.SetView(view));
-			public virtual Builder SetCancelable(bool cancelable) => Step(d => d.SetCancelable(cancelable));
 			public virtual Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Positive, context.GetString(textId), handler));
 			public virtual Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Negative, context.GetString(textId), handler));
 
@@ -91,26 +88,11 @@ namespace AndroidX.AppCompat.App
 
 	public class ActionBarDrawerToggle : Java.Lang.Object, AndroidX.DrawerLayout.Widget.DrawerLayout.IDrawerListener
 	{
-		readonly AndroidX.DrawerLayout.Widget.DrawerLayout drawerLayout;
-
-		public ActionBarDrawerToggle(Android.App.Activity activity, AndroidX.DrawerLayout.Widget.DrawerLayout drawerLayout, int openDrawerContentDescRes, int closeDrawerContentDescRes)
-		{
-			this.drawerLayout = drawerLayout;
-		}
+		public ActionBarDrawerToggle(Android.App.Activity activity, AndroidX.DrawerLayout.Widget.DrawerLayout drawerLayout, int openDrawerContentDescRes, int closeDrawerContentDescRes) { }
 
 		public virtual void OnDrawerOpened(View drawerView) { }
 		public virtual void OnDrawerClosed(View drawerView) { }
 		public virtual void OnDrawerSlide(View drawerView, float slideOffset) { }
 		public virtual void OnDrawerStateChanged(int newState) { }
-		public virtual void SyncState() { }
-
-		/// <summary>Home toggles the drawer.</summary>
-		public virtual bool OnOptionsItemSelected(IMenuItem item)
-		{
-			if (item?.ItemId != Android.Resource.Id.Home) return false;
-			const int start = (int)GravityFlags.Start;
-			if (drawerLayout.IsDrawerOpen(start)) drawerLayout.CloseDrawer(start); else drawerLayout.OpenDrawer(start);
-			return true;
-		}
 	}
 }

@@ -32,7 +32,6 @@ namespace AndroidX.DrawerLayout.Widget
 		}
 
 		public virtual void AddDrawerListener(IDrawerListener listener) { listeners.Add(listener); }
-		public virtual void RemoveDrawerListener(IDrawerListener listener) { listeners.Remove(listener); }
 
 		// A start (left) gravity names the first drawer, an end (right) one the last.
 		View Drawer(int gravity)
@@ -42,13 +41,8 @@ namespace AndroidX.DrawerLayout.Widget
 			return g == GravityFlags.End || g == GravityFlags.Right ? GetChildAt(ChildCount - 1) : GetChildAt(1);
 		}
 
-		public virtual bool IsDrawerOpen(int gravity) => Drawer(gravity) is View d && open.Contains(d);
-
 		public virtual void OpenDrawer(int gravity) => Move(Drawer(gravity), true);
-		public virtual void OpenDrawer(GravityFlags gravity) => OpenDrawer((int)gravity);
 		public virtual void CloseDrawer(int gravity) => Move(Drawer(gravity), false);
-		public virtual void CloseDrawer(GravityFlags gravity) => CloseDrawer((int)gravity);
-		public virtual void CloseDrawers() { foreach (var d in new List<View>(open)) Move(d, false); }
 
 		void Move(View drawer, bool opening)
 		{

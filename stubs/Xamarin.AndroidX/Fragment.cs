@@ -39,7 +39,7 @@ namespace AndroidX.Fragment.App
 		public View View { get; internal set; }
 		public int Id { get; internal set; }
 		public string Tag { get; internal set; }
-		public bool IsAdded => manager != null && manager.added.Contains(this);
+		internal bool IsAdded => manager != null && manager.added.Contains(this);
 		public bool IsVisible => IsAdded && View != null && View.Parent != null && View.Visibility == ViewStates.Visible;
 		public global::AndroidX.Lifecycle.Lifecycle Lifecycle => lifecycle;
 		public FragmentManager ChildFragmentManager => child ??= new FragmentManager(this);
@@ -51,7 +51,6 @@ namespace AndroidX.Fragment.App
 		}
 
 		public string GetString(int resId) => Resources.GetString(resId);
-		public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
 
 		public virtual void StartActivity(Intent intent) => (activity ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to Activity")).StartActivity(intent);
 
@@ -63,13 +62,11 @@ namespace AndroidX.Fragment.App
 		public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
 		public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
 		public virtual void OnActivityCreated(Bundle savedInstanceState) { }
-		public virtual void OnStart() { }
 		public virtual void OnResume() { }
 		public virtual void OnPause() { }
 		public virtual void OnStop() { }
 		public virtual void OnDestroyView() { }
 		public virtual void OnDestroy() { }
-		public virtual void OnDetach() { }
 		public virtual void OnSaveInstanceState(Bundle outState) { }
 		public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
 		public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
@@ -100,7 +97,6 @@ namespace AndroidX.Fragment.App
 			}
 			if (state < Started && to >= Started)
 			{
-				OnStart();
 				state = Started;
 				child?.Dispatch(Started);
 			}
@@ -147,7 +143,6 @@ namespace AndroidX.Fragment.App
 			}
 			if (state == Attached && to < Attached)
 			{
-				OnDetach();
 				activity = null;
 				state = Initializing;
 			}
@@ -194,8 +189,6 @@ namespace AndroidX.Fragment.App
 
 		public Fragment FindFragmentById(int id) => added.LastOrDefault(f => f.Id == id) ?? backStack.SelectMany(t => t.Removed).LastOrDefault(f => f.Id == id);
 		public Fragment FindFragmentByTag(string tag) => tag == null ? null : added.LastOrDefault(f => f.Tag == tag) ?? backStack.SelectMany(t => t.Removed).LastOrDefault(f => f.Tag == tag);
-		public IList<Fragment> Fragments => added.ToList();
-		public int BackStackEntryCount => backStack.Count;
 
 		public void PopBackStack() => AndroidHost.MainThread.Post(() => PopBackStackImmediate());
 
@@ -335,10 +328,8 @@ namespace AndroidX.Fragment.App
 			if (committed) throw new Java.Lang.IllegalStateException("commit already called");
 			committed = true;
 			AndroidHost.MainThread.Post(Run);
-			return OnBackStack ? manager.BackStackEntryCount : -1;
+			return -1;
 		}
-
-		public int CommitAllowingStateLoss() => Commit();
 
 		public void CommitNow()
 		{

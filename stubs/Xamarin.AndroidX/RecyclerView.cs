@@ -43,7 +43,6 @@ namespace AndroidX.RecyclerView.Widget
 			public abstract int ItemCount { get; }
 			public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
 			public abstract void OnBindViewHolder(ViewHolder holder, int position);
-			public void NotifyDataSetChanged() { foreach (var v in views.ToArray()) v.BindAll(); }
 			public void NotifyItemChanged(int position) { foreach (var v in views.ToArray()) v.Changed(position); }
 			public void NotifyItemInserted(int position) { foreach (var v in views.ToArray()) v.Inserted(position); }
 			public void NotifyItemRemoved(int position) { foreach (var v in views.ToArray()) v.Removed(position); }
@@ -155,7 +154,6 @@ namespace AndroidX.RecyclerView.Widget
 
 	public class DividerItemDecoration : RecyclerView.ItemDecoration
 	{
-		public const int Horizontal = 0;
 		public const int Vertical = 1;
 		public DividerItemDecoration(Context context, int orientation) { }
 	}

@@ -43,7 +43,7 @@ namespace Android.Gms.Maps
 
 	public sealed class GoogleMap : Java.Lang.Object
 	{
-		public const int MapTypeNone = 0, MapTypeNormal = 1;
+		public const int MapTypeNormal = 1;
 
 		public interface IInfoWindowAdapter : Android.Runtime.IJavaObject
 		{
@@ -115,8 +115,8 @@ namespace Android.Gms.Maps
 		internal void ShowInfoWindow(Marker m)
 		{
 			HideInfoWindow();
-			infoWindow = infoWindowAdapter?.GetInfoWindow(m) ?? infoWindowAdapter?.GetInfoContents(m) ?? new TextView(view.Context) { Text = m.Title };
-			view.AddView(infoWindow);
+			infoWindow = infoWindowAdapter?.GetInfoWindow(m) ?? infoWindowAdapter?.GetInfoContents(m);
+			if (infoWindow != null) view.AddView(infoWindow);
 			foreach (var x in markers) x.InfoWindowShown = x == m;
 		}
 
@@ -218,19 +218,17 @@ namespace Android.Gms.Maps.Model
 
 	public sealed class BitmapDescriptorFactory : Java.Lang.Object
 	{
-		public const float HueRed = 0f, HueBlue = 240f;
+		public const float HueBlue = 240f;
 		public static BitmapDescriptor DefaultMarker(float hue) => new BitmapDescriptor(hue);
 	}
 
 	public sealed class MarkerOptions : Java.Lang.Object
 	{
 		internal LatLng position;
-		internal string title;
 		internal bool draggable;
 		internal BitmapDescriptor icon;
 		public MarkerOptions() { }
 		public MarkerOptions SetPosition(LatLng latlng) { position = latlng; return this; }
-		public MarkerOptions SetTitle(string title) { this.title = title; return this; }
 		public MarkerOptions Draggable(bool draggable) { this.draggable = draggable; return this; }
 		public MarkerOptions SetIcon(BitmapDescriptor iconDescriptor) { icon = iconDescriptor; return this; }
 	}
@@ -238,9 +236,8 @@ namespace Android.Gms.Maps.Model
 	public sealed class Marker : Java.Lang.Object
 	{
 		readonly GoogleMap map;
-		internal Marker(GoogleMap map, MarkerOptions o) { this.map = map; Position = o.position; Title = o.title; IsDraggable = o.draggable; }
+		internal Marker(GoogleMap map, MarkerOptions o) { this.map = map; Position = o.position; IsDraggable = o.draggable; }
 		public LatLng Position { get; set; }
-		public string Title { get; set; }
 		public bool IsDraggable { get; }
 		public bool InfoWindowShown { get; internal set; }
 		public void Remove() => map.Removed(this);
