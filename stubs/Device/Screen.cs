@@ -81,6 +81,8 @@ namespace AndroidHost
 			}
 		}
 
+		static string Flat(string html) => Android.Text.Html.FromHtml(html).ToString().Trim().Replace("\n", "\\n");
+
 		static string Describe(View v)
 		{
 			string name = v.Id != -1 ? ResourceTable.NameOf(v.Id) : null;
@@ -92,7 +94,8 @@ namespace AndroidHost
 			if (v is Spinner sp && sp.SelectedItemPosition >= 0) state.Add("selected " + sp.SelectedItemPosition + " \"" + sp.SelectedItem + "\"");
 			if (v is DatePicker dp) state.Add(string.Format(CultureInfo.InvariantCulture, "date {0:D4}-{1:D2}-{2:D2}", dp.Year, dp.Month + 1, dp.DayOfMonth));
 			if (v is TimePicker tp) state.Add(string.Format(CultureInfo.InvariantCulture, "time {0:D2}:{1:D2}", tp.Hour, tp.Minute));
-			if (v is Android.Webkit.WebView wv && (wv.Html ?? wv.Url) != null) state.Add(wv.Html != null ? "page \"" + Android.Text.Html.FromHtml(wv.Html).ToString().Replace("\n", "\\n") + "\"" : "url " + wv.Url);
+			if (v is Android.Webkit.WebView wv && RichEditorLibrary.IsEditor(wv)) state.Add("document \"" + Flat(RichEditorLibrary.Html(wv)) + "\"");
+			else if (v is Android.Webkit.WebView w && (w.Html ?? w.Url) != null) state.Add(w.Html != null ? "page \"" + Flat(w.Html) + "\"" : "url " + w.Url);
 			if (v is AndroidX.AppCompat.Widget.Toolbar tb && !string.IsNullOrEmpty(tb.Title)) state.Add("title \"" + tb.Title + "\"");
 			if (v is Florent37.SingleDateAndTimePickerLib.SingleDateAndTimePicker sd) state.Add("date \"" + sd.Displayed + "\"");
 			if (v is Com.Github.Shchurov.HorizontalWheelView hw) state.Add("angle " + hw.RadiansAngle.ToString("0.###", CultureInfo.InvariantCulture));

@@ -18,11 +18,12 @@ namespace Android.Text
 		public static ISpanned FromHtml(string source, FromHtmlOptions flags)
 		{
 			string s = Regex.Replace(source ?? "", @"\s+", " ");
-			s = Regex.Replace(s, @"<(script|style)\b.*?</\1\s*>", "", RegexOptions.IgnoreCase);
+			s = Regex.Replace(s, @"<(script|style|head)\b.*?</\1\s*>", "", RegexOptions.IgnoreCase);
 			s = Regex.Replace(s, @"<br\s*/?>", "\n", RegexOptions.IgnoreCase);
 			s = Regex.Replace(s, @"</?(p|div|h[1-6]|li|ul|ol|blockquote)\b[^>]*>", "\n\n", RegexOptions.IgnoreCase);
 			s = Regex.Replace(s, @"<[^>]*>", "");
-			s = Regex.Replace(WebUtility.HtmlDecode(s), @"\n{3,}", "\n\n").Trim('\n');
+			s = Regex.Replace(Regex.Replace(s, @" *\n *", "\n"), @"\n{3,}", "\n\n").Trim(' ', '\n');
+			s = WebUtility.HtmlDecode(s);
 			return new SpannedString(s);
 		}
 	}
