@@ -19,20 +19,16 @@ namespace Android.Widget
 		public TextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public event EventHandler<TextChangedEventArgs> TextChanged;
-		public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
-		public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
 
-		// Setting the text, as on Android, tells the text watchers (before, on, after).
+		// Setting the text, as on Android, tells the text watchers.
 		public virtual string Text
 		{
 			get => text;
 			set
 			{
-				string old = text, now = value ?? "";
-				BeforeTextChanged?.Invoke(this, new TextChangedEventArgs(old, 0, old.Length, now.Length));
-				text = now;
-				TextChanged?.Invoke(this, new TextChangedEventArgs(now, 0, old.Length, now.Length));
-				AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs());
+				string old = text;
+				text = value ?? "";
+				TextChanged?.Invoke(this, new TextChangedEventArgs(text, 0, old.Length, text.Length));
 			}
 		}
 		public virtual Java.Lang.ICharSequence TextFormatted
@@ -53,8 +49,6 @@ namespace Android.Widget
 		public virtual void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) { CompoundDrawables = new[] { left, top, right, bottom }; }
 	}
 
-	public class AfterTextChangedEventArgs : EventArgs { }
-
 	public class EditText : TextView
 	{
 		public EditText(Context context) : base(context) { }
@@ -63,8 +57,8 @@ namespace Android.Widget
 
 	public class Button : TextView
 	{
-		public Button(Context context) : base(context) { }
-		public Button(Context context, IAttributeSet attrs) : base(context, attrs) { }
+		public Button(Context context) : base(context) { Clickable = true; }
+		public Button(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
 	}
 
 	public abstract class CompoundButton : Button
@@ -119,7 +113,6 @@ namespace Android.Widget
 		public Color? ColorFilter { get; private set; }
 		public virtual void SetImageResource(int resId) { Drawable = resId == 0 ? null : new ResourceDrawable(resId); }
 		public virtual void SetImageBitmap(Bitmap bm) { Drawable = bm == null ? null : new BitmapDrawable(bm); }
-		public virtual void SetImageDrawable(Drawable drawable) { Drawable = drawable; }
 		public void SetColorFilter(Color color) { ColorFilter = color; }
 		public void SetColorFilter(Color color, PorterDuff.Mode mode) { ColorFilter = color; }
 	}
@@ -136,12 +129,6 @@ namespace Android.Widget
 		public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 	}
 
-	public class ScrollView : FrameLayout
-	{
-		public ScrollView(Context context) : base(context) { }
-		public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-	}
-
 	public class RelativeLayout : ViewGroup
 	{
 		public RelativeLayout(Context context) : base(context) { }
@@ -153,7 +140,6 @@ namespace Android.Widget
 		public new class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
-			public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
 			public GravityFlags Gravity { get; set; } = (GravityFlags)(-1);
 			public float Weight { get; set; }
 		}
@@ -186,7 +172,6 @@ namespace Android.Widget
 			if (id != -1 && FindChild(id) is CompoundButton b) { b.Checked = true; return; }
 			ChildChecked(null, false);
 		}
-		public void ClearCheck() => Check(-1);
 
 		// One checked button at a time: the others are unchecked, then CheckedChange is raised.
 		internal void ChildChecked(CompoundButton button, bool isChecked)
@@ -236,7 +221,6 @@ namespace Android.Widget
 		readonly string text;
 		Toast(string text) { this.text = text; }
 		public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(text);
-		public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast(context.GetString(resId));
 		public virtual void Show() { AndroidHost.Device.Toasts.Add(text); }
 	}
 }
