@@ -42,30 +42,6 @@ namespace AndroidHost
 			return root?.Descendants().FirstOrDefault(v => v.Id == id && v.IsShown);
 		}
 
-		static long clock;
-
-		/// <summary>A finger on the view: Down, a Move halfway, and Up (dx, dy) px away ms later, through DispatchTouchEvent.</summary>
-		public static bool Touch(View v, float dx, float dy, long ms)
-		{
-			long t = Math.Max(clock + 1000, Environment.TickCount64);
-			clock = t + ms;
-			const float x = 500, y = 500;
-			bool h = v.DispatchTouchEvent(MotionEvent.Obtain(t, t, MotionEventActions.Down, x, y, 0));
-			if (dx != 0 || dy != 0) h |= v.DispatchTouchEvent(MotionEvent.Obtain(t, t + ms / 2, MotionEventActions.Move, x + dx / 2, y + dy / 2, 0));
-			return v.DispatchTouchEvent(MotionEvent.Obtain(t, t + ms, MotionEventActions.Up, x + dx, y + dy, 0)) | h;
-		}
-		public static bool Tap(View v) => Touch(v, 0, 0, 50);
-		public static bool LongTap(View v) => Touch(v, 0, 0, 600);
-		/// <summary>A swipe the finger makes left, right, up or down: 400 px in 100 ms.</summary>
-		public static bool Fling(View v, string direction) => direction switch
-		{
-			"left" => Touch(v, -400, 0, 100), "right" => Touch(v, 400, 0, 100), "up" => Touch(v, 0, -400, 100), "down" => Touch(v, 0, 400, 100),
-			_ => throw new ArgumentException("left, right, up or down: " + direction)
-		};
-		/// <summary>A tap (or long tap) on row N of a list or grid, header rows counted.</summary>
-		public static bool TapRow(AdapterView list, int row) => list.PerformItemClick(list.GetChildAt(row), row, list.GetItemIdAtPosition(row));
-		public static bool LongTapRow(AdapterView list, int row) => list.PerformItemLongClick(list.GetChildAt(row), row, list.GetItemIdAtPosition(row));
-
 		static void Walk(View v, int depth, StringBuilder sb)
 		{
 			if (v.Visibility != ViewStates.Visible || v.Alpha == 0) return;

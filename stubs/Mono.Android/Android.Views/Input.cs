@@ -57,9 +57,9 @@ namespace Android.Views
 		const long LongPressTimeout = 500, DoubleTapTimeout = 300;
 
 		readonly IOnGestureListener listener;
-		MotionEvent down, lastTapUp;
+		MotionEvent down, lastTapDown, lastTapUp;
 		float lastX, lastY;
-		bool scrolling, longPressed;
+		bool scrolling, longPressed, doubleTapping;
 
 		public GestureDetector(Context context, IOnGestureListener listener) { this.listener = listener; }
 
@@ -70,8 +70,8 @@ namespace Android.Views
 			{
 				case MotionEventActions.Down:
 					bool handled = false;
-					if (listener is IOnDoubleTapListener dt && lastTapUp != null && ev.EventTime - lastTapUp.EventTime <= DoubleTapTimeout)
-					{ handled = dt.OnDoubleTap(down) | dt.OnDoubleTapEvent(ev); lastTapUp = null; }
+					doubleTapping = listener is IOnDoubleTapListener && lastTapUp != null && ev.EventTime - lastTapUp.EventTime <= DoubleTapTimeout;
+					if (doubleTapping) { handled = ((IOnDoubleTapListener)listener).OnDoubleTap(lastTapDown) | ((IOnDoubleTapListener)listener).OnDoubleTapEvent(ev); lastTapUp = null; }
 					down = ev; lastX = ev.GetX(); lastY = ev.GetY(); scrolling = longPressed = false;
 					// A press held still reports itself after the timeout, while the finger is down.
 					AndroidHost.MainThread.PostDelayed(() => { if (down == ev && !scrolling) LongPress(ev); }, LongPressTimeout);
@@ -95,7 +95,9 @@ namespace Android.Views
 					}
 					if (!longPressed && ev.EventTime - d.EventTime >= LongPressTimeout) LongPress(d);
 					if (longPressed) return false;
-					lastTapUp = ev;
+					// The second tap of a double tap is not a single tap.
+					if (doubleTapping) { doubleTapping = false; return ((IOnDoubleTapListener)listener).OnDoubleTapEvent(ev); }
+					lastTapUp = ev; lastTapDown = d;
 					return listener.OnSingleTapUp(ev);
 				default:
 					down = null;

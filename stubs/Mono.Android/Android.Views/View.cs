@@ -35,7 +35,6 @@ namespace Android.Views
 	public class View : Java.Lang.Object
 	{
 		public interface IOnClickListener { void OnClick(View v); }
-		public interface IOnLongClickListener { bool OnLongClick(View v); }
 		public interface IOnTouchListener { bool OnTouch(View v, MotionEvent e); }
 
 		public class TouchEventArgs : EventArgs
@@ -52,7 +51,7 @@ namespace Android.Views
 
 		IOnClickListener onClick; EventHandler click;
 		IOnTouchListener onTouch; EventHandler<TouchEventArgs> touch;
-		IOnLongClickListener onLongClick; EventHandler<LongClickEventArgs> longClick;
+		EventHandler<LongClickEventArgs> longClick;
 		internal ViewTreeObserver observer;
 		internal ViewGroup parent;
 		bool focused;
@@ -108,10 +107,9 @@ namespace Android.Views
 
 		public event EventHandler Click { add { if (click == null) onClick = null; click += value; Clickable = true; } remove { click -= value; } }
 		public event EventHandler<TouchEventArgs> Touch { add { if (touch == null) onTouch = null; touch += value; } remove { touch -= value; } }
-		public event EventHandler<LongClickEventArgs> LongClick { add { if (longClick == null) onLongClick = null; longClick += value; LongClickable = true; } remove { longClick -= value; } }
+		public event EventHandler<LongClickEventArgs> LongClick { add { longClick += value; LongClickable = true; } remove { longClick -= value; } }
 		public virtual void SetOnClickListener(IOnClickListener l) { onClick = l; click = null; Clickable = true; }
 		public virtual void SetOnTouchListener(IOnTouchListener l) { onTouch = l; touch = null; }
-		public virtual void SetOnLongClickListener(IOnLongClickListener l) { onLongClick = l; longClick = null; LongClickable = true; }
 		public bool HasClickHandler => onClick != null || click != null;
 
 		public virtual bool PerformClick()
@@ -122,7 +120,6 @@ namespace Android.Views
 		}
 		public virtual bool PerformLongClick()
 		{
-			if (onLongClick != null) return onLongClick.OnLongClick(this);
 			if (longClick == null) return false;
 			var e = new LongClickEventArgs(true);
 			longClick(this, e);
@@ -160,8 +157,6 @@ namespace Android.Views
 		public virtual void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
 		public virtual ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
 		public virtual void StartAnimation(Animation animation) { animation?.Start(); }
-		public bool Post(Action action) { AndroidHost.MainThread.Post(action); return true; }
-		public bool PostDelayed(Action action, long delayMillis) { AndroidHost.MainThread.PostDelayed(action, delayMillis); return true; }
 	}
 
 	public abstract class ViewGroup : View, IViewParent
