@@ -39,12 +39,21 @@ namespace AndroidX.AppCompat.App
 	sealed class ToolbarActionBar : ActionBar
 	{
 		readonly Toolbar toolbar;
+		bool homeAsUp;
+		int indicator;
 		internal ToolbarActionBar(Toolbar toolbar) { this.toolbar = toolbar; }
 		public override string Title { get => toolbar.Title; set => toolbar.Title = value; }
 		public override void SetTitle(int resId) => toolbar.Title = toolbar.Context.GetString(resId);
-		public override void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => toolbar.NavigationButton.Visibility = showHomeAsUp ? ViewStates.Visible : ViewStates.Gone;
+		public override void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) { homeAsUp = showHomeAsUp; Apply(); }
 		// 0: the theme's up arrow.
-		public override void SetHomeAsUpIndicator(int resId) => toolbar.NavigationButton.SetImageResource(resId);
+		public override void SetHomeAsUpIndicator(int resId) { indicator = resId; Apply(); }
+
+		// Home as up puts the indicator in the toolbar's navigation button.
+		void Apply()
+		{
+			toolbar.NavigationButton.SetImageResource(homeAsUp ? indicator : 0);
+			toolbar.NavigationButton.Visibility = homeAsUp ? ViewStates.Visible : ViewStates.Gone;
+		}
 	}
 
 	public class AppCompatDialog : Dialog

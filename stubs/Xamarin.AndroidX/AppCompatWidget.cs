@@ -25,7 +25,7 @@ namespace AndroidX.AppCompat.Widget
 			{
 				if (navigation == null)
 				{
-					navigation = new ImageButton(Context) { Id = Android.Resource.Id.Home };
+					navigation = new ImageButton(Context) { Id = Android.Resource.Id.Home, Visibility = ViewStates.Gone };
 					navigation.Click += (s, e) => { if (navigationListener != null) navigationListener.OnClick(navigation); else HomeSelected?.Invoke(); };
 					AddView(navigation, 0);
 				}
@@ -39,10 +39,7 @@ namespace AndroidX.AppCompat.Widget
 			NavigationButton.Visibility = resId == 0 ? ViewStates.Gone : ViewStates.Visible;
 		}
 
-		public virtual void SetNavigationOnClickListener(View.IOnClickListener listener)
-		{
-			navigationListener = listener;
-			NavigationButton.Visibility = ViewStates.Visible;
-		}
+		// The button shows only with an icon (as on Android).
+		public virtual void SetNavigationOnClickListener(View.IOnClickListener listener) { navigationListener = listener; }
 	}
 }
