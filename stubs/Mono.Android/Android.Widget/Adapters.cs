@@ -177,7 +177,6 @@ namespace Android.Widget
 		public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 		public override IListAdapter Adapter { get => base.Adapter; set => base.Adapter = value; }
 		public virtual void AddHeaderView(View v) { Headers.Add(v); OnDataSetChanged(); }
-		public int HeaderViewsCount => Headers.Count;
 	}
 
 	public abstract class AbsSpinner : AdapterView<ISpinnerAdapter>
@@ -196,7 +195,6 @@ namespace Android.Widget
 		public Spinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-		public event EventHandler<NothingSelectedEventArgs> NothingSelected;
 		public override ISpinnerAdapter Adapter { get => base.Adapter; set => base.Adapter = value; }
 
 		public virtual void SetSelection(int position)
@@ -222,16 +220,9 @@ namespace Android.Widget
 				int p = SelectedItemPosition;
 				if (p == reported) return;
 				reported = p;
-				if (p < 0) NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
-				else ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, GetChildAt(0), p, Adapter.GetItemId(p)));
+				if (p >= 0) ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, GetChildAt(0), p, Adapter.GetItemId(p)));
 			});
 		}
-	}
-
-	public class NothingSelectedEventArgs : EventArgs
-	{
-		public NothingSelectedEventArgs(AdapterView parent) { Parent = parent; }
-		public AdapterView Parent { get; }
 	}
 
 	// The suggestions are the adapter's items; PerformCompletion(row) picks one, as a tap on the drop-down does.
