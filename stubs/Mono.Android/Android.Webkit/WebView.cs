@@ -32,14 +32,9 @@ namespace Android.Webkit
 		public virtual void OnReceivedTitle(WebView view, string title) { }
 	}
 
-	public interface IValueCallback : Android.Runtime.IJavaObject
-	{
-		void OnReceiveValue(Java.Lang.Object value);
-	}
-
 	public class WebView : FrameLayout
 	{
-		sealed class Settings_ : WebSettings
+		sealed class HostSettings : WebSettings
 		{
 			public override bool JavaScriptEnabled { get; set; }
 			public override bool DomStorageEnabled { get; set; }
@@ -50,7 +45,7 @@ namespace Android.Webkit
 		public WebView(Context context) : base(context) { }
 		public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-		public virtual WebSettings Settings { get; } = new Settings_();
+		public virtual WebSettings Settings { get; } = new HostSettings();
 		public string Url { get; private set; }
 		// The page's HTML when it was given as data, or read from a file:///android_asset/ or file:// URL.
 		public string Html { get; private set; }
@@ -69,7 +64,6 @@ namespace Android.Webkit
 		}
 		public virtual void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
 			=> Load(historyUrl ?? baseUrl ?? "about:blank", data);
-		public virtual void LoadData(string data, string mimeType, string encoding) => Load("about:blank", data);
 
 		// The page loads at once; the clients hear of it from the main queue, as from the browser thread.
 		void Load(string url, string html)
@@ -80,14 +74,10 @@ namespace Android.Webkit
 				if (Url != url) return;
 				client.OnPageStarted(this, url, null);
 				chrome?.OnProgressChanged(this, 100);
+				var title = System.Text.RegularExpressions.Regex.Match(html ?? "", @"<title>(.*?)</title>", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+				chrome?.OnReceivedTitle(this, title.Success ? System.Net.WebUtility.HtmlDecode(title.Groups[1].Value.Trim()) : url);
 				client.OnPageFinished(this, url);
 			});
-		}
-
-		// No JavaScript runs: the callback receives "null", the result of a script that yields nothing.
-		public virtual void EvaluateJavascript(string script, IValueCallback resultCallback)
-		{
-			if (resultCallback != null) AndroidHost.MainThread.Post(() => resultCallback.OnReceiveValue(new Java.Lang.String("null")));
 		}
 	}
 }
