@@ -28,13 +28,9 @@ namespace Android.Views
 
 	public abstract class Window : Java.Lang.Object
 	{
-		readonly HashSet<WindowFeatures> features = new HashSet<WindowFeatures>();
 		public abstract View DecorView { get; }
 		public virtual WindowManagerLayoutParams Attributes { get; set; } = new WindowManagerLayoutParams();
-		public SoftInput SoftInputMode { get; private set; }
-		public virtual bool RequestFeature(WindowFeatures featureId) => features.Add(featureId) || true;
-		public bool HasFeature(WindowFeatures feature) => features.Contains(feature);
-		public virtual void SetSoftInputMode(SoftInput mode) { SoftInputMode = mode; }
+		public virtual bool RequestFeature(WindowFeatures featureId) => true;
 	}
 
 	public class Display : Java.Lang.Object
@@ -50,41 +46,19 @@ namespace Android.Views
 	public interface IMenuItem : Android.Runtime.IJavaObject
 	{
 		int ItemId { get; }
-		int GroupId { get; }
-		int Order { get; }
-		Java.Lang.ICharSequence TitleFormatted { get; }
-		IMenuItem SetTitle(string title);
 		bool IsVisible { get; }
 		IMenuItem SetVisible(bool visible);
 		bool IsEnabled { get; }
 		IMenuItem SetEnabled(bool enabled);
-		bool IsChecked { get; }
-		IMenuItem SetChecked(bool @checked);
-		int IconResource { get; }
-		IMenuItem SetIcon(int iconRes);
-		bool HasSubMenu { get; }
-		ISubMenu SubMenu { get; }
 	}
 
 	public interface IMenu : Android.Runtime.IJavaObject
 	{
 		IMenuItem Add(int groupId, int itemId, int order, string title);
-		ISubMenu AddSubMenu(int groupId, int itemId, int order, string title);
 		IMenuItem FindItem(int id);
-		IMenuItem GetItem(int index);
-		int Size();
-		void RemoveItem(int id);
-		void Clear();
-		bool HasVisibleItems { get; }
 	}
 
-	public interface ISubMenu : IMenu
-	{
-		IMenuItem Item { get; }
-	}
-
-	// Reads Resources/menu/<name>.xml: <item android:id android:title android:icon android:visible android:enabled
-	// android:checked android:orderInCategory>, <group android:id> and nested <menu> submenus.
+	// Reads Resources/menu/<name>.xml: <item android:id android:title android:visible android:enabled android:orderInCategory>, in <group>s too.
 	public class MenuInflater : Java.Lang.Object
 	{
 		readonly Context context;
@@ -100,18 +74,12 @@ namespace Android.Views
 		{
 			foreach (var e in parent.Elements())
 			{
-				if (e.Name.LocalName == "group") { Fill(e, menu, AndroidHost.Inflation.IdOf(e.Attribute(AndroidHost.Inflation.A + "id")?.Value)); continue; }
-				if (e.Name.LocalName != "item") continue;
 				string A(string n) => e.Attribute(AndroidHost.Inflation.A + n)?.Value;
-				int id = AndroidHost.Inflation.IdOf(A("id")), order = int.TryParse(A("orderInCategory"), out int o) ? o : 0;
-				string title = AndroidHost.Inflation.Text(context, A("title"));
-				var sub = e.Element("menu");
-				IMenuItem item = sub != null ? menu.AddSubMenu(groupId, id, order, title).Item : menu.Add(groupId, id, order, title);
-				if (A("icon") != null) item.SetIcon(AndroidHost.Inflation.ResourceId(A("icon")));
+				if (e.Name.LocalName == "group") Fill(e, menu, AndroidHost.Inflation.IdOf(A("id")));
+				if (e.Name.LocalName != "item") continue;
+				var item = menu.Add(groupId, AndroidHost.Inflation.IdOf(A("id")), int.TryParse(A("orderInCategory"), out int o) ? o : 0, AndroidHost.Inflation.Text(context, A("title")));
 				if (A("visible") == "false") item.SetVisible(false);
 				if (A("enabled") == "false") item.SetEnabled(false);
-				if (A("checked") == "true") item.SetChecked(true);
-				if (sub != null) Fill(sub, item.SubMenu, 0);
 			}
 		}
 	}
@@ -121,7 +89,7 @@ namespace AndroidHost
 {
 	using Android.Views;
 
-	// The menu the host builds for OnCreateOptionsMenu and PopupMenu: items in order, found by id (submenus too).
+	// The menu the host builds for OnCreateOptionsMenu: items in order, found by id.
 	public class HostMenu : Java.Lang.Object, IMenu
 	{
 		readonly List<HostMenuItem> items = new List<HostMenuItem>();
@@ -129,61 +97,23 @@ namespace AndroidHost
 		public IMenuItem Add(int groupId, int itemId, int order, string title)
 		{
 			var item = new HostMenuItem(groupId, itemId, order, title);
-			int i = items.FindLastIndex(x => x.Order <= order);
-			items.Insert(i + 1, item);
+			items.Insert(items.FindLastIndex(x => x.Order <= order) + 1, item);
 			return item;
 		}
-		public ISubMenu AddSubMenu(int groupId, int itemId, int order, string title)
-		{
-			var item = (HostMenuItem)Add(groupId, itemId, order, title);
-			item.Sub = new HostSubMenu(item);
-			return item.Sub;
-		}
-		public IMenuItem FindItem(int id)
-		{
-			foreach (var x in items)
-			{
-				if (x.ItemId == id) return x;
-				var f = x.Sub?.FindItem(id);
-				if (f != null) return f;
-			}
-			return null;
-		}
-		public IMenuItem GetItem(int index) => items[index];
-		public int Size() => items.Count;
-		public void RemoveItem(int id) { items.RemoveAll(x => x.ItemId == id); }
-		public void Clear() { items.Clear(); }
-		public bool HasVisibleItems => items.Any(x => x.IsVisible);
-	}
-
-	public class HostSubMenu : HostMenu, ISubMenu
-	{
-		public HostSubMenu(IMenuItem item) { Item = item; }
-		public IMenuItem Item { get; }
+		public IMenuItem FindItem(int id) => items.FirstOrDefault(x => x.ItemId == id);
 	}
 
 	public class HostMenuItem : Java.Lang.Object, IMenuItem
 	{
-		internal HostSubMenu Sub;
-		string title;
-		public HostMenuItem(int groupId, int itemId, int order, string title) { GroupId = groupId; ItemId = itemId; Order = order; this.title = title; }
+		public HostMenuItem(int groupId, int itemId, int order, string title) { ItemId = itemId; Order = order; Title = title; }
 		public int ItemId { get; }
-		public int GroupId { get; }
 		public int Order { get; }
-		public string Title => title;
-		public Java.Lang.ICharSequence TitleFormatted => title == null ? null : new Java.Lang.String(title);
-		public IMenuItem SetTitle(string title) { this.title = title; return this; }
+		public string Title { get; }
 		public bool IsVisible { get; private set; } = true;
 		public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
 		public bool IsEnabled { get; private set; } = true;
 		public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
-		public bool IsChecked { get; private set; }
-		public IMenuItem SetChecked(bool @checked) { IsChecked = @checked; return this; }
-		public int IconResource { get; private set; }
-		public IMenuItem SetIcon(int iconRes) { IconResource = iconRes; return this; }
-		public bool HasSubMenu => Sub != null;
-		public ISubMenu SubMenu => Sub;
-		public override string ToString() => title;
+		public override string ToString() => Title;
 	}
 
 	// Context.WindowService: the stand-in device's screen, upright.
@@ -211,10 +141,7 @@ namespace AndroidHost
 
 namespace Android.Views.Animations
 {
-	public class Transformation : Java.Lang.Object
-	{
-		public float Alpha { get; set; } = 1;
-	}
+	public class Transformation : Java.Lang.Object { }
 
 	// Nothing is animated: as on Android the animation begins with the next frame, so Start posts AnimationStart,
 	// and that posts the final frame (ApplyTransformation(1)) and AnimationEnd.
@@ -226,27 +153,21 @@ namespace Android.Views.Animations
 		public event EventHandler<AnimationStartEventArgs> AnimationStart;
 		public event EventHandler<AnimationEndEventArgs> AnimationEnd;
 		public virtual long Duration { get; set; }
-		public bool HasStarted { get; private set; }
-		public bool HasEnded { get; private set; }
 
 		public virtual bool WillChangeBounds() => true;
 		protected virtual void ApplyTransformation(float interpolatedTime, Transformation t) { }
 		public virtual void Start()
 		{
-			HasEnded = false;
 			AndroidHost.MainThread.Post(() =>
 			{
-				HasStarted = true;
 				AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
 				AndroidHost.MainThread.Post(() =>
 				{
 					ApplyTransformation(1, new Transformation());
-					HasEnded = true;
 					AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
 				});
 			});
 		}
-		public virtual void Cancel() { HasEnded = true; }
 	}
 }
 
