@@ -23,7 +23,6 @@ namespace Android.Views
 	{
 		public WindowManagerLayoutParams() : base(MatchParent, MatchParent) { }
 		public int WindowAnimations { get; set; }
-		public GravityFlags Gravity { get; set; }
 	}
 
 	public abstract class Window : Java.Lang.Object
@@ -35,7 +34,7 @@ namespace Android.Views
 
 	public class Display : Java.Lang.Object
 	{
-		public SurfaceOrientation Rotation { get; set; }
+		public SurfaceOrientation Rotation => SurfaceOrientation.Rotation0;
 	}
 
 	public interface IWindowManager : Android.Runtime.IJavaObject
