@@ -12,8 +12,9 @@ namespace Google.Android.Material.Snackbar
 	{
 		public const int LengthIndefinite = -2, LengthShort = -1, LengthLong = 0;
 
-		/// <summary>The snackbar on screen, if any (the device presses its action with <see cref="PerformAction"/>).</summary>
-		public static Snackbar Current { get; private set; }
+		/// <summary>The snackbar on the top activity's screen, if any (the device presses its action with <see cref="PerformAction"/>).</summary>
+		public static Snackbar Current => current != null && current.bar.Parent != null && current.parent.RootView == AndroidHost.Device.Top?.Window.DecorView ? current : null;
+		static Snackbar current;
 
 		readonly ViewGroup parent;
 		readonly LinearLayout bar;
@@ -54,15 +55,15 @@ namespace Google.Android.Material.Snackbar
 
 		public void Show()
 		{
-			Current?.Dismiss();
-			Current = this;
+			current?.Dismiss();
+			current = this;
 			parent.AddView(bar);
 			if (duration != LengthIndefinite) AndroidHost.MainThread.PostDelayed(Dismiss, duration == LengthShort ? 1500 : duration == LengthLong ? 2750 : duration);
 		}
 
 		public void Dismiss()
 		{
-			if (Current == this) Current = null;
+			if (current == this) current = null;
 			parent.RemoveView(bar);
 		}
 

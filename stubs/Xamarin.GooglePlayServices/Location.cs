@@ -10,20 +10,21 @@ namespace Android.Gms.Location
 {
 	public static class FusedLocationStandIn
 	{
-		internal static readonly List<LocationCallback> callbacks = new List<LocationCallback>();
+		// Callbacks belong to the app's process: a new launch of the app starts with none.
+		internal static readonly List<(LocationCallback callback, Application app)> callbacks = new List<(LocationCallback, Application)>();
 		internal static Locations.Location last;
 
 		/// <summary>The device's position fix: the last location, and a result for each LocationCallback asking for updates.</summary>
 		public static void SetLocation(double latitude, double longitude)
 		{
 			last = new Locations.Location("fused") { Latitude = latitude, Longitude = longitude };
-			foreach (var c in callbacks.ToArray()) Deliver(c);
+			foreach (var c in callbacks.ToArray()) if (c.app == AndroidHost.Device.App) Deliver(c.callback);
 		}
 
 		internal static void Deliver(LocationCallback callback)
 		{
 			var fix = last;
-			AndroidHost.MainThread.Post(() => { if (callbacks.Contains(callback)) callback.OnLocationResult(new LocationResult(new List<Locations.Location> { fix })); });
+			AndroidHost.MainThread.Post(() => { if (callbacks.Any(c => c.callback == callback)) callback.OnLocationResult(new LocationResult(new List<Locations.Location> { fix })); });
 		}
 	}
 
@@ -40,14 +41,14 @@ namespace Android.Gms.Location
 
 		public Task RequestLocationUpdatesAsync(LocationRequest request, LocationCallback callback, Looper looper)
 		{
-			if (!FusedLocationStandIn.callbacks.Contains(callback)) FusedLocationStandIn.callbacks.Add(callback);
+			if (!FusedLocationStandIn.callbacks.Any(c => c.callback == callback)) FusedLocationStandIn.callbacks.Add((callback, AndroidHost.Device.App));
 			if (FusedLocationStandIn.last != null) FusedLocationStandIn.Deliver(callback);
 			return Task.CompletedTask;
 		}
 
 		public Task RemoveLocationUpdatesAsync(LocationCallback callback)
 		{
-			FusedLocationStandIn.callbacks.Remove(callback);
+			FusedLocationStandIn.callbacks.RemoveAll(c => c.callback == callback);
 			return Task.CompletedTask;
 		}
 	}

@@ -2,6 +2,7 @@
 // (GoogleMap.Current.Tap), its markers (TapMarker) and drags them (DragMarker); a shown info window is a view in the map.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
@@ -34,7 +35,7 @@ namespace Android.Gms.Maps
 			AndroidHost.MainThread.Post(() =>
 			{
 				if (View == null) return;
-				map ??= new GoogleMap((ViewGroup)View);
+				map ??= new GoogleMap((ViewGroup)View, Activity);
 				GoogleMap.Current = map;
 				callback.OnMapReady(map);
 			});
@@ -71,14 +72,20 @@ namespace Android.Gms.Maps
 		}
 
 		/// <summary>The map shown last (the one the device's map taps go to), or null.</summary>
-		public static GoogleMap Current { get; internal set; }
+		public static GoogleMap Current
+		{
+			get => current != null && AndroidHost.Device.Activities.Contains(current.activity) ? current : null;
+			internal set => current = value;
+		}
+		static GoogleMap current;
 
 		readonly ViewGroup view;
+		readonly Android.App.Activity activity;
 		readonly List<Marker> markers = new List<Marker>();
 		IInfoWindowAdapter infoWindowAdapter;
 		View infoWindow;
 
-		internal GoogleMap(ViewGroup view) { this.view = view; }
+		internal GoogleMap(ViewGroup view, Android.App.Activity activity) { this.view = view; this.activity = activity; }
 
 		public int MapType { get; set; } = MapTypeNormal;
 		public bool BuildingsEnabled { get; set; }
