@@ -22,6 +22,7 @@ namespace AndroidHost
 		/// A command that cannot be done (unknown command or id, a view not shown, no such row) throws ArgumentException.</summary>
 		public static string Run(string line)
 		{
+			line = line.Trim();
 			var a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (a.Length == 0) return "";
 			int toasts = Device.Toasts.Count;
@@ -32,7 +33,7 @@ namespace AndroidHost
 					Tap(Find(Arg(a, 1)), a.Length > 2 ? Int(a[2]) : -1, a[0] == "longtap");
 					break;
 				case "type":
-					Type(Find(Arg(a, 1)), Regex.Match(line, @"^\s*type\s+\S+ ?(.*)$").Groups[1].Value);
+					Type(Find(Arg(a, 1)), Rest(line, 2));
 					break;
 				case "pick":
 					if (!(Find(Arg(a, 1)) is Spinner spinner)) throw new ArgumentException(a[1] + " is not a spinner");
@@ -47,7 +48,7 @@ namespace AndroidHost
 				case "fling":
 					Fling(Find(Arg(a, 1)), a.Length > 3 ? Int(a[2]) : -1, Arg(a, a.Length > 3 ? 3 : 2));
 					break;
-				case "menu": Menu(Arg(a, 1)); break;
+				case "menu": Arg(a, 1); Menu(Rest(line, 1)); break;
 				case "button":
 					if (!Enum.TryParse(Arg(a, 1), true, out DialogButtonType which) || !TopAlert().PressButton(which)) throw new ArgumentException("the dialog has no button " + a[1]);
 					break;
@@ -89,6 +90,8 @@ namespace AndroidHost
 		}
 
 		static string Arg(string[] a, int i) => i < a.Length ? a[i] : throw new ArgumentException($"{a[0]}: argument {i} is missing");
+		// The line after its first n words (a typed text, a drawer entry's name), spaces kept.
+		static string Rest(string line, int n) => Regex.Match(line, @"^\s*(?:\S+\s+){" + n + @"}(.*)$").Groups[1].Value;
 		static int Int(string s) => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out var n) ? n : throw new ArgumentException("not a whole number: " + s);
 		static double Num(string s) => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out var n) ? n : throw new ArgumentException("not a number: " + s);
 
