@@ -154,7 +154,7 @@ namespace Android.Widget
 
 	public class RadioGroup : LinearLayout
 	{
-		public new class CheckedChangeEventArgs : EventArgs
+		public class CheckedChangeEventArgs : EventArgs
 		{
 			public CheckedChangeEventArgs(int checkedId) { CheckedId = checkedId; }
 			public int CheckedId { get; }
