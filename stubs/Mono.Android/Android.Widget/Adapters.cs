@@ -195,7 +195,8 @@ namespace Android.Widget
 		public Spinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-		public override ISpinnerAdapter Adapter { get => base.Adapter; set => base.Adapter = value; }
+		// A new adapter forgets the last reported position (AbsSpinner.setAdapter), so its selection is reported.
+		public override ISpinnerAdapter Adapter { get => base.Adapter; set { reported = InvalidPosition; base.Adapter = value; } }
 
 		public virtual void SetSelection(int position)
 		{
