@@ -18,9 +18,12 @@ namespace Android.Gms.Maps
 
 	public class SupportMapFragment : AndroidX.Fragment.App.Fragment
 	{
+		readonly List<IOnMapReadyCallback> waiting = new List<IOnMapReadyCallback>();
 		GoogleMap map;
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => new FrameLayout(inflater.Context);
+
+		public override void OnViewCreated(View view, Bundle savedInstanceState) { base.OnViewCreated(view, savedInstanceState); Ready(); }
 
 		public override void OnDestroyView()
 		{
@@ -29,17 +32,22 @@ namespace Android.Gms.Maps
 			base.OnDestroyView();
 		}
 
-		/// <summary>The map is handed to the callback once it is ready (posted, on the main thread).</summary>
+		/// <summary>The map is handed to the callback once it is ready: when the fragment has its view, posted to the main thread.</summary>
 		public void GetMapAsync(IOnMapReadyCallback callback)
 		{
-			AndroidHost.MainThread.Post(() =>
-			{
-				if (View == null) return;
-				map ??= new GoogleMap((ViewGroup)View, Activity);
-				GoogleMap.Current = map;
-				callback.OnMapReady(map);
-			});
+			waiting.Add(callback);
+			if (View != null) Ready();
 		}
+
+		void Ready() => AndroidHost.MainThread.Post(() =>
+		{
+			if (View == null) return;
+			map ??= new GoogleMap((ViewGroup)View, Activity);
+			GoogleMap.Current = map;
+			var callbacks = waiting.ToArray();
+			waiting.Clear();
+			foreach (var c in callbacks) c.OnMapReady(map);
+		});
 	}
 
 	public sealed class GoogleMap : Java.Lang.Object
