@@ -66,7 +66,7 @@ namespace AndroidHost
 				Children(context, top, root);
 				return root;
 			}
-			var view = Create(context, top, root);
+			var view = Create(context, top);
 			if (view is ViewGroup g) Children(context, top, g);
 			return Attach(view, root, attachToRoot, top);
 		}
@@ -100,10 +100,9 @@ namespace AndroidHost
 						id == -1 ? 0 : id, e.Attribute(A + "tag")?.Value, group);
 					if (v.Parent == null) { v.LayoutParameters = Params(context, group, e); group.AddView(v); }
 				}
-				else if (tag == "requestFocus") group.RequestFocus();
 				else
 				{
-					var v = Create(context, e, group);
+					var v = Create(context, e);
 					v.LayoutParameters = Params(context, group, e);
 					if (v is ViewGroup g) Children(context, e, g);
 					group.AddView(v);
@@ -112,9 +111,9 @@ namespace AndroidHost
 		}
 
 		// The view of an element: its type by name, made with (Context, IAttributeSet) or (Context), then its android: attributes.
-		static View Create(Context context, XElement e, ViewGroup parent)
+		static View Create(Context context, XElement e)
 		{
-			string name = e.Name.LocalName == "view" ? e.Attribute("class")?.Value : e.Name.LocalName;
+			string name = e.Name.LocalName;
 			var type = TypeOf(name) ?? throw new Android.Views.InflateException($"Binary XML file: Error inflating class {name}");
 			var attrs = new XmlAttributeSet(e);
 			var ctor = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
@@ -124,26 +123,15 @@ namespace AndroidHost
 			if (At("tag") != null) v.Tag = int.TryParse(At("tag"), NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? (Java.Lang.Object)i : Text(context, At("tag"));
 			if (At("visibility") != null) v.Visibility = Visibility(At("visibility"));
 			if (At("enabled") != null) v.Enabled = At("enabled") == "true";
-			if (At("clickable") != null) v.Clickable = At("clickable") == "true";
-			if (At("alpha") != null) v.Alpha = float.Parse(At("alpha"), CultureInfo.InvariantCulture);
-			if (At("background") is string bg) { if (bg.StartsWith("#")) v.SetBackgroundColor(Android.Graphics.Color.ParseColor(Hex(bg))); else if (bg.StartsWith("@color/")) v.SetBackgroundColor(new Android.Graphics.Color(context.Resources.GetColor(ResourceId(bg)))); else v.SetBackgroundResource(ResourceId(bg)); }
 			if (v is TextView t)
 			{
 				if (At("text") != null) t.Text = Text(context, At("text"));
 				if (At("hint") != null) t.Hint = Text(context, At("hint"));
-				if (At("gravity") != null) t.Gravity = Gravity(At("gravity"));
 			}
 			if (v is CompoundButton c && At("checked") != null) c.Checked = At("checked") == "true";
 			if (v is ImageView img && At("src") != null) img.SetImageResource(ResourceId(At("src")));
-			if (v is LinearLayout l)
-			{
-				if (At("orientation") != null) l.Orientation = At("orientation") == "vertical" ? Orientation.Vertical : Orientation.Horizontal;
-				if (At("gravity") != null) l.SetGravity(Gravity(At("gravity")));
-			}
 			return v;
 		}
-
-		static string Hex(string c) => c.Length == 4 || c.Length == 5 ? "#" + string.Concat(c.Substring(1).Select(ch => new string(ch, 2))) : c;
 
 		// The layout_ attributes, in the parent's kind of layout parameters.
 		static ViewGroup.LayoutParams Params(Context context, ViewGroup parent, XElement e)
@@ -157,21 +145,11 @@ namespace AndroidHost
 			var p = parent.NewLayoutParams(w, h);
 			if (e == null) return p;
 			string At(string n) => e.Attribute(A + n)?.Value;
-			if (p is ViewGroup.MarginLayoutParams m)
-			{
-				int all = At("layout_margin") != null ? Dimension(context, At("layout_margin")) : 0;
-				int M(string n) => At(n) != null ? Dimension(context, At(n)) : all;
-				m.SetMargins(M("layout_marginLeft"), M("layout_marginTop"), M("layout_marginRight"), M("layout_marginBottom"));
-			}
-			if (p is LinearLayout.LayoutParams lp)
-			{
-				if (At("layout_gravity") != null) lp.Gravity = Gravity(At("layout_gravity"));
-				if (At("layout_weight") != null) lp.Weight = float.Parse(At("layout_weight"), CultureInfo.InvariantCulture);
-			}
+			if (p is LinearLayout.LayoutParams lp && At("layout_gravity") != null) lp.Gravity = Gravity(At("layout_gravity"));
 			return p;
 		}
 
-		public static int Dimension(Context context, string s)
+		static int Dimension(Context context, string s)
 		{
 			if (s.StartsWith("@")) return context.Resources.GetDimensionPixelSize(ResourceId(s));
 			var m = System.Text.RegularExpressions.Regex.Match(s, @"^(-?[\d.]+)(dp|dip|sp|px|pt|in|mm)?$");

@@ -141,7 +141,6 @@ namespace Android.Widget
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
 			public GravityFlags Gravity { get; set; } = (GravityFlags)(-1);
-			public float Weight { get; set; }
 		}
 		public LinearLayout(Context context) : base(context) { }
 		public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
