@@ -261,10 +261,13 @@ namespace Android.App
 			if (!views.TryGetValue(which, out var v))
 			{
 				views[which] = v = new Button(Context) { Text = b.text };
-				v.Click += (s, e) => { b.handler?.Invoke(this, new DialogClickEventArgs(which)); Dismiss(); };
+				// The dialog's own listener: a Click += on the button replaces it, as on Android.
+				v.SetOnClickListener(new ButtonListener(() => { b.handler?.Invoke(this, new DialogClickEventArgs(which)); Dismiss(); }));
 			}
 			return v;
 		}
+
+		sealed class ButtonListener : Java.Lang.Object, View.IOnClickListener { readonly Action run; public ButtonListener(Action run) { this.run = run; } public void OnClick(View v) => run(); }
 
 		/// <summary>The buttons there are, as (which, text).</summary>
 		public IEnumerable<(DialogButtonType which, string text)> Buttons
