@@ -365,13 +365,13 @@ namespace TheChronicle.Fragments
         {
             if (e.IsChecked)
             {
-                tmpShowEventType = EventType.ExtremePerigeesAndApogees;
+                tmpShowEventType = radioBtnPerigee.Checked ? EventType.ExtremePerigees : radioBtnApogee.Checked ? EventType.ExtremeApogees : EventType.ExtremePerigeesAndApogees;
                 tmpRangeOfYears = maxExtremeRangeYear;
                 tmpExtremeEvents = true;
             }
             else
             {
-                tmpShowEventType = EventType.PerigeesAndApogees;
+                tmpShowEventType = radioBtnPerigee.Checked ? EventType.Perigees : radioBtnApogee.Checked ? EventType.Apogees : EventType.PerigeesAndApogees;
                 tmpRangeOfYears = minRangeForEvents;
                 tmpExtremeEvents = false;
             }
@@ -491,14 +491,17 @@ namespace TheChronicle.Fragments
             switch (type)
             {
                 case EventType.PerigeesAndApogees:
+                case EventType.ExtremePerigeesAndApogees:
                     pref.PutString(KEY_PERIGEES_APOGEES_SETTINGS, KEY_PERIGEES_AND_APOGEES);
                     break;
 
                 case EventType.Perigees:
+                case EventType.ExtremePerigees:
                     pref.PutString(KEY_PERIGEES_APOGEES_SETTINGS, KEY_PERIGEES);
                     break;
 
                 case EventType.Apogees:
+                case EventType.ExtremeApogees:
                     pref.PutString(KEY_PERIGEES_APOGEES_SETTINGS, KEY_APOGEES);
                     break;
             }

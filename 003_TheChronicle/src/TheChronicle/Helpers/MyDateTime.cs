@@ -303,8 +303,8 @@ namespace TheChronicle.Helpers
                 long mn = 0;
                 double sc = 0.0;
                 d.Get(ref yr, ref mo, ref dy, ref hr, ref mn, ref sc);
-                // Rounding first means 59.6 s shows as "60" in the long form.
-                sc = Math.Round(sc);
+                // Rounded, but kept within its minute: 59.6 s shows as "59", not "60".
+                sc = Math.Min(59, Math.Round(sc));
 
                 string display_hr;
                 if (hr < 1)
@@ -336,7 +336,7 @@ namespace TheChronicle.Helpers
                 }
                 else
                 {
-                    double roundDbSec = Math.Round(mn + (sc / 60.0));
+                    double roundDbSec = Math.Min(59, Math.Round(mn + (sc / 60.0)));
                     string display_min;
                     if (roundDbSec < 1)
                         display_min = "00";
