@@ -647,7 +647,9 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
             // This finds the start of the minor-term period that contains the input, stepping
             // forward from the year start.
             double RD_MCurrentMonth = hy(in JD_UniversalTime, RD_Solstice1);
-            double t1 = CurrentMinorSolarTerm(RD_MCurrentMonth);
+            // The term is read at the input itself: at the period's exact start the longitude may
+            // fall a hair short of the term's degree and give the previous term.
+            double t1 = CurrentMinorSolarTerm(JD_UniversalTime);
             // The year number in the 60-cycle is derived as in the lunisolar conversion, but
             // offset by the minor-term number instead of the lunar month.
             int nhy = (int) CoordinateTransformation.Amod((int) Math.Floor(1.5d - (t1 / 12d) +

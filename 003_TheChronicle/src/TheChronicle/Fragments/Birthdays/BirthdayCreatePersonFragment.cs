@@ -357,11 +357,11 @@ namespace TheChronicle.Fragments.Birthdays
 
             // Convert dateTime & location to timeZone & tzOffset
             var timeZone = TimeZoneLookup.GetTimeZone(location.Latitude, location.Longitude).Result;
-            // The picked wall-clock time is copied with Utc kind so that ToUniversalTime reads it
+            // The picked wall-clock time is copied with Local kind so that ToUniversalTime reads it
             // as local time in the birth zone. The difference from its universal form is the
             // offset. For example, 12:00 local in a +2 zone gives 10:00 universal, so the offset
             // is 2 hours.
-            DateTime dateUTC = new(birthday.Year, birthday.Month, birthday.Day, birthday.Hour, birthday.Minute, 0, DateTimeKind.Utc);
+            DateTime dateUTC = new(birthday.Year, birthday.Month, birthday.Day, birthday.Hour, birthday.Minute, 0, DateTimeKind.Local);
             DateTime dateUTC_ToUniversal = TzTimeInfo.GetZone(timeZone).ToUniversalTime(dateUTC, false);
             tmpTimeZoneOffset = (dateUTC - dateUTC_ToUniversal).TotalHours;
 
