@@ -52,6 +52,7 @@ namespace Android
 			("Layout", "simple_list_item_1", Layout.SimpleListItem1), ("Layout", "simple_spinner_item", Layout.SimpleSpinnerItem),
 			("Layout", "simple_spinner_dropdown_item", Layout.SimpleSpinnerDropDownItem), ("Layout", "simple_dropdown_item_1line", Layout.SimpleDropDownItem1Line),
 			("String", "cancel", String.Cancel), ("String", "ok", String.Ok),
+			("Id", "snackbar_text", Google.Android.Material.Snackbar.Snackbar.TextId), ("Id", "snackbar_action", Google.Android.Material.Snackbar.Snackbar.ActionId),
 		};
 
 		/// <summary>The framework's values: colours, and its two strings in the app's languages.</summary>

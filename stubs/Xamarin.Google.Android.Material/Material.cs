@@ -11,6 +11,8 @@ namespace Google.Android.Material.Snackbar
 	public class Snackbar : Java.Lang.Object
 	{
 		public const int LengthIndefinite = -2, LengthShort = -1, LengthLong = 0;
+		/// <summary>The library's ids of the bar's text and action views (snackbar_text, snackbar_action).</summary>
+		internal const int TextId = 0x7e000001, ActionId = 0x7e000002;
 
 		/// <summary>The snackbar on the top activity's screen, if any (the device presses its action with <see cref="PerformAction"/>).</summary>
 		public static Snackbar Current => current != null && current.bar.Parent != null && current.parent.RootView == AndroidHost.Device.Top?.Window.DecorView ? current : null;
@@ -28,8 +30,8 @@ namespace Google.Android.Material.Snackbar
 			while (p.Parent is ViewGroup g && p.Id != global::Android.Resource.Id.Content) p = g;
 			parent = p as ViewGroup ?? throw new Java.Lang.IllegalArgumentException("No suitable parent found from the given view. Please provide a valid view.");
 			bar = new LinearLayout(view.Context);
-			text = new TextView(view.Context) { Text = message };
-			action = new Button(view.Context) { Visibility = ViewStates.Gone };
+			text = new TextView(view.Context) { Text = message, Id = TextId };
+			action = new Button(view.Context) { Visibility = ViewStates.Gone, Id = ActionId };
 			bar.AddView(text);
 			bar.AddView(action);
 			this.duration = duration;
