@@ -123,6 +123,7 @@ namespace AndroidHost
 			if (At("tag") != null) v.Tag = int.TryParse(At("tag"), NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? (Java.Lang.Object)i : Text(context, At("tag"));
 			if (At("visibility") != null) v.Visibility = Visibility(At("visibility"));
 			if (At("enabled") != null) v.Enabled = At("enabled") == "true";
+			if (At("clickable") != null) v.Clickable = At("clickable") == "true";
 			if (v is TextView t)
 			{
 				if (At("text") != null) t.Text = Text(context, At("text"));
