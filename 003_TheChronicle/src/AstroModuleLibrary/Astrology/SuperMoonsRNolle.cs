@@ -218,14 +218,13 @@ namespace AstroModuleLibrary.Astrology
                 // The event distance comes from the horizontal parallax, not from the time of the
                 // event.
                 double distanceFromParallax = AAMoon.HorizontalParallaxToRadiusVector(correctionForParallax);
-                // The "== 0.0" term takes the first event even when it is an apogee, so the
-                // minimum may begin with an apogee distance until a closer perigee replaces it.
-                if ((isPerigee && distanceFromParallax <= minDistanceAtPerigeeOfTheYear) || minDistanceAtPerigeeOfTheYear == 0.0)
+                // The "== 0.0" terms take the year's first perigee and first apogee.
+                if (isPerigee && (distanceFromParallax <= minDistanceAtPerigeeOfTheYear || minDistanceAtPerigeeOfTheYear == 0.0))
                 {
                     minDistanceAtPerigeeOfTheYear = distanceFromParallax;
                     trueTimeOfMinPerigeeJDE = truePhaseJDE;
                 }
-                else if (!isPerigee && distanceFromParallax >= maxDistanceAtApogeeOfTheYear || maxDistanceAtApogeeOfTheYear == 0.0)
+                else if (!isPerigee && (distanceFromParallax >= maxDistanceAtApogeeOfTheYear || maxDistanceAtApogeeOfTheYear == 0.0))
                 {
                     maxDistanceAtApogeeOfTheYear = distanceFromParallax;
                     trueTimeOfMaxApogeeJDE = truePhaseJDE;
