@@ -162,12 +162,15 @@ namespace TheChronicle.DialogFragments
             );
 
             Activity.RunOnUiThread(() => {
-                // The colour and tag are updated only when descriptions are hidden. Otherwise the
+                // The colour, tag and description are updated only when descriptions are hidden. Otherwise the
                 // defaults set in OnCreateDialog stay in place.
                 if (!ldi.Settings.IsShowDescription) {
                     showHideBtn.SetColorFilter(new Android.Graphics.Color(ldi.Settings.IsShowDescription ? activatedColor : deactivatedColor));
-                    showHideBtn.Tag = ldi.Settings.IsShowDescription;
+                    showHideBtn.Tag = !ldi.Settings.IsShowDescription;
+                    day_description.Visibility = Android.Views.ViewStates.Gone;
                 }
+                // картинки-кнопки показываются, когда данные дня готовы
+                showHideBtn.Visibility = Dialog.FindViewById(Resource.Id.note_lunar_day_description).Visibility = Dialog.FindViewById(Resource.Id.note_z_sign_of_lunar_day).Visibility = Android.Views.ViewStates.Visible;
                 
                 lunar_day_name.Text = ldi.DayName;
                 dtime_start_day.Text = ldi.DayStart;
@@ -371,12 +374,13 @@ namespace TheChronicle.DialogFragments
             var showDescriptions = (bool)showHideBtn.Tag;
 
             day_description.Visibility = (showDescriptions) ? Android.Views.ViewStates.Visible : Android.Views.ViewStates.Gone;
+            wv_day_user_description.Visibility = wv_zSignOfLunarDayUserDescription.Visibility = day_description.Visibility;
 
             showHideBtn.SetColorFilter(new Android.Graphics.Color(showDescriptions ? activatedColor : deactivatedColor));
             showHideBtn.Tag = !showDescriptions;
 
-            // Persists the applied value for this day, with the custom and zodiac-sign descriptions shown.
-            DataAccess.Instance.InsertOrReplaceLunarDayDescriptionSettingsIntoUserDatabase(ldi.DayNumber, showDescriptions, isShowCustomDescription: true, isShowZodiacSignDescription: true);
+            // Persists the applied value for this day, for the custom and zodiac-sign descriptions too.
+            DataAccess.Instance.InsertOrReplaceLunarDayDescriptionSettingsIntoUserDatabase(ldi.DayNumber, showDescriptions, isShowCustomDescription: showDescriptions, isShowZodiacSignDescription: showDescriptions);
         }
 
         private void NotesLunarDayDescriptionClick(object sender, Android.Views.View v)
