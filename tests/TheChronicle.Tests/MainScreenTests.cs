@@ -1,0 +1,44 @@
+using System;
+using System.Globalization;
+using Xunit;
+
+namespace TheChronicle.Tests
+{
+    [Collection("App")]
+    public class MainScreenTests
+    {
+        // Kyiv (the place at a first start), times in the device zone (UTC); checked against a NOAA-style
+        // sunrise and a short lunar theory: new moon 2026-12-09 00:52 UT, Sun at 261.5°.
+        [Fact]
+        public void ChosenMomentShowsMoonAndSunThenDaysStepAndNowReturns()
+        {
+            var app = new AppHost();
+            string s = app.Run("wait 6000\ntap txtDatePicker\ndate 2026 12 13\ntap txtTimePicker\ntime 12 00\nwait 300\nscreen");
+            Assert.Contains("txtTimePicker [TextView] \"12:00:00\u202fPM\"", s);
+            Assert.Contains("txtDayNumber [TextView] \"6\"", s);
+            Assert.Contains("txtLunarPeriodDuration [TextView] \"12/13/26 8:55\u202fAM - 12/14/26 9:12\u202fAM\"", s);
+            Assert.Contains("txtMoonAge [TextView] \"4d 11h:08m\"", s);
+            Assert.Contains("txtMoonPhase [TextView] \"Waxing crescent\"", s);
+            Assert.Contains("txtSunRise [TextView] \"5:50\u202fAM\"", s);
+            Assert.Contains("txtSunSet [TextView] \"1:53\u202fPM\"", s);
+            Assert.Contains("txtSunZSignName [TextView] \"Sagittarius (21°", s);
+            Assert.Contains("txtMoonRise [TextView] \"8:55\u202fAM\"", s);
+            Assert.Contains("txtMoonSet [TextView] \"5:57\u202fPM\"", s);
+            Assert.Contains("txtMoonZSignName [TextView] \"Aquarius (9°", s);
+
+            s = app.Run("tap btnAddDay\nwait 300\nfling llMoonContainer left\nwait 300\nscreen");
+            Assert.Contains("txtDatePicker [TextView] \"December 15, 2026\"", s);
+            Assert.Contains("txtDayNumber [TextView] \"8\"", s);
+            Assert.Contains("txtMoonRise [TextView] \"9:26\u202fAM\"", s);
+            s = app.Run("fling llMoonContainer right\nwait 300\nscreen");
+            Assert.Contains("txtDatePicker [TextView] \"December 14, 2026\"", s);
+            Assert.Contains("txtMoonSet [TextView] \"7:09\u202fPM\"", s);
+
+            s = app.Run("fling llMoonContainer down\nwait 500\nscreen");
+            Assert.Contains("txtDatePicker [TextView] \"" + DateTime.Now.ToString("MMMM d, yyyy", CultureInfo.InvariantCulture) + "\"", s);
+
+            Assert.Contains("txt_Moon_Info [TextView] \"The lunar day starts at a moonrise", app.Run("tap wdgAboutMoonInfo\nscreen"));
+            Assert.Contains("EquinoxesSolsticesListView", app.Run("tap buttonOk\ntap wdgTwilightInfo\nscreen"));
+        }
+    }
+}
