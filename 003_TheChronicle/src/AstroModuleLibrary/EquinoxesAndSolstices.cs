@@ -101,5 +101,11 @@ namespace AstroModuleLibrary
             return bNorthernHemisphere ? SouthernSolstice(Year, bHighPrecision) - SouthwardEquinox(Year, bHighPrecision)
                 : NorthernSolstice(Year, bHighPrecision) - NorthwardEquinox(Year, bHighPrecision);
         }
+
+        public static double LengthOfWinter(long Year, bool bNorthernHemisphere, bool bHighPrecision = false)
+        {
+            return bNorthernHemisphere ? NorthwardEquinox(Year + 1, bHighPrecision) - SouthernSolstice(Year, bHighPrecision)
+                : SouthwardEquinox(Year, bHighPrecision) - NorthernSolstice(Year, bHighPrecision);
+        }
     }
 }

@@ -59,9 +59,7 @@ namespace TheChronicle.Adapters
                 var springDuration = AstroModuleLibrary.EquinoxesAndSolstices.LengthOfSpring(year, isNorth);
                 var summerDuration = AstroModuleLibrary.EquinoxesAndSolstices.LengthOfSummer(year, isNorth);
                 var autumnDuration = AstroModuleLibrary.EquinoxesAndSolstices.LengthOfAutumn(year, isNorth);
-                // winterDuration comes from LengthOfAutumn, so the winter and autumn cells display
-                // the same value.
-                var winterDuration = AstroModuleLibrary.EquinoxesAndSolstices.LengthOfAutumn(year, isNorth);
+                var winterDuration = AstroModuleLibrary.EquinoxesAndSolstices.LengthOfWinter(year, isNorth);
 
                 // The day and month are taken from the local standard time. The time shown next to
                 // them is in UT, so near midnight the date and the time can fall on different
