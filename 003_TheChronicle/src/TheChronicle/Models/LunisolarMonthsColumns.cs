@@ -18,12 +18,12 @@ namespace TheChronicle.Models
             // initializer throw.
             Columns = new Dictionary<int, ColumnSpecifics>()
             {
-                {(int)ColumnsSequence.GregorianDate, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__PhenologicalName), 100)},
+                {(int)ColumnsSequence.GregorianDate, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__GregorianDate), 100)},
                 {(int)ColumnsSequence.MonthNumber, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__MonthNumber), 60)},
-                {(int)ColumnsSequence.ModernName, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__TotalDays), 120)},
-                {(int)ColumnsSequence.EarthlyBranchName, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__ModernName), 100)},
-                {(int)ColumnsSequence.PhenologicalName, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__EarthlyBranchName), 120)},
-                {(int)ColumnsSequence.TotalDays, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__GregorianDate), 50)}
+                {(int)ColumnsSequence.ModernName, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__ModernName), 120)},
+                {(int)ColumnsSequence.EarthlyBranchName, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__EarthlyBranchName), 100)},
+                {(int)ColumnsSequence.PhenologicalName, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__PhenologicalName), 120)},
+                {(int)ColumnsSequence.TotalDays, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__TotalDays), 50)}
             };
         }
 

@@ -21,12 +21,12 @@ namespace TheChronicle.Models
             {
                 {(int)ColumnsSequence.SolarMonthNumber, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__SolarMonth), 54)},
                 {(int)ColumnsSequence.SolarMonthStartDate, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__MonthStartDate), 100)},
-                {(int)ColumnsSequence.LuoPanDirection, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__AstrologySign), 120)},
+                {(int)ColumnsSequence.LuoPanDirection, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__LuoPanDirection), 120)},
                 {(int)ColumnsSequence.CelestialStem, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__SolarTermChineseName), 70)},
                 {(int)ColumnsSequence.SolarMonthChineseName, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__HeavenlyChineseName), 80)},
-                {(int)ColumnsSequence.AstrologySign, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__LuoPanDirection), 80)},
-                {(int)ColumnsSequence.SunLongitude, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__TermStartDate), 60)},
-                {(int)ColumnsSequence.SolarTermStartDate, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__SunLongitude), 100)},
+                {(int)ColumnsSequence.AstrologySign, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__AstrologySign), 80)},
+                {(int)ColumnsSequence.SunLongitude, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__SunLongitude), 60)},
+                {(int)ColumnsSequence.SolarTermStartDate, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__TermStartDate), 100)},
                 {(int)ColumnsSequence.SolarTerm, new ColumnSpecifics(context.Resources.GetString(Resource.String.RowHeader__TermName), 210)},
             };
         }
