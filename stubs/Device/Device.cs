@@ -65,6 +65,8 @@ namespace AndroidHost
 		public static void Launch(Assembly app)
 		{
 			MainThread.Attach();
+			// The last launch's activities end (their fragments are let go), as when the user leaves the app.
+			foreach (var a in stack.ToArray()) Destroy(a);
 			stack.Clear(); Dialogs.Clear(); Toasts.Clear();
 			SharedPreferences.Forget(); ResourceValues.Forget();
 			Java.Util.Locale.Default = new Java.Util.Locale("en", "US");
