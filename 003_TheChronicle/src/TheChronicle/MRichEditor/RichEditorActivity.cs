@@ -635,7 +635,7 @@ namespace TheChronicle.MRichEditor
 
             public void OnTableOK(int rows, int cols)
             {
-                mRichEditorAction.InsertTable(rows, cols);
+                mRichEditorAction.InsertTable(cols, rows);
             }
         }
 
