@@ -10,7 +10,7 @@ namespace TheChronicle.Tests
         [Fact]
         public void GpsTypedAndMapPlacesShowOnTheMainScreenAndTheLastIsKept()
         {
-            var app = new AppHost();
+            using var app = new AppHost();
             string s = app.Run("wait 6000\ntap txtDatePicker\ndate 2026 12 13\n" +
                 "tap sab_currenLocation_btn\ntap mGpsDefinition\nwait 300\nlocation 48.8566 2.3522\nwait 500\nscreen");
             Assert.Contains("sab_txtLatLong [TextView] \"48°51'24\"N, 2°21'08\"E GMT 00:00\"", s);

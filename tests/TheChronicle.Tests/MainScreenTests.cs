@@ -12,7 +12,7 @@ namespace TheChronicle.Tests
         [Fact]
         public void ChosenMomentShowsMoonAndSunThenDaysStepAndNowReturns()
         {
-            var app = new AppHost();
+            using var app = new AppHost();
             string s = app.Run("wait 6000\ntap txtDatePicker\ndate 2026 12 13\ntap txtTimePicker\ntime 12 00\nwait 300\nscreen");
             Assert.Contains("txtTimePicker [TextView] \"12:00:00\u202fPM\"", s);
             Assert.Contains("txtDayNumber [TextView] \"6\"", s);
