@@ -216,6 +216,10 @@ namespace AstroModuleLibrary
             JDStandardTimeB = AADate.CivilMidnight(JDStandardTimeB);
             double Lon = geoLocationA.Longitude;
             double Lat = geoLocationA.Latitude;
+            // The day's solar noon (Lon is west-positive): its dawns are taken from the half day
+            // before it and its dusks from the half day after, so a twilight across midnight stays
+            // with its own day.
+            double Noon = JDStandardTimeA + 0.5 + Lon / 360 + TZA / 24;
             double Rise = 0, Transit = 0, Set = 0, Duration = 0, GoldenHourRise = 0, GoldenHourSet = 0, BlueHourRise = 0, BlueHourSet = 0,
                 NauticalTwilightRise = 0, NauticalTwilightSet = 0, CivilTwilightRise = 0, CivilTwilightSet = 0, AstronomicalTwilightRise = 0, AstronomicalTwilightSet = 0;
 
@@ -264,13 +268,12 @@ namespace AstroModuleLibrary
                  // stay 0 for that UT day.
                  if (detail.bTwilightsValid)
                 {
-                    // Each of these uses the zone offset at its own moment, like rise and set, and
-                    // the same inclusive local range.
+                    // Each of these uses the zone offset at its own moment, like rise and set.
                     double goldenHourRise = j + detail.GoldenHourRise / 24.0;
                     GeoLocation geoLocation = new GeoLocation(goldenHourRise);
                     double TZ = geoLocation.TimeZoneOffset + geoLocation.DaylightSavingTime;
                     goldenHourRise = AADate.StandardFromUniversal(goldenHourRise, TZ);
-                    if (goldenHourRise >= JDStandardTimeA && goldenHourRise <= JDStandardTimeB)
+                    if (goldenHourRise >= Noon - 0.5 && goldenHourRise < Noon)
                     {
                         GoldenHourRise = goldenHourRise;
                     }
@@ -279,7 +282,7 @@ namespace AstroModuleLibrary
                     geoLocation = new GeoLocation(goldenHourSet);
                     TZ = geoLocation.TimeZoneOffset + geoLocation.DaylightSavingTime;
                     goldenHourSet = AADate.StandardFromUniversal(goldenHourSet, TZ);
-                    if (goldenHourSet >= JDStandardTimeA && goldenHourSet <= JDStandardTimeB)
+                    if (goldenHourSet >= Noon && goldenHourSet < Noon + 0.5)
                     {
                         GoldenHourSet = goldenHourSet;
                     }
@@ -288,7 +291,7 @@ namespace AstroModuleLibrary
                     geoLocation = new GeoLocation(blueHourRise);
                     TZ = geoLocation.TimeZoneOffset + geoLocation.DaylightSavingTime;
                     blueHourRise = AADate.StandardFromUniversal(blueHourRise, TZ);
-                    if (blueHourRise >= JDStandardTimeA && blueHourRise <= JDStandardTimeB)
+                    if (blueHourRise >= Noon - 0.5 && blueHourRise < Noon)
                     {
                         BlueHourRise = blueHourRise;
                     }
@@ -297,7 +300,7 @@ namespace AstroModuleLibrary
                     geoLocation = new GeoLocation(blueHourSet);
                     TZ = geoLocation.TimeZoneOffset + geoLocation.DaylightSavingTime;
                     blueHourSet = AADate.StandardFromUniversal(blueHourSet, TZ);
-                    if (blueHourSet >= JDStandardTimeA && blueHourSet <= JDStandardTimeB)
+                    if (blueHourSet >= Noon && blueHourSet < Noon + 0.5)
                     {
                         BlueHourSet = blueHourSet;
                     }
@@ -306,7 +309,7 @@ namespace AstroModuleLibrary
                     geoLocation = new GeoLocation(civilTwilightRise);
                     TZ = geoLocation.TimeZoneOffset + geoLocation.DaylightSavingTime;
                     civilTwilightRise = AADate.StandardFromUniversal(civilTwilightRise, TZ);
-                    if (civilTwilightRise >= JDStandardTimeA && civilTwilightRise <= JDStandardTimeB)
+                    if (civilTwilightRise >= Noon - 0.5 && civilTwilightRise < Noon)
                     {
                         CivilTwilightRise = civilTwilightRise;
                     }
@@ -315,7 +318,7 @@ namespace AstroModuleLibrary
                     geoLocation = new GeoLocation(civilTwilightSet);
                     TZ = geoLocation.TimeZoneOffset + geoLocation.DaylightSavingTime;
                     civilTwilightSet = AADate.StandardFromUniversal(civilTwilightSet, TZ);
-                    if (civilTwilightSet >= JDStandardTimeA && civilTwilightSet <= JDStandardTimeB)
+                    if (civilTwilightSet >= Noon && civilTwilightSet < Noon + 0.5)
                     {
                         CivilTwilightSet = civilTwilightSet;
                     }
@@ -324,7 +327,7 @@ namespace AstroModuleLibrary
                     geoLocation = new GeoLocation(nauticalTwilightRise);
                     TZ = geoLocation.TimeZoneOffset + geoLocation.DaylightSavingTime;
                     nauticalTwilightRise = AADate.StandardFromUniversal(nauticalTwilightRise, TZ);
-                    if (nauticalTwilightRise >= JDStandardTimeA && nauticalTwilightRise <= JDStandardTimeB)
+                    if (nauticalTwilightRise >= Noon - 0.5 && nauticalTwilightRise < Noon)
                     {
                         NauticalTwilightRise = nauticalTwilightRise;
                     }
@@ -333,7 +336,7 @@ namespace AstroModuleLibrary
                     geoLocation = new GeoLocation(nauticalTwilightSet);
                     TZ = geoLocation.TimeZoneOffset + geoLocation.DaylightSavingTime;
                     nauticalTwilightSet = AADate.StandardFromUniversal(nauticalTwilightSet, TZ);
-                    if (nauticalTwilightSet >= JDStandardTimeA && nauticalTwilightSet <= JDStandardTimeB)
+                    if (nauticalTwilightSet >= Noon && nauticalTwilightSet < Noon + 0.5)
                     {
                         NauticalTwilightSet = nauticalTwilightSet;
                     }
@@ -342,7 +345,7 @@ namespace AstroModuleLibrary
                     geoLocation = new GeoLocation(astronomicalTwilightRise);
                     TZ = geoLocation.TimeZoneOffset + geoLocation.DaylightSavingTime;
                     astronomicalTwilightRise = AADate.StandardFromUniversal(astronomicalTwilightRise, TZ);
-                    if (astronomicalTwilightRise >= JDStandardTimeA && astronomicalTwilightRise <= JDStandardTimeB)
+                    if (astronomicalTwilightRise >= Noon - 0.5 && astronomicalTwilightRise < Noon)
                     {
                         AstronomicalTwilightRise = astronomicalTwilightRise;
                     }
@@ -351,7 +354,7 @@ namespace AstroModuleLibrary
                     geoLocation = new GeoLocation(astronomicalTwilightSet);
                     TZ = geoLocation.TimeZoneOffset + geoLocation.DaylightSavingTime;
                     astronomicalTwilightSet = AADate.StandardFromUniversal(astronomicalTwilightSet, TZ);
-                    if (astronomicalTwilightSet >= JDStandardTimeA && astronomicalTwilightSet <= JDStandardTimeB)
+                    if (astronomicalTwilightSet >= Noon && astronomicalTwilightSet < Noon + 0.5)
                     {
                         AstronomicalTwilightSet = astronomicalTwilightSet;
                     }

@@ -25,27 +25,32 @@ namespace TheChronicle.Adapters
 
             int colorIndicator = 0;
             int currentLightName = 0;
-            // Night is outside astronomical twilight. The other branches nest inward. A time that
-            // fits none of them leaves 0 for both the colour and the name.
-            if ((localJDNow < yesterday.AstronomicalTwilightRise) || (localJDNow > yesterday.AstronomicalTwilightSet))
+            // Night is outside astronomical twilight. The other branches nest inward. A depth the Sun
+            // does not reach tonight (0: a white night) bounds nothing: its dawn is taken as -inf and
+            // its dusk as +inf. A time that fits none of them leaves 0 for both the colour and the name.
+            Func<double, double, double> orElse = (jd, none) => jd > 0 ? jd : none;
+            double astroRise = orElse(yesterday.AstronomicalTwilightRise, double.NegativeInfinity), astroSet = orElse(yesterday.AstronomicalTwilightSet, double.PositiveInfinity);
+            double nauticalRise = orElse(yesterday.NauticalTwilightRise, double.NegativeInfinity), nauticalSet = orElse(yesterday.NauticalTwilightSet, double.PositiveInfinity);
+            double civilRise = orElse(yesterday.CivilTwilightRise, double.NegativeInfinity), civilSet = orElse(yesterday.CivilTwilightSet, double.PositiveInfinity);
+            if ((localJDNow < astroRise) || (localJDNow > astroSet))
             {
                 colorIndicator = Resource.Color.fabcolordawn;
                 currentLightName = Resource.String.my_twilight_TwilightName_CivilNight;     //NIGHT
             }
-            else if ((localJDNow >= yesterday.AstronomicalTwilightRise && localJDNow < yesterday.NauticalTwilightRise) ||
-                (localJDNow > yesterday.NauticalTwilightSet && localJDNow <= yesterday.AstronomicalTwilightSet))
+            else if ((localJDNow >= astroRise && localJDNow < nauticalRise) ||
+                (localJDNow > nauticalSet && localJDNow <= astroSet))
             {
                 colorIndicator = Resource.Color.fabcolordayscolors1;
                 currentLightName = Resource.String.my_twilight_TwilightName_AstronomicalTwilight;       //ASTRONOMICAL TWILIGHT
             }
-            else if ((localJDNow >= yesterday.NauticalTwilightRise && localJDNow < yesterday.CivilTwilightRise) ||
-               (localJDNow > yesterday.CivilTwilightSet && localJDNow <= yesterday.NauticalTwilightSet))
+            else if ((localJDNow >= nauticalRise && localJDNow < civilRise) ||
+               (localJDNow > civilSet && localJDNow <= nauticalSet))
             {
                 colorIndicator = Resource.Color.fabcoloreveningdark;
                 currentLightName = Resource.String.my_twilight_TwilightName_NauticalTwilight;       // NAUTICAL TWILIGHT
             }
-            else if ((localJDNow >= yesterday.CivilTwilightRise && localJDNow < yesterday.Rise) ||
-              (localJDNow > yesterday.Set && localJDNow <= yesterday.CivilTwilightSet))
+            else if ((localJDNow >= civilRise && localJDNow < yesterday.Rise) ||
+              (localJDNow > yesterday.Set && localJDNow <= civilSet))
             {
                 colorIndicator = Resource.Color.fabcoloramdawn;
                 currentLightName = Resource.String.my_twilight_TwilightName_CivilTwilight;      //CIVIL TWILIGHT
