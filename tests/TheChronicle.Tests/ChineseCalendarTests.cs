@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Android.Content;
+using AndroidHost;
+using TheChronicle.Activities;
+using Xunit;
+
+namespace TheChronicle.Tests
+{
+    [Collection("App")]
+    public class ChineseCalendarTests
+    {
+        // Chinese New Year in China's time (UTC+8): date, weekday, sexagenary name.
+        private static readonly Dictionary<int, string> NewYears = new Dictionary<int, string>
+        {
+            [2026] = "February 17 Tuesday Bing-Wu", [2027] = "February 6 Saturday Ding-Wei", [2028] = "January 26 Wednesday Wu-Shen",
+            [2029] = "February 13 Tuesday Ji-You", [2030] = "February 3 Sunday Geng-Xu", [2031] = "January 23 Thursday Xin-Hai",
+        };
+
+        // The list starts at the device's year; 2028 (a leap year) is listed through 2028.
+        private static int Row2028 => 2028 - DateTime.Now.Year + 1;
+
+        // The list rows: Gregorian year -> "date weekday name".
+        private static Dictionary<int, string> Rows(string screen) =>
+            Regex.Matches(screen, "cn_year_Title \\[TextView\\] \"([^\"]*)\".*?cn_CE_year \\[TextView\\] \"(\\d+)\".*?cn_year_DateAndTime \\[TextView\\] \"([^\"]*)\".*?cn_year_weekday \\[TextView\\] \"([^\"]*)\"", RegexOptions.Singleline)
+                .ToDictionary(m => int.Parse(m.Groups[2].Value), m => $"{m.Groups[3].Value} {m.Groups[4].Value} {m.Groups[1].Value}");
+
+        // A table's cells on one line: "a" | "b" | ...
+        private static string Cells(string screen) => Regex.Replace(screen, "\n\\s+TextView ", " | ");
+
+        private static AppHost ChineseCalendar(out string screen)
+        {
+            var app = new AppHost();
+            screen = app.Run("wait 6000\nmenu ChineseCalendar\nscreen");
+            return app;
+        }
+
+        [Fact]
+        public void ListShowsTheNewYearsInChinasTime()
+        {
+            using var app = ChineseCalendar(out string screen);
+            var rows = Rows(screen);
+            Assert.Equal(Enumerable.Range(DateTime.Now.Year, 3), rows.Keys);
+            foreach (var (year, row) in rows) Assert.Equal(NewYears[year], row);
+        }
+
+        [Fact]
+        public void YearMenuOffersThreeScreensAndSolarMonthsStaysBehindTheGate()
+        {
+            using var app = ChineseCalendar(out _);
+            string menu = app.Run("tap listView1 1\nscreen");
+            Assert.Contains("btnYearInfo [Button] \"Year info\"", menu);
+            Assert.Contains("btnLunisolarMonth [Button] \"Lunisolar months\"", menu);
+
+            string gate = app.Run("tap btnSolarMoths\nscreen");
+            Assert.Contains("buttonBuy [Button] \"Buy\"", gate);
+            Assert.DoesNotContain("btnYearInfo", gate);
+            // Buy opens the full version's store page, and no store is here.
+            Assert.Throws<ActivityNotFoundException>(() => app.Run("tap buttonBuy"));
+            Assert.DoesNotContain(Device.Activities, a => a is ChineseCalendarSolarYearActivity);
+        }
+
+        [Fact]
+        public void YearInfoOf2028()
+        {
+            using var app = ChineseCalendar(out _);
+            string screen = app.Run($"tap listView1 {Row2028}\ntap btnYearInfo\nscreen");
+            Assert.StartsWith("activity ChineseNewYearActivity", screen);
+            foreach (string view in new[] { "textViewChineseGregorianYear_Data [TextView] \"2028\"", "textViewLeapYear [TextView] \"Leap year\"",
+                "textViewChineseCalendarName [TextView] \"Chinese year Wu-Shen\"", "textViewLunar [TextView] \"January 26, Wednesday\"",
+                "textViewSolar [TextView] \"February 4, Friday, (15:31)\"", "textViewCelestialStem [TextView] \"Yang Earth",
+                "textViewEarthlyBranch [TextView] \"Monkey", "textViewColor [TextView] \"Yellow\"", "textViewHour [TextView] \"15:00 - 17:00\"",
+                "textViewAlly [TextView] \"Rat, Dragon\"", "textViewEnemy [TextView] \"Tiger\"" })
+                Assert.Contains(view, screen);
+        }
+
+        [Fact]
+        public void LunisolarMonthsOf2028ShowItsLeapFifthMonth()
+        {
+            using var app = ChineseCalendar(out _);
+            string screen = Cells(app.Run($"tap listView1 {Row2028}\ntap btnLunisolarMonth\nscreen"));
+            Assert.StartsWith("activity ChineseCalendarLunisolarYearActivity", screen);
+            Assert.Contains("\"Month\" | \"Gregorian date\" | \"Days\" | \"Modern name\" | \"Earthly branch\" | \"Phenological name\"", screen);
+            Assert.Contains(@"| ""1"" | ""January 26"" | ""23:12:34"" | ""30"" | ""First month \n(Zhengyue)"" | ""Yin (Tiger)"" | ""Jia Yin"" | ""Holiday month"" |", screen);
+            Assert.Contains(@"| ""5"" | ""June 23"" | ""02:27:36"" | ""29"" | ""Leap fifth month \n(Wuyue)"" | ""Wu (Horse)"" | ""Wu Wu"" | ""Pomegranate month"" | ""6"" | ""July 22""", screen);
+            Assert.Contains(@"| ""12"" | ""January 15"" | ""01:24:32"" | ""29"" | ""Twelfth month \n(Layue)""", screen);
+            Assert.Equal(13, Regex.Matches(screen, "month \\\\n\\(").Count);
+        }
+
+        [Fact]
+        public void SolarTermsOf2026StartedDirectly()
+        {
+            using var app = new AppHost();
+            app.Run("wait 6000");
+            var intent = new Intent(Device.Top, typeof(ChineseCalendarSolarYearActivity));
+            intent.PutExtra("SelectedYear", 2026);
+            Device.StartActivity(Device.Top, intent, -1, null);
+            string screen = Cells(app.Run("screen"));
+
+            Assert.Contains("\"Solar month\" | \"Start date\" | \"Chinese name\" | \"Stem and branch\" | \"Zodiac sign\" | \"Luo Pan direction\" | \"Term start\" | \"Sun longitude\" | \"Solar term\"", screen);
+            Assert.Equal(24, Regex.Matches(screen, "\"[JZ]\\d+\"").Count);
+            Assert.Contains("\"1\" | \"Feb 4\" | \"04:02\"", screen);
+            Assert.Contains("\"Geng-Yin\"", screen);
+            Assert.Contains("\"Mar 20\" | \"22:46\" | \"0°\" | \"Z2\" | \"Spring equinox\" | \"Chunfen\"", screen);
+            Assert.Contains("\"Dec 22\" | \"04:50\" | \"270°\" | \"Z11\" | \"Winter solstice\" | \"Dongzhi\"", screen);
+            Assert.Contains("\"Jan 20\" | \"15:30\" | \"300°\" | \"Z12\" | \"Major cold\" | \"Dahan\"", screen);
+        }
+    }
+}
