@@ -1,0 +1,35 @@
+using System;
+using Xunit;
+
+namespace TheChronicle.Tests
+{
+    [Collection("App")]
+    public class EquinoxesTests
+    {
+        // Opened by the main screen's twilight widget: today's seasons and this year's events (device zone UTC).
+        [Fact]
+        public void SeasonsAndTheYearsEquinoxesAndSolstices()
+        {
+            string s = new AppHost().Run("wait 6000\ntap wdgTwilightInfo\nwait 300\nscreen");
+            DateTime now = DateTime.Now;
+            string[] meteo = { "Winter", "Winter", "Spring", "Spring", "Spring", "Summer", "Summer", "Summer", "Autumn", "Autumn", "Autumn", "Winter" };
+            Assert.Contains($"TextViewCurrentMeteoSeasonName [TextView] \"{meteo[now.Month - 1]}\"", s);
+            Assert.Contains($"date [TextView] \"{now.Year}\"", s);
+            if (now.Year != 2026)
+                return;
+            // Published: 20 March 14:46, 21 June 08:24, 23 September 00:05, 21 December 20:50 UT; winter runs
+            // to the March equinox of 2027 (20 March 20:25 UT).
+            foreach (string v in new[] { "btn_1 [TextView] \"Mar 20\"", "txt_11 [TextView] \"14:45:36\"", "txt_21 [TextView] \"Jun 21\"",
+                "txt_22 [TextView] \"08:24:56\"", "txt_31 [TextView] \"Sep 23\"", "txt_32 [TextView] \"00:05:31\"",
+                "txt_41 [TextView] \"Dec 21\"", "txt_42 [TextView] \"20:50:13\"", "txt_43 [TextView] \"20:50:13 UT\"",
+                "season3 [TextView] \"89d 20h:44m\"", "season4 [TextView] \"88d 23h:34m\"" })
+                Assert.Contains(v, s);
+            var solstice = new DateTime(2026, 12, 21, 20, 50, 13);
+            if (now < new DateTime(2026, 9, 23, 0, 5, 31) || now >= solstice)
+                return;
+            Assert.Contains("TextViewCurrentAstroSeasonName [TextView] \"Autumn\"", s);
+            Assert.Contains("TextViewUntilAstroSeasonName [TextView] \"Until the winter solstice\"", s);
+            Assert.Contains($"TextViewUntilAstroSeasonValue [TextView] \"{(solstice - now).Days}d {(solstice - now).Hours}h:", s);
+        }
+    }
+}
