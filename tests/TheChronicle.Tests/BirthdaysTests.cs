@@ -10,8 +10,8 @@ namespace TheChronicle.Tests
     [Collection("App")]
     public class BirthdaysTests
     {
-        // The app's database helpers are static and outlive a launch, so earlier tests' people may be listed too: each
-        // test has its own names and finds its row by name.
+        // The user database outlives a test (AppHost: one data folder, the app's statics), so earlier tests' people may be
+        // listed too: each test has its own names and finds its row by name.
         private const string Form = "wait 6000\nmenu BirthdaysList\nmenu action_create_person\ntype edit_personLastName Petrenko\n" +
             "check radio_male\ntype single_day_picker 1990-05-17 10:30\ntap find_birthplace_button\nmaptap 50.45 30.52\ntap imgLocationIsOk\n";
 
