@@ -52,20 +52,29 @@ namespace TheChronicle.Tests
         }
 
         [Fact]
-        public void YearPickerGoesNoFurtherBackThan2000Bce()
+        public void YearPickerStaysWithin2000BceAnd3000()
         {
             var app = new AppHost();
             app.Run("wait 6000\nmenu Eclipses");
 
-            // BCE with the hundreds at their bound: the lower digits follow the bound, -1999 (2000 BCE).
+            // BCE with the hundreds at their bound: the lower digits follow it, -1999 (2000 BCE); the back arrow goes.
             string dialog = app.Run("tap txtCalendarYears\ncheck mRadioButton_BCE\nscreen");
             Assert.Contains("mSpinner_2 [Spinner] selected 0 \"0\"", dialog);
             Assert.Contains("mSpinner_3 [Spinner] selected 0 \"0\"", dialog);
-
             string screen = app.Run("tap buttonOk\nscreen");
             Assert.Contains("txtCalendarYears [TextView] \"-1999", screen);
             Assert.Contains("header_eclipse_location [TextView] \"2000 BC\"", screen);
             Assert.DoesNotContain("imgCalendarYearsBack", screen);
+
+            // CE with the hundreds at 30: 3000 alone; the forward arrow goes.
+            screen = app.Run("tap txtCalendarYears\ncheck mRadioButton_CE\npick mSpinner_1 30\ntap buttonOk\nscreen");
+            Assert.Contains("txtCalendarYears [TextView] \"3000\"", screen);
+            Assert.DoesNotContain("imgCalendarYearsForward", screen);
+
+            // Away from the bounds both arrows are back.
+            screen = app.Run("tap txtCalendarYears\npick mSpinner_1 19\npick mSpinner_2 9\npick mSpinner_3 9\ntap buttonOk\nscreen");
+            Assert.Contains("imgCalendarYearsBack", screen);
+            Assert.Contains("imgCalendarYearsForward", screen);
         }
     }
 }

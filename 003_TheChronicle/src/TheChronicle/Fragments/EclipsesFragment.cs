@@ -291,6 +291,8 @@ namespace TheChronicle.Fragments
                     else
                     {
                         UpdateEclipseListView(showEclipsesType, currentYear, rangeOfYears);
+                        // Both arrows show again after a jump away from a bound.
+                        imgBackYears.Visibility = imgForwardYears.Visibility = ViewStates.Visible;
 
                         if (currentYear <= restrictYearMin)
                         {

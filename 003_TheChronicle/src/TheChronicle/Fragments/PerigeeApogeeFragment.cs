@@ -311,6 +311,8 @@ namespace TheChronicle.Fragments
                         else
                         {
                             UpdatePerigeesApogeesListView(showPerigeeApogeeType, currentYear, rangeOfYears, bShowExtremeEvents);
+                            // Both arrows show again after a jump away from a bound.
+                            imgBackYears.Visibility = imgForwardYears.Visibility = ViewStates.Visible;
 
                             if (currentYear <= restrictYearMin)
                             {
