@@ -6,13 +6,14 @@ namespace TheChronicle.Tests
     [Collection("App")]
     public class LocationTests
     {
-        // Sun times of 2026-12-13 in the device zone (UTC), checked against a NOAA-style sunrise.
+        // Sun times of 2026-12-13 in the device zone (UTC), checked against a NOAA-style sunrise. The device keeps its
+        // last fix from test to test, and GPS takes the last fix, so the fix comes first.
         [Fact]
         public void GpsTypedAndMapPlacesShowOnTheMainScreenAndTheLastIsKept()
         {
             using var app = new AppHost();
             string s = app.Run("wait 6000\ntap txtDatePicker\ndate 2026 12 13\n" +
-                "tap sab_currenLocation_btn\ntap mGpsDefinition\nwait 300\nlocation 48.8566 2.3522\nwait 500\nscreen");
+                "location 48.8566 2.3522\ntap sab_currenLocation_btn\ntap mGpsDefinition\nwait 500\nscreen");
             Assert.Contains("sab_txtLatLong [TextView] \"48°51'24\"N, 2°21'08\"E GMT 00:00\"", s);
             Assert.Contains("txtSunRise [TextView] \"7:35\u202fAM\"", s);
             Assert.Contains("txtSunSet [TextView] \"3:53\u202fPM\"", s);
