@@ -12,15 +12,20 @@ namespace TheChronicle.Tests
 
     /// <summary>
     /// The app started afresh from the launcher on the stand-in device (on the test's thread, which becomes the main
-    /// thread), with a new data folder; Run does device commands (DESIGN.md, "The device").
+    /// thread) with its settings cleared; Run does device commands (DESIGN.md, "The device"). One data folder serves the
+    /// test run, as one phone: the app's statics outlive a launch and keep its databases open there (so rows the app
+    /// saved stay). Dispose leaves the app, as does the next start: its activities finish, so their timers stop.
     /// </summary>
     public sealed class AppHost : IDisposable
     {
-        private readonly string dataDir = Path.Combine(Path.GetTempPath(), "thechronicle-test-" + Guid.NewGuid().ToString("N"));
+        private static readonly string DataDir = Path.Combine(Path.GetTempPath(), "thechronicle-test-" + Guid.NewGuid().ToString("N"));
 
         public AppHost()
         {
-            Device.DataDir = dataDir;
+            Leave();
+            Device.DataDir = DataDir;
+            string settings = Path.Combine(DataDir, "shared_prefs");
+            if (Directory.Exists(settings)) Directory.Delete(settings, true);
             Device.Launch(typeof(MainApplication).Assembly);
         }
 
@@ -28,9 +33,12 @@ namespace TheChronicle.Tests
         public string Run(string commands) =>
             string.Concat(commands.Split('\n').Where(l => l.Trim().Length > 0).Select(Commands.Run));
 
-        public void Dispose()
+        public void Dispose() => Leave();
+
+        private static void Leave()
         {
-            if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
+            foreach (var activity in Device.Activities.Reverse().ToArray()) activity.Finish();
+            Device.Settle();
         }
     }
 }
