@@ -53,6 +53,7 @@ namespace TheChronicle.Tests
             string menu = app.Run("tap listView1 1\nscreen");
             Assert.Contains("btnYearInfo [Button] \"Year info\"", menu);
             Assert.Contains("btnLunisolarMonth [Button] \"Lunisolar months\"", menu);
+            Assert.Contains("btnSolarMoths [Button] \"Solar months\"", menu);
 
             string gate = app.Run("tap btnSolarMoths\nscreen");
             Assert.Contains("buttonBuy [Button] \"Buy\"", gate);
