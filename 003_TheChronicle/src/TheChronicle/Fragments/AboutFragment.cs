@@ -111,8 +111,13 @@ namespace TheChronicle.Fragments
             try { StartActivity(myIntent); }
             catch (ActivityNotFoundException)
             {
-                StartActivity(new Intent(Intent.ActionView,
-                    Android.Net.Uri.Parse("http://instagram.com/sample_app_profile")));
+                // Without a browser either, the tap does nothing, as Rate does.
+                try
+                {
+                    StartActivity(new Intent(Intent.ActionView,
+                        Android.Net.Uri.Parse("http://instagram.com/sample_app_profile")));
+                }
+                catch (ActivityNotFoundException) { }
             }
         }
         public void ComposeEmail(string[] addresses, string subject)

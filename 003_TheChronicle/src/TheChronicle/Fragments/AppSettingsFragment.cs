@@ -110,7 +110,7 @@ namespace TheChronicle.Fragments
         {
             // Returns early when the choice equals the stored language, so tapping the current
             // language only shows a toast.
-            if (language.Equals(LocaleManager.GetLanguagePref(mContext)))
+            if (language == LocaleManager.GetLanguagePref(mContext))
             {
                 Toast.MakeText(mActivity, "Language already selected!", ToastLength.Short).Show();
                 return;
