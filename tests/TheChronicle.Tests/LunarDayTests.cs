@@ -30,7 +30,7 @@ namespace TheChronicle.Tests
             const string note = "day_user_description [WebView] page \"Sow the beans\"";
             s = app.Run("tap note_lunar_day_description\ntype wvEditor Sow the beans\nmenu toolbar_done\nscreen");
             Assert.Contains(note, s);
-            Assert.Contains(note, app.Run("tap btnOk\ntap llMoonContainer\nwait 300\nscreen"));
+            Assert.Contains(note, app.Run("tap btnOk\nwait 400\ntap llMoonContainer\nwait 300\nscreen"));
             Assert.DoesNotContain(note, app.Run("tap show_hide_btn\nscreen"));
             app.Run("tap btnOk");
 
