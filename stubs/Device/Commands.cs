@@ -65,7 +65,7 @@ namespace AndroidHost
 					break;
 				case "location": FusedLocationStandIn.SetLocation(Num(Arg(a, 1)), Num(Arg(a, 2))); break;
 				case "maptap": (GoogleMap.Current ?? throw new ArgumentException("no map is shown")).Tap(Num(Arg(a, 1)), Num(Arg(a, 2))); break;
-				case "image": Gallery.NextImage = System.IO.Path.GetFullPath(Arg(a, 1)); break;
+				case "image": Arg(a, 1); Gallery.NextImage = System.IO.Path.GetFullPath(Rest(line, 1)); break;
 				case "back": Device.Back(); break;
 				case "wait": MainThread.RunFor(Int(Arg(a, 1))); break;
 				default: throw new ArgumentException("unknown command " + a[0]);
