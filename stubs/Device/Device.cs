@@ -125,6 +125,9 @@ namespace AndroidHost
 			stack.Insert(index, a);
 			a.HostAttach(BaseContext);
 			a.ApplyOverrideConfiguration(new Configuration(a.BaseContext?.Resources.Configuration ?? BaseContext.Resources.Configuration));
+			// The title is the activity's label, as the manifest gives it.
+			var label = type.GetCustomAttribute<ActivityAttribute>()?.Label;
+			a.Title = label != null && label.StartsWith("@string/") ? a.GetString(ResourceTable.IdOf("String", label.Substring(8))) : label;
 			a.DoCreate(saved);
 			Each(c => c.OnActivityCreated(a, saved));
 			if (a.finishing || Top != a) return;
