@@ -125,22 +125,17 @@ namespace AstroModuleLibrary
         public static double SolarLongitudeAfter(double Lambda, double JD)
         {
             double rate = Constants.MeanTropicalYear / 360;
-            double tau = JD + rate * Mod(Lambda - SolarLongitude(JD), 360);
+            double tau = JD + rate * CoordinateTransformation.Mod(Lambda - SolarLongitude(JD), 360);
             double a = Math.Max(JD, tau - 5), b = tau + 5;
             while (b - a > 1e-6)
             {
                 double mid = (a + b) / 2;
-                if (Mod(SolarLongitude(mid) - Lambda, 360) < 180)
+                if (CoordinateTransformation.Mod(SolarLongitude(mid) - Lambda, 360) < 180)
                     b = mid;
                 else
                     a = mid;
             }
             return (a + b) / 2;
-        }
-
-        private static double Mod(double x, double y)
-        {
-            return x - y * Math.Floor(x / y);
         }
 
         /// <summary>

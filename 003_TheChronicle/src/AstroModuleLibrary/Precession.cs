@@ -23,7 +23,7 @@ namespace AstroModuleLibrary
             double A = Math.Cos(eta) * Math.Cos(b) * Math.Sin(Pi - l) - Math.Sin(eta) * Math.Sin(b);
             double B = Math.Cos(b) * Math.Cos(Pi - l);
             double C = Math.Cos(eta) * Math.Sin(b) + Math.Sin(eta) * Math.Cos(b) * Math.Sin(Pi - l);
-            return new AA2DCoordinate { X = Map360((p + Pi - Math.Atan2(A, B)) / rad), Y = Math.Asin(C) / rad };
+            return new AA2DCoordinate { X = CoordinateTransformation.MapTo0To360Range((p + Pi - Math.Atan2(A, B)) / rad), Y = Math.Asin(C) / rad };
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace AstroModuleLibrary
             double A = Math.Cos(d) * Math.Sin(a + zeta);
             double B = Math.Cos(theta) * Math.Cos(d) * Math.Cos(a + zeta) - Math.Sin(theta) * Math.Sin(d);
             double C = Math.Sin(theta) * Math.Cos(d) * Math.Cos(a + zeta) + Math.Cos(theta) * Math.Sin(d);
-            return new AA2DCoordinate { X = Map360((Math.Atan2(A, B) + z) / rad), Y = Math.Asin(C) / rad };
+            return new AA2DCoordinate { X = CoordinateTransformation.MapTo0To360Range((Math.Atan2(A, B) + z) / rad), Y = Math.Asin(C) / rad };
         }
 
         /// <summary>
@@ -95,12 +95,7 @@ namespace AstroModuleLibrary
             double Beta = Math.Asin(Math.Sin(dec) * Math.Cos(e) - Math.Cos(dec) * Math.Sin(e) * Math.Sin(ra)) / rad;
             if (bNutation)
                 Lambda += Nutation.NutationInLongitude(JD) / 3600;
-            return new AA2DCoordinate { X = Map360(Lambda), Y = Beta };
-        }
-
-        private static double Map360(double x)
-        {
-            return x - 360 * Math.Floor(x / 360);
+            return new AA2DCoordinate { X = CoordinateTransformation.MapTo0To360Range(Lambda), Y = Beta };
         }
     }
 }
