@@ -177,13 +177,6 @@ namespace Android.Database.Sqlite
 			catch (SQLiteException) { return -1; }
 		}
 
-		public int Update(string table, ContentValues values, string whereClause, string[] whereArgs)
-		{
-			var keys = values.Keys.ToList();
-			var sql = $"UPDATE {table} SET {string.Join(", ", keys.Select(k => k + " = ?"))}" + (string.IsNullOrEmpty(whereClause) ? "" : " WHERE " + whereClause);
-			return Run(() => Bind(Command(sql), keys.Select(k => values[k]).Concat(whereArgs ?? new string[0]).ToList()).ExecuteNonQuery());
-		}
-
 		public SQLiteStatement CompileStatement(string sql) => new SQLiteStatement(this, sql);
 
 		/// <summary>Nested transactions as Android: the outermost commits only if every level was marked successful.</summary>
@@ -298,7 +291,6 @@ namespace Android.Content
 		public void Put(string key, long value) => values[key] = value;
 		public void Put(string key, double value) => values[key] = value;
 		public void Put(string key, bool value) => values[key] = value ? 1 : 0;
-		public void PutNull(string key) => values[key] = null;
 		public int Size() => values.Count;
 	}
 }
