@@ -26,7 +26,6 @@ namespace Android.OS
 
 		public void PutBoolean(string key, bool value) => map[key] = value;
 		public void PutInt(string key, int value) => map[key] = value;
-		public void PutDouble(string key, double value) => map[key] = value;
 		public void PutString(string key, string value) => map[key] = value;
 		public bool GetBoolean(string key) => Get(key, false);
 		public int GetInt(string key) => Get(key, 0);
@@ -88,8 +87,6 @@ namespace Android.OS
 	/// <summary>The main thread's queue (AndroidHost.MainThread).</summary>
 	public class Looper : Java.Lang.Object
 	{
-		static readonly Looper main = new Looper();
-		public static Looper MainLooper => main;
 	}
 
 }
