@@ -17,9 +17,6 @@ namespace Android.Views
 		public long EventTime { get; private set; }
 		public float GetX() => x;
 		public float GetY() => y;
-		public float RawX => x;
-		public float RawY => y;
-		public void Recycle() { }
 	}
 
 	public class GestureDetector : Java.Lang.Object
