@@ -209,8 +209,6 @@ namespace AndroidX.Fragment.App
 			if (backStack.Contains(t)) while (backStack.Contains(t)) PopBackStackImmediate();
 		});
 
-		public bool ExecutePendingTransactions() { AndroidHost.MainThread.RunPending(); return true; }
-
 		internal void Executed(FragmentTransaction t)
 		{
 			if (t.OnBackStack) backStack.Add(t);
@@ -329,13 +327,6 @@ namespace AndroidX.Fragment.App
 			committed = true;
 			AndroidHost.MainThread.Post(Run);
 			return -1;
-		}
-
-		public void CommitNow()
-		{
-			if (committed) throw new Java.Lang.IllegalStateException("commit already called");
-			committed = true;
-			Run();
 		}
 
 		void Run()
