@@ -225,8 +225,6 @@ namespace Android.App
 			if (!IsShowing) return;
 			Dismiss();
 		}
-
-		public virtual void Hide() { }
 	}
 
 	/// <summary>Title, message, icon, an optional view, and up to three buttons that call their handler, then dismiss.</summary>
