@@ -14,13 +14,10 @@ namespace Google.Android.Material.Snackbar
 		/// <summary>The library's ids of the bar's text and action views (snackbar_text, snackbar_action).</summary>
 		internal const int TextId = 0x7e000001, ActionId = 0x7e000002;
 
-		/// <summary>The snackbar on the top activity's screen, if any (the device presses its action with <see cref="PerformAction"/>).</summary>
-		public static Snackbar Current => current != null && current.bar.Parent != null && current.parent.RootView == AndroidHost.Device.Top?.Window.DecorView ? current : null;
 		static Snackbar current;
 
 		readonly ViewGroup parent;
 		readonly LinearLayout bar;
-		readonly TextView text;
 		readonly Button action;
 		readonly int duration;
 
@@ -30,7 +27,7 @@ namespace Google.Android.Material.Snackbar
 			while (p.Parent is ViewGroup g && p.Id != global::Android.Resource.Id.Content) p = g;
 			parent = p as ViewGroup ?? throw new Java.Lang.IllegalArgumentException("No suitable parent found from the given view. Please provide a valid view.");
 			bar = new LinearLayout(view.Context);
-			text = new TextView(view.Context) { Text = message, Id = TextId };
+			var text = new TextView(view.Context) { Text = message, Id = TextId };
 			action = new Button(view.Context) { Visibility = ViewStates.Gone, Id = ActionId };
 			bar.AddView(text);
 			bar.AddView(action);
@@ -39,9 +36,6 @@ namespace Google.Android.Material.Snackbar
 
 		public static Snackbar Make(View view, string text, int duration) => new Snackbar(view, text, duration);
 		public static Snackbar Make(View view, int resId, int duration) => new Snackbar(view, view.Context.GetString(resId), duration);
-
-		public string Text => text.Text;
-		public string ActionText => action.Visibility == ViewStates.Visible ? action.Text : null;
 
 		public Snackbar SetAction(string text, Action<View> clickHandler)
 		{
@@ -68,8 +62,6 @@ namespace Google.Android.Material.Snackbar
 			if (current == this) current = null;
 			parent.RemoveView(bar);
 		}
-
-		public bool PerformAction() => action.Visibility == ViewStates.Visible && action.PerformClick();
 	}
 }
 
