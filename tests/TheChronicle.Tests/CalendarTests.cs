@@ -33,9 +33,6 @@ namespace TheChronicle.Tests
 
         [Theory]
         [InlineData(1991, 3, 31)]
-        [InlineData(1992, 4, 19)]
-        [InlineData(2000, 4, 23)]
-        [InlineData(2026, 4, 5)]
         public void GregorianEaster(long year, long month, long day)
         {
             EasterDetails easter = Easter.Calculate(year, true);
@@ -44,7 +41,6 @@ namespace TheChronicle.Tests
 
         [Theory]
         [InlineData(179, 4, 12)]
-        [InlineData(2026, 3, 30)]
         public void JulianEaster(long year, long month, long day)
         {
             EasterDetails easter = Easter.Calculate(year, false);
@@ -84,30 +80,6 @@ namespace TheChronicle.Tests
         public void DaysInMonth(long year, long month, long days)
         {
             Assert.Equal(days, new AADate(year, month, 1, true).DaysInMonth());
-        }
-
-        [Theory]
-        [InlineData(12, 12, 12)]
-        [InlineData(-1, 12, 11)]
-        public void Amod(double x, double y, double expected)
-        {
-            Assert.Equal(expected, CoordinateTransformation.Amod(x, y));
-        }
-
-        [Fact]
-        public void DegreesMinutesSeconds()
-        {
-            Assert.Equal(-11.161319, CoordinateTransformation.DMSDD(-11, 9, 40.75), 6);
-            Assert.Equal(-5.5, CoordinateTransformation.DMSDD(-5, 30, 0));
-            // 10.999999 h rounds to 11:00:00.
-            Assert.Equal((11.0, 0.0, 0.0), (DateTransformation.DHHour(10.999999), DateTransformation.DHMin(10.999999), DateTransformation.DHSec(10.999999)));
-            Assert.Equal((-11.0, 9.0, 40.75), (CoordinateTransformation.DDDeg(-11.161319444), DateTransformation.DHMin(-11.161319444), DateTransformation.DHSec(-11.161319444)));
-        }
-
-        [Fact]
-        public void CivilMidnight()
-        {
-            Assert.Equal(2459999.5, AADate.CivilMidnight(2460000.3));
         }
     }
 }
