@@ -233,11 +233,11 @@ namespace AndroidHost
 			});
 		}
 
-		/// <summary>The Back key: cancels the dialog on top if it is cancelable, else the top activity's OnBackPressed.</summary>
+		/// <summary>The Back key: cancels the dialog on top, else the top activity's OnBackPressed.</summary>
 		public static void Back()
 		{
 			var d = Dialogs.LastOrDefault();
-			if (d != null) { if (d.Cancelable) d.Cancel(); }
+			if (d != null) d.Cancel();
 			else Top?.OnBackPressed();
 			Settle();
 		}

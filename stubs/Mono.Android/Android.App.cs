@@ -180,7 +180,6 @@ namespace Android.App
 		public Context Context { get; }
 		public virtual Window Window => window ??= new AndroidHost.HostWindow(Context);
 		public bool IsShowing { get; private set; }
-		public bool Cancelable { get; private set; } = true;
 		public bool CanceledOnTouchOutside { get; private set; } = true;
 		public string Title { get; private set; }
 		IDialogInterface.IOnDismissListener dismissListener;
@@ -197,7 +196,6 @@ namespace Android.App
 		public virtual void SetContentView(int layoutResID) => ((AndroidHost.HostWindow)Window).SetContentView(layoutResID);
 		public virtual View FindViewById(int id) => Window.DecorView.FindViewById(id);
 		public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
-		public virtual void SetCancelable(bool flag) { Cancelable = flag; }
 		public virtual void SetCanceledOnTouchOutside(bool cancel) { CanceledOnTouchOutside = cancel; }
 		public virtual void SetOnDismissListener(IDialogInterface.IOnDismissListener listener) { dismissListener = listener; }
 
@@ -279,38 +277,20 @@ namespace Android.App
 		public class Builder : Java.Lang.Object
 		{
 			readonly Context context;
-			readonly int theme;
 			readonly List<Action<AlertDialog>> steps = new List<Action<AlertDialog>>();
 
-			public Builder(Context context) : this(context, 0) { }
-			public Builder(Context context, int themeResId) { this.context = context; theme = themeResId; }
-
-			public Context Context => context;
+			public Builder(Context context) { this.context = context; }
 
 			Builder Step(Action<AlertDialog> a) { steps.Add(a); return this; }
 			public virtual Builder SetTitle(int titleId) => Step(d => d.SetTitle(titleId));
-			public virtual Builder SetTitle(string title) => Step(d => d.SetTitle(title));
 			public virtual Builder SetMessage(int messageId) => Step(d => d.SetMessage(context.GetString(messageId)));
-			public virtual Builder SetMessage(string message) => Step(d => d.SetMessage(message));
 			public virtual Builder SetIcon(int iconId) => Step(d => d.SetIcon(iconId));
-			public virtual Builder SetView(View view) => Step(d => d.SetView(view));
-			public virtual Builder SetCancelable(bool cancelable) => Step(d => d.SetCancelable(cancelable));
-			public virtual Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context.GetString(textId), handler);
-			public virtual Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Positive, text, handler));
-			public virtual Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(context.GetString(textId), handler);
-			public virtual Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Negative, text, handler));
+			public virtual Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Positive, context.GetString(textId), handler));
 
 			public virtual AlertDialog Create()
 			{
-				var d = new AlertDialog(context, theme);
+				var d = new AlertDialog(context);
 				foreach (var s in steps) s(d);
-				return d;
-			}
-
-			public virtual AlertDialog Show()
-			{
-				var d = Create();
-				d.Show();
 				return d;
 			}
 		}
