@@ -150,10 +150,8 @@ namespace AstroModuleLibrary
             {
                 double jd = JD + i - 1;
                 Position(jd, true, out double Lambda, out double Beta, out _);
-                double epsilon = (Nutation.MeanObliquityOfEcliptic(jd) + Nutation.NutationInObliquity(jd) / 3600) * Math.PI / 180;
-                double l = Lambda * Math.PI / 180, b = Beta * Math.PI / 180;
-                alpha[i] = Math.Atan2(Math.Sin(l) * Math.Cos(epsilon) - Math.Tan(b) * Math.Sin(epsilon), Math.Cos(l)) * 12 / Math.PI;
-                delta[i] = Math.Asin(Math.Sin(b) * Math.Cos(epsilon) + Math.Cos(b) * Math.Sin(epsilon) * Math.Sin(l)) * 180 / Math.PI;
+                AAMoon.EclipticToEquatorial(Lambda, Beta, Nutation.MeanObliquityOfEcliptic(jd) + Nutation.NutationInObliquity(jd) / 3600, out double a, out delta[i]);
+                alpha[i] = a / 15;
             }
             Func<double, RiseTransitSetDetails> at = h0 => RiseTransitSetDetails.Calculate(JD, alpha[0], delta[0], alpha[1], delta[1],
                 alpha[2], delta[2], Longitude, Latitude, h0);
