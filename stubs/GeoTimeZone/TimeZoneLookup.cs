@@ -1,6 +1,5 @@
 // Stands in for the GeoTimeZone package: no zone boundaries are to be had here, so the zone is the Etc/GMT zone of the longitude.
 using System;
-using System.Collections.Generic;
 
 namespace GeoTimeZone
 {
@@ -16,8 +15,7 @@ namespace GeoTimeZone
 
 	public class TimeZoneResult
 	{
-		internal TimeZoneResult(string result) { Result = result; AlternativeResults = new List<string>(); }
+		internal TimeZoneResult(string result) { Result = result; }
 		public string Result { get; }
-		public IList<string> AlternativeResults { get; }
 	}
 }
