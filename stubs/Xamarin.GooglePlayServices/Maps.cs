@@ -99,7 +99,6 @@ namespace Android.Gms.Maps
 		public bool BuildingsEnabled { get; set; }
 		public UiSettings UiSettings { get; } = new UiSettings();
 		public CameraPosition CameraPosition { get; private set; } = new CameraPosition(new LatLng(0, 0), 2, 0, 0);
-		public IReadOnlyList<Marker> Markers => markers;
 
 		public event EventHandler<MapClickEventArgs> MapClick;
 		public event EventHandler<MarkerClickEventArgs> MarkerClick;
