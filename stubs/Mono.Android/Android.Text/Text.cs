@@ -42,11 +42,8 @@ namespace Android.Text
 
 	public class TextChangedEventArgs : EventArgs
 	{
-		public TextChangedEventArgs(IEnumerable<char> text, int start, int before, int after) { Text = text; Start = start; BeforeCount = before; AfterCount = after; }
+		public TextChangedEventArgs(IEnumerable<char> text) { Text = text; }
 		public IEnumerable<char> Text { get; }
-		public int Start { get; }
-		public int BeforeCount { get; }
-		public int AfterCount { get; }
 	}
 }
 

@@ -26,9 +26,8 @@ namespace Android.Widget
 			get => text;
 			set
 			{
-				string old = text;
 				text = value ?? "";
-				TextChanged?.Invoke(this, new TextChangedEventArgs(text, 0, old.Length, text.Length));
+				TextChanged?.Invoke(this, new TextChangedEventArgs(text));
 			}
 		}
 		public virtual Java.Lang.ICharSequence TextFormatted
