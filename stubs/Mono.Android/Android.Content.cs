@@ -113,17 +113,14 @@ namespace Android.Content
 		Intent Put(string name, object value) { (extras ??= new Bundle())[name] = value; return this; }
 		public virtual Intent PutExtra(string name, bool value) => Put(name, value);
 		public virtual Intent PutExtra(string name, int value) => Put(name, value);
-		public virtual Intent PutExtra(string name, long value) => Put(name, value);
 		public virtual Intent PutExtra(string name, double value) => Put(name, value);
 		public virtual Intent PutExtra(string name, string value) => Put(name, value);
 		public virtual Intent PutExtra(string name, string[] value) => Put(name, value);
-		public virtual Intent PutExtra(string name, IParcelable value) => Put(name, value);
 		public virtual bool HasExtra(string name) => extras != null && extras.ContainsKey(name);
 		public virtual string GetStringExtra(string name) => extras?.GetString(name);
 		public virtual Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
 		public virtual Intent SetData(Uri data) { Data = data; return this; }
 		public virtual Intent SetPackage(string packageName) { Package = packageName; return this; }
-		public virtual Intent SetAction(string action) { Action = action; return this; }
 
 		/// <summary>Only the app's own activities handle intents here.</summary>
 		public virtual ComponentName ResolveActivity(PackageManager pm)
