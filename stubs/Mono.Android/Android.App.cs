@@ -184,8 +184,6 @@ namespace Android.App
 		public string Title { get; private set; }
 		IDialogInterface.IOnDismissListener dismissListener;
 
-		public event EventHandler DismissEvent;
-
 		protected virtual void OnCreate(Bundle savedInstanceState) { }
 		protected virtual void OnStart() { }
 		protected virtual void OnStop() { }
@@ -215,7 +213,6 @@ namespace Android.App
 			AndroidHost.Device.Dialogs.Remove(this);
 			OnStop();
 			dismissListener?.OnDismiss(this);
-			DismissEvent?.Invoke(this, EventArgs.Empty);
 		}
 
 		public virtual void Cancel()
@@ -304,11 +301,8 @@ namespace Android.App
 			void OnDateSet(DatePicker view, int year, int month, int dayOfMonth);
 		}
 
-		readonly IOnDateSetListener listener;
-
 		public DatePickerDialog(Context context, IOnDateSetListener listener, int year, int month, int dayOfMonth) : base(context)
 		{
-			this.listener = listener;
 			DatePicker = new DatePicker(context);
 			DatePicker.UpdateDate(year, month, dayOfMonth);
 			SetView(DatePicker);
