@@ -1,5 +1,4 @@
 // The app's resource ids (the generated <RootNamespace>.Resource class) and where its Resources/ and Assets/ are.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

@@ -1,5 +1,4 @@
 // The device's screen as text: what the top window shows, view by view (for the `screen` command and tests).
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;

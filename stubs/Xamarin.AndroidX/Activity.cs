@@ -1,7 +1,6 @@
 // Stands in for AndroidX.Activity and AndroidX.Core.App's ComponentActivity: activity results through launchers
 // (the started activity's SetResult reaches the callback when it finishes) and permission results.
 using System;
-using Android.App;
 using Android.Content;
 using AndroidX.Activity.Result;
 using AndroidX.Activity.Result.Contract;

@@ -6,7 +6,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Views;
-using Android.Widget;
 using AndroidX.Fragment.App;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 

@@ -1,7 +1,5 @@
 // Stands in for Mono.Android's Android.Graphics and Android.Graphics.Drawables: colours, bitmaps kept by file path, drawables as plain values.
-using System;
 using System.Globalization;
-using System.IO;
 using Android.Graphics.Drawables;
 
 namespace Android.Graphics

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Android.Content;
-using Android.Content.Res;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Widget;

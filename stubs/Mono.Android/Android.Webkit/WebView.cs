@@ -1,5 +1,4 @@
 // Stands in for Mono.Android's Android.Webkit: a WebView that keeps the URL or HTML it is given and reports the page loaded; it runs no JavaScript.
-using System;
 using System.Collections.Generic;
 using Android.Content;
 using Android.Graphics;
