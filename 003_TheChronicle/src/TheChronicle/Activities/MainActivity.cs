@@ -170,12 +170,7 @@ namespace TheChronicle.Activities
         /// Longitude east-positive, as the map and the GPS give it. The time-zone offset is the
         /// device zone's standard offset, the one GeoLocation takes.
         /// </summary>
-        public void SetLatLngToComputation(double latitude, double longitude, bool isUserMode)
-        {
-            SetLatLngToComputation(latitude, longitude, isUserMode, null);
-        }
-
-        private void SetLatLngToComputation(double latitude, double longitude, bool isUserMode, string placeName)
+        public void SetLatLngToComputation(double latitude, double longitude, bool isUserMode, string placeName = null)
         {
             bool isNamed = !string.IsNullOrEmpty(placeName);
             SaveLocation(latitude, longitude, isNamed ? placeName : CoordinatesToString(latitude, longitude), isUserMode);
