@@ -158,7 +158,6 @@ namespace Android.Database.Sqlite
 		long Scalar(string sql) => Run(() => Convert.ToInt64(Command(sql).ExecuteScalar()));
 
 		public void ExecSQL(string sql) => Run(() => Command(sql).ExecuteNonQuery());
-		public void ExecSQL(string sql, Java.Lang.Object[] bindArgs) => Run(() => Bind(Command(sql), bindArgs?.Select(a => (object)a?.ToString()).ToList()).ExecuteNonQuery());
 
 		public ICursor RawQuery(string sql, string[] selectionArgs) => Run(() =>
 		{
@@ -168,14 +167,6 @@ namespace Android.Database.Sqlite
 
 		public int Delete(string table, string whereClause, string[] whereArgs) =>
 			Run(() => Bind(Command($"DELETE FROM {table}" + (string.IsNullOrEmpty(whereClause) ? "" : " WHERE " + whereClause)), whereArgs).ExecuteNonQuery());
-
-		public long Insert(string table, string nullColumnHack, ContentValues values)
-		{
-			var keys = values.Keys.ToList();
-			var sql = $"INSERT INTO {table} ({string.Join(", ", keys)}) VALUES ({string.Join(", ", keys.Select(_ => "?"))})";
-			try { return Run(() => { Bind(Command(sql), keys.Select(k => values[k]).ToList()).ExecuteNonQuery(); return Scalar("SELECT last_insert_rowid()"); }); }
-			catch (SQLiteException) { return -1; }
-		}
 
 		public SQLiteStatement CompileStatement(string sql) => new SQLiteStatement(this, sql);
 
@@ -276,21 +267,5 @@ namespace Android.Database.Sqlite
 			db?.Close();
 			db = null;
 		}
-	}
-}
-
-namespace Android.Content
-{
-	public sealed class ContentValues : Java.Lang.Object
-	{
-		readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		internal IEnumerable<string> Keys => values.Keys;
-		internal object this[string key] => values[key];
-		public void Put(string key, string value) => values[key] = value;
-		public void Put(string key, int value) => values[key] = value;
-		public void Put(string key, long value) => values[key] = value;
-		public void Put(string key, double value) => values[key] = value;
-		public void Put(string key, bool value) => values[key] = value ? 1 : 0;
-		public int Size() => values.Count;
 	}
 }
