@@ -119,8 +119,6 @@ namespace Android.Util
 	public sealed class Log : Java.Lang.Object
 	{
 		public static int Debug(string tag, string msg) { System.Diagnostics.Debug.WriteLine($"D/{tag}: {msg}"); return 0; }
-		public static int Info(string tag, string msg) { System.Diagnostics.Debug.WriteLine($"I/{tag}: {msg}"); return 0; }
-		public static int Error(string tag, string msg) { System.Diagnostics.Debug.WriteLine($"E/{tag}: {msg}"); return 0; }
 	}
 
 	public class TypedValue : Java.Lang.Object
