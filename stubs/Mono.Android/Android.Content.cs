@@ -2,11 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Android.Content.PM;
 using Android.Content.Res;
 using Android.OS;
-using Java.IO;
 using Uri = Android.Net.Uri;
 
 namespace Android.Content

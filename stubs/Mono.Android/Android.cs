@@ -1,6 +1,5 @@
 // Stands in for Mono.Android's Android (Manifest, the framework Resource ids), Android.Net.Uri, Android.Locations.Location,
 // and the namespaces the code only imports (Android.Telephony, Android.Media.Midi, Android.Icu.Util, Android.Provider).
-using System.Collections.Generic;
 
 namespace Android
 {

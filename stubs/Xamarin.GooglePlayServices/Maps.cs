@@ -6,7 +6,6 @@ using System.Linq;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using AndroidX.Fragment.App;
 using Android.Gms.Maps.Model;
 
 namespace Android.Gms.Maps

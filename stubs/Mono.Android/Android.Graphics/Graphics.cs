@@ -1,6 +1,5 @@
 // Stands in for Mono.Android's Android.Graphics and Android.Graphics.Drawables: colours, bitmaps kept by file path, drawables as plain values.
 using System.Globalization;
-using Android.Graphics.Drawables;
 
 namespace Android.Graphics
 {

@@ -5,9 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Android.Content;
-using Android.Graphics.Drawables;
-using Android.OS;
-using Android.Widget;
 
 namespace Android.Views
 {

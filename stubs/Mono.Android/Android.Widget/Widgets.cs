@@ -1,6 +1,5 @@
 // Stands in for Mono.Android's Android.Widget views: text, buttons, images, layouts and pickers that keep their state and raise their events.
 using System;
-using System.Collections.Generic;
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
