@@ -26,16 +26,6 @@ namespace TheChronicle.Adapters
             this.inflater = (LayoutInflater)this.context.GetSystemService(Context.LayoutInflaterService);
         }
 
-        public override int Count
-        {
-            get { return items.Count; }
-        }
-
-        public override long GetItemId(int position)
-        {
-            return position;
-        }
-
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             View view = convertView;
