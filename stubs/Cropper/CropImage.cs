@@ -38,7 +38,7 @@ namespace TheArtOfDev.Edmodo.Cropper
 		protected override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
-			var cropped = AndroidHost.Gallery.Take(this, "cropped");
+			var cropped = AndroidHost.Gallery.Take("cropped");
 			if (cropped == null) SetResult(Result.Canceled);
 			else SetResult(Result.Ok, new Intent().SetData(Uri.FromFile(new Java.IO.File(cropped))));
 			Finish();

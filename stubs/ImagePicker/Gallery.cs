@@ -9,7 +9,7 @@ namespace AndroidHost
 		public static string NextImage { get; set; }
 
 		// The picked picture, copied as the libraries do to a file of the app's cache, or null when there is none.
-		internal static string Take(Android.Content.Context context, string prefix)
+		internal static string Take(string prefix)
 		{
 			var source = NextImage;
 			NextImage = null;

@@ -36,7 +36,7 @@ namespace Dhaval2404.ImagePicker
 		protected override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
-			var picked = AndroidHost.Gallery.Take(this, "IMG_");
+			var picked = AndroidHost.Gallery.Take("IMG_");
 			if (picked == null) SetResult(Result.Canceled);
 			else SetResult(Result.Ok, new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(picked))));
 			Finish();
