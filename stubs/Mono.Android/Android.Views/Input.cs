@@ -27,14 +27,12 @@ namespace Android.Views
 			bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY);
 			void OnLongPress(MotionEvent e);
 			bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY);
-			void OnShowPress(MotionEvent e);
 			bool OnSingleTapUp(MotionEvent e);
 		}
 		public interface IOnDoubleTapListener
 		{
 			bool OnDoubleTap(MotionEvent e);
 			bool OnDoubleTapEvent(MotionEvent e);
-			bool OnSingleTapConfirmed(MotionEvent e);
 		}
 		public class SimpleOnGestureListener : Java.Lang.Object, IOnGestureListener, IOnDoubleTapListener
 		{
@@ -42,11 +40,9 @@ namespace Android.Views
 			public virtual bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY) => false;
 			public virtual void OnLongPress(MotionEvent e) { }
 			public virtual bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY) => false;
-			public virtual void OnShowPress(MotionEvent e) { }
 			public virtual bool OnSingleTapUp(MotionEvent e) => false;
 			public virtual bool OnDoubleTap(MotionEvent e) => false;
 			public virtual bool OnDoubleTapEvent(MotionEvent e) => false;
-			public virtual bool OnSingleTapConfirmed(MotionEvent e) => false;
 		}
 
 		// Android's defaults (ViewConfiguration): touch slop, long-press and double-tap timeouts, minimum fling velocity.
