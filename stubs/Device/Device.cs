@@ -126,8 +126,7 @@ namespace AndroidHost
 			a.HostAttach(BaseContext);
 			a.ApplyOverrideConfiguration(new Configuration(a.BaseContext?.Resources.Configuration ?? BaseContext.Resources.Configuration));
 			// The title is the activity's label, as the manifest gives it.
-			var label = type.GetCustomAttribute<ActivityAttribute>()?.Label;
-			a.Title = label != null && label.StartsWith("@string/") ? a.GetString(ResourceTable.IdOf("String", label.Substring(8))) : label;
+			a.Title = Inflation.Text(a, type.GetCustomAttribute<ActivityAttribute>()?.Label);
 			a.DoCreate(saved);
 			Each(c => c.OnActivityCreated(a, saved));
 			if (a.finishing || Top != a) return;
