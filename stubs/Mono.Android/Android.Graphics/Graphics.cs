@@ -7,10 +7,6 @@ namespace Android.Graphics
 	{
 		readonly int argb;
 		public Color(int argb) { this.argb = argb; }
-		public byte A => (byte)(argb >> 24);
-		public byte R => (byte)(argb >> 16);
-		public byte G => (byte)(argb >> 8);
-		public byte B => (byte)argb;
 		public static implicit operator int(Color c) => c.argb;
 		public static Color Transparent => new Color(0);
 		public static Color DarkBlue => new Color(unchecked((int)0xFF00008B));
