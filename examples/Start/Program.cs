@@ -1,5 +1,5 @@
 // The start: the host's part only. It launches the app on the stand-in device and hands it the user's commands, one a line
-// from standard input (DESIGN.md, "The device"), printing what each shows; it ends with the input.
+// from standard input (the README's command list), printing what each shows; it ends with the input.
 using System;
 using System.IO;
 using AndroidHost;

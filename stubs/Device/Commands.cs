@@ -1,4 +1,4 @@
-// The device's commands (DESIGN.md, "The device"): what a person does on the phone to the top window, one line each, for the start and the tests.
+// The device's commands (the README's command list): what a person does on the phone to the top window, one line each, for the start and the tests.
 using System;
 using System.Globalization;
 using System.Linq;

@@ -12,7 +12,7 @@ namespace TheChronicle.Tests
 
     /// <summary>
     /// The app started afresh from the launcher on the stand-in device (on the test's thread, which becomes the main
-    /// thread) with its settings cleared; Run does device commands (DESIGN.md, "The device"). One data folder serves the
+    /// thread) with its settings cleared; Run does device commands (the README's command list). One data folder serves the
     /// test run, as one phone: the app's statics outlive a launch and keep its databases open there (so rows the app
     /// saved stay). Dispose leaves the app, as does the next start: its activities finish, so their timers stop.
     /// </summary>

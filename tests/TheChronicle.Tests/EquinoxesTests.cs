@@ -15,6 +15,11 @@ namespace TheChronicle.Tests
             string[] meteo = { "Winter", "Winter", "Spring", "Spring", "Spring", "Summer", "Summer", "Summer", "Autumn", "Autumn", "Autumn", "Winter" };
             Assert.Contains($"TextViewCurrentMeteoSeasonName [TextView] \"{meteo[now.Month - 1]}\"", s);
             Assert.Contains($"date [TextView] \"{now.Year}\"", s);
+            AssertCaptions(s, "Vernal equinox", "Summer solstice", "Autumnal equinox", "Winter solstice");
+            // South of the equator the same month columns are named by the reversed seasons.
+            AssertCaptions(new AppHost().Run("wait 6000\ntap sab_currenLocation_btn\ntap mInputLocation\ntype latitude -33.87\n" +
+                "type longitude 151.21\nbutton positive\nwait 300\nmenu EquinoxesAndSolstices\nwait 300\nscreen"),
+                "Autumnal equinox", "Winter solstice", "Vernal equinox", "Summer solstice");
             if (now.Year != 2026)
                 return;
             // Published: 20 March 14:46, 21 June 08:24, 23 September 00:05, 21 December 20:50 UT; winter runs
@@ -30,6 +35,16 @@ namespace TheChronicle.Tests
             Assert.Contains("TextViewCurrentAstroSeasonName [TextView] \"Autumn\"", s);
             Assert.Contains("TextViewUntilAstroSeasonName [TextView] \"Until the winter solstice\"", s);
             Assert.Contains($"TextViewUntilAstroSeasonValue [TextView] \"{(solstice - now).Days}d {(solstice - now).Hours}h:", s);
+        }
+
+        // Every year's row names its four columns, in this order.
+        static void AssertCaptions(string screen, params string[] captions)
+        {
+            string[] ids = { "header_layout", "txt_1", "txt_2", "btn_2" };
+            int rows = screen.Split("date [TextView]").Length - 1;
+            Assert.True(rows > 0);
+            for (int i = 0; i < ids.Length; i++)
+                Assert.Equal(rows, screen.Split($"{ids[i]} [TextView] \"{captions[i]}\"").Length - 1);
         }
     }
 }

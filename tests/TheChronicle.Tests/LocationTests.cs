@@ -18,9 +18,13 @@ namespace TheChronicle.Tests
             Assert.Contains("txtSunRise [TextView] \"7:35\u202fAM\"", s);
             Assert.Contains("txtSunSet [TextView] \"3:53\u202fPM\"", s);
 
-            s = app.Run("tap sab_currenLocation_btn\ntap mInputLocation\ntype latitude 95\ntype longitude 139.69\nbutton positive\nscreen");
+            const string refusal = "txtShowError [TextView] \"Enter both fields: latitude from -90 to 90, longitude from -180 to 180\"";
+            s = app.Run("tap sab_currenLocation_btn\ntap mInputLocation\ntype latitude 95\nbutton positive\nscreen");
+            Assert.Contains("latitude [EditText] \"95\"", s);
+            Assert.Contains(refusal, s);
+            s = app.Run("type longitude 139.69\nbutton positive\nscreen");
             Assert.Contains("latitude [EditText] \"90\"", s);
-            Assert.Contains("txtShowError [TextView]", s);
+            Assert.Contains(refusal, s);
             s = app.Run("type latitude 35.68\nbutton positive\nwait 300\nscreen");
             Assert.Contains("sab_txtLatLong [TextView] \"35°40'48\"N, 139°41'24\"E GMT 00:00\"", s);
             Assert.Contains("txtSunSet [TextView] \"7:28\u202fAM\"", s);
