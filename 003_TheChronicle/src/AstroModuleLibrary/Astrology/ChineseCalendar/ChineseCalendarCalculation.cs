@@ -398,7 +398,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
             bool ld_is_set = removeSetFlagIfSame == 1;
             // The year count is the mean tropical years since the Chinese epoch, with a 1.5 offset
             // so that the floor lands on the running year number.
-            int cy = (int)Math.Floor(1.5d - (mb / 12) + (AADate.CivilMidnight(StandardTimeFromUniversalTime(UniversalTime)) - СhineseEpochJD) /
+            int cy = (int)Math.Floor(1.5d - (mb / 12d) + (AADate.CivilMidnight(StandardTimeFromUniversalTime(UniversalTime)) - СhineseEpochJD) /
                 Constants.MeanTropicalYear);
             // The absolute year count is split into a 60-year cycle and a position in it. For
             // example, count 60 gives cycle 1, year 60, and count 61 gives cycle 2, year 1.
@@ -440,7 +440,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
             {
                 double RD_NextMonta_Start = NewMoonOnOrAfter(monthStartUT + 1);
                 RD_NextMonta_Start = AADate.CivilMidnight(StandardTimeFromUniversalTime(RD_NextMonta_Start));
-                RD_Result = RD_NextMonta_Start;
+                RD_Result = UniversalTimeFromStandardTime(RD_NextMonta_Start);
             }
             return RD_Result + date.Day - 1;
         }
