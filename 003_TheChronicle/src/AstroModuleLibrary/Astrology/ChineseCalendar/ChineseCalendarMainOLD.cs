@@ -483,7 +483,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
 			}
 			else
 			{
-				newMoonOfDesiredMonthPalacePlus7 = AADate.CivilMidnight(StandardTimeFromUniversalTime(NewMoonOnOrAfter(newMoonOfDesiredMonth + 1)));
+				newMoonOfDesiredMonthPalacePlus7 = UniversalTimeFromStandardTime(AADate.CivilMidnight(StandardTimeFromUniversalTime(NewMoonOnOrAfter(newMoonOfDesiredMonth + 1))));
 			}
 			return newMoonOfDesiredMonthPalacePlus7 + date.Day - 1;
 		}
