@@ -173,7 +173,7 @@ namespace AstroModuleLibrary.Astrology
 
 				// Closes the lunation: the last lunar day ends at the next new moon and not at a
 				// moonrise.
-				if (dateTimeOfBeginOfCurrentlunarDay >= startDateOfMonth && dateTimeOfBeginOfCurrentlunarDay <= endDateOfMonth)
+				if (dateTimeOfEndOfCurrentlunarDay >= startDateOfMonth && dateTimeOfEndOfCurrentlunarDay <= endDateOfMonth)
 				{
 					duration = (dateTimeOfEndOfCurrentlunarDay - dateTimeOfBeginOfCurrentlunarDay) * 24;
 					ZodiacalSignInfo startZSInfo = TropicalAndSiderealZodiac.GetPlanetZodiacSignOnTheDate(dateTimeOfBeginOfCurrentlunarDay,
