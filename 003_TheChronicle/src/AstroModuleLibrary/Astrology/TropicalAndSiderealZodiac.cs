@@ -89,6 +89,10 @@ namespace AstroModuleLibrary.Astrology
             // true solar longitude
             double Lambda = AASun.ApparentEclipticLongitude(jdTT, false);
 
+            // start from the solar longitude of the next sign boundary
+            Lambda = CoordinateTransformation.MapTo0To360Range(Lambda + 30.0 - GetPositionOfPlanetIntoZodiacalSign(
+                CoordinateTransformation.MapTo0To360Range(Lambda + Ayanamsa.CalculateAyanamsa(jdTT, ayanamsaType))));
+
             // get JD by sun longitude using inverse interpolation
 
             List<BoundaryOfZodiacSign> datesOfZodiacEntryList = new List<BoundaryOfZodiacSign>();
