@@ -35,8 +35,8 @@ namespace AstroModuleLibrary
 			bool bCalGreg = AADate.AfterPapalReform(JDStandardTimeA);
 			// Call the Date class to instantiate the JDStandardTimeA and set culture calendar
 			AADate date = new AADate(JDStandardTimeA, bCalGreg);
-			// The scan covers this many days from the given date, so the first day of the range is
-			// the input date's day.
+			// The scan covers this many days from the first day of the given date's month.
+			JDStandardTimeA -= date.Day() - 1;
 			int numberOfDaysInMonth = (int)date.DaysInMonth();
 			// Assign each consequtive day in month to see which days of RTS can be found
 			double JDStandardTimeB = JDStandardTimeA + numberOfDaysInMonth;
