@@ -86,7 +86,8 @@ namespace AstroModuleLibrary
             bool bAfterPapalReform = AADate.AfterPapalReform(JDStandardTimeA);
             AADate ldCurrentDate = new AADate(JDStandardTimeA, bAfterPapalReform);
             // The month length comes from the month of the input date, and the range runs that
-            // many days from the input instant.
+            // many days from the first day of that month.
+            JDStandardTimeA -= ldCurrentDate.Day() - 1;
             int daysInMonth = (int)ldCurrentDate.DaysInMonth();
             double JDStandardTimeB = JDStandardTimeA + daysInMonth;
             GeoLocation geoLocationA = new GeoLocation(JDStandardTimeA);
@@ -185,8 +186,8 @@ namespace AstroModuleLibrary
                 }
 
                 // The Julian-day difference times 24 gives hours; for example, 0.55 day becomes
-                // 13.2 h. A missing Rise or Set enters as 0.
-                double dDayDuration = (Set - Rise) * 24;
+                // 13.2 h. If Rise or Set is missing, the duration is 0.
+                double dDayDuration = (Rise != 0 && Set != 0) ? (Set - Rise) * 24 : 0;
 
                 listSunRiseTransitSet.Add(new RiseTransitSetOnAMonth(d, Rise, Transit, Set, dDayDuration));
             }
@@ -361,8 +362,8 @@ namespace AstroModuleLibrary
                 }
             }
 
-            // The result is in hours. If Rise or Set was not found, its 0 enters the difference.
-            Duration = (Set - Rise) * 24;
+            // The result is in hours. If Rise or Set was not found, the duration stays 0.
+            if (Rise != 0 && Set != 0) Duration = (Set - Rise) * 24;
 
             return new RiseTransitSetOnADay(day, Rise, Transit, Set, Duration, GoldenHourRise, GoldenHourSet, BlueHourRise, BlueHourSet,
                 NauticalTwilightRise, NauticalTwilightSet, CivilTwilightRise, CivilTwilightSet, AstronomicalTwilightRise, AstronomicalTwilightSet);
