@@ -119,7 +119,7 @@ namespace TheChronicle.Adapters
                     // In this layout the Gregorian date is not shown. The columns show the Jewish,
                     // Revised Julian and Julian dates, and the Catholic marker is attached to the
                     // Jewish date.
-                    if (EP.CatholicAndOrthodox)
+                    if (EP.JewishAndCatholic)
                     {
                         txtv10.Text = strYear;
                         txtv11.Text = EP.JewishEasterDate + catholiKyriopaska;
@@ -127,7 +127,7 @@ namespace TheChronicle.Adapters
                         txtv13.Text = EP.JulianEasterDate + julianKyriopaska;
                         l4.Visibility = ViewStates.Visible;          // Header layout
                     }
-                    else if (EP.JewishAndCatholic)
+                    else if (EP.CatholicAndOrthodox)
                     {
                         txtv6.Text = strYear;
                         txtv7.Text = EP.JewishEasterDate;
