@@ -102,6 +102,8 @@ namespace TheChronicle.Adapters.Swipe
 
         public void OnSwiped(int direction, int position)
         {
+            if (position < 0 || position >= personList.Count)
+                return;
             // The entry is read before deletion because removing it from the list loses it; the
             // captured PersonInfo is what undo reinserts.
             PersonInfo person = personList[position].PersonInfo;  //odwo³anie siê przez adresy, bo po usuniêciu u¿ytkownika, zerowana jest wartoœæ usuwanego obiektu.
@@ -145,6 +147,8 @@ namespace TheChronicle.Adapters.Swipe
 
         public void OnItemClick(View view, int position)
         {
+            if (position < 0 || position >= personList.Count)
+                return;
             personActionListener?.ShowPersonDetails((personList[position]).PersonInfo);
         }
 

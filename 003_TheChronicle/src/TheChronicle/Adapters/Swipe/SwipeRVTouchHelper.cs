@@ -33,8 +33,8 @@ namespace TheChronicle.Adapters.Swipe
 
         public override void OnSwiped(RecyclerView.ViewHolder viewHolder, int i)
         {
-            // BindingAdapterPosition can be NO_POSITION (-1) when the item is already unbound, and
-            // the listener then indexes the list with it.
+            // BindingAdapterPosition can be NO_POSITION (-1) when the item is already unbound; the
+            // listener then ignores the swipe.
             listener.OnSwiped(i, viewHolder.BindingAdapterPosition);
         }
 
