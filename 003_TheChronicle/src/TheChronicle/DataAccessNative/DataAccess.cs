@@ -276,7 +276,7 @@ namespace TheChronicle.DataAccessNative
 				// This text format must match the ParseExact pattern in GetPersonCharacteristics
 				// and the one in UpdatePersonInfoIntoUserDatabase. Otherwise stored birthdays
 				// can't be read back.
-				insertStatement.BindString(4, person.Birthday.ToString("dd.MM.yyyy HH:mm:ss"));
+				insertStatement.BindString(4, person.Birthday.ToString("dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture));
 				insertStatement.BindLong(5, person.IsBirthTimeUnknown ? 1 : 0);
 				insertStatement.BindDouble(6, person.TimeZone);
 				insertStatement.BindDouble(7, person.Latitude);
@@ -527,7 +527,7 @@ namespace TheChronicle.DataAccessNative
 				updateStatement.ClearBindings();
 				updateStatement.BindString(1, person.FirstName);
 				updateStatement.BindString(2, person.LastName);
-				updateStatement.BindString(3, person.Birthday.ToString("dd.MM.yyyy HH:mm:ss"));
+				updateStatement.BindString(3, person.Birthday.ToString("dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture));
 				updateStatement.BindLong(4, person.IsBirthTimeUnknown ? 1 : 0);
 				updateStatement.BindDouble(5, person.TimeZone);
 				updateStatement.BindDouble(6, person.Latitude);
