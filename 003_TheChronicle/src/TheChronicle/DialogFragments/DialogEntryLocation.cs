@@ -110,6 +110,7 @@ namespace TheChronicle.DialogFragments
 
         public override void OnDismiss(IDialogInterface dialog)
         {
+            base.OnDismiss(dialog);
             DialogClosed(this, new DialogEntryLocationEventArgs(isExistValues, latitude, longitude));
         }
     }
