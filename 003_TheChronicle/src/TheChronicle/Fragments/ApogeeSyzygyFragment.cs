@@ -338,6 +338,11 @@ namespace TheChronicle.Fragments
                             imgBackYears.Visibility = ViewStates.Invisible;
                             imgForwardYears.Visibility = ViewStates.Visible;
                         }
+                        else
+                        {
+                            imgBackYears.Visibility = ViewStates.Visible;
+                            imgForwardYears.Visibility = ViewStates.Visible;
+                        }
                     }
                 });
             }, currentYear, restrictYearMin, restrictYearMax);
