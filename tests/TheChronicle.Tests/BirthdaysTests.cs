@@ -54,6 +54,11 @@ namespace TheChronicle.Tests
             Assert.Contains("earthlyBranchYear [ImageView] image ic_wu", s);
             Assert.Contains("earthlyBranchMonth [ImageView] image ic_si", s);
             Assert.Contains("heavenlyStemDay [ImageView] image ren_yang_water", s);
+
+            // The date the picker shows at first, twenty years back at noon, is saved as it is.
+            s = app.Run("menu action_create_person\ntype edit_personFirstName Taras\ncheck radio_male\ntap find_birthplace_button\n" +
+                "maptap 50.45 30.52\ntap imgLocationIsOk\ntap save_person_button\nscreen");
+            Assert.Matches($"textViewName \\[TextView\\] \" Taras\"\\s+textViewBithDate \\[TextView\\] \"{System.DateTime.Now.AddYears(-20):dd.MM.yyyy} 12:00\"", s);
         }
 
         [Fact]

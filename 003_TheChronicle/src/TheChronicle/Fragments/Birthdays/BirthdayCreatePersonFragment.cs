@@ -151,6 +151,7 @@ namespace TheChronicle.Fragments.Birthdays
             var defaultBirthday = DateTime.Now.AddYears(-20);
             defaultBirthday = new DateTime(defaultBirthday.Year, defaultBirthday.Month, defaultBirthday.Day, 12, 0, 0);
             singleDateAndTimePicker.SetDefaultDate(defaultBirthday.DateTimeToNativeDate());
+            tmpBirthday = defaultBirthday;
             // max Birthday
             singleDateAndTimePicker.MaxDate = DateTime.Now.DateTimeToNativeDate();
 
