@@ -392,7 +392,8 @@ namespace TheChronicle.Fragments.Birthdays
 
             var sourceFile = new File(imageUri.Path);
             CopyFile(sourceFile, new File(directory.Path, imageFileName));
-            // The source is removed after copying, whether or not the copy succeeded.
+            // The source is removed only after the copy succeeded, because CopyFile throws on IO
+            // errors.
             sourceFile.Delete();
         }
 
@@ -400,8 +401,8 @@ namespace TheChronicle.Fragments.Birthdays
         {
             try
             {
-                // A missing source does nothing, and IOExceptions are swallowed, so the caller
-                // cannot tell whether a copy was made.
+                // A missing source does nothing; an IOException removes the partial copy and is
+                // passed on to the caller.
                 if (!sourceFile.Exists())
                 {
                     return;
@@ -423,6 +424,8 @@ namespace TheChronicle.Fragments.Birthdays
             }
             catch (IOException)
             {
+                destFile.Delete();
+                throw;
             }
         }
 
@@ -497,7 +500,15 @@ namespace TheChronicle.Fragments.Birthdays
                 "{0}_{1}_{2}.jpg",
                 editTextPersonFirstName.Text.Replace(" ", "_").Unidecode().RemoveSpecialCharacters().ToLower(), tmpBirthday.ToString("yyyy_MM_dd"), Guid.NewGuid());
 
-            ImageSaver(tmpImageUri, imageFileName);
+            try
+            {
+                ImageSaver(tmpImageUri, imageFileName);
+            }
+            catch (IOException ex)
+            {
+                ShowPromptDialog(activity, ex.Message ?? "");
+                return;
+            }
 
             var tz = tmpTimeZoneOffset;
             // The wheel value overrides the automatic offset only while the manual checkbox is

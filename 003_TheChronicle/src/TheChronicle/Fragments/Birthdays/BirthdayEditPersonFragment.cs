@@ -506,8 +506,8 @@ namespace TheChronicle.Fragments.Birthdays
             }
             var sourceFile = new Java.IO.File(imageUri.Path);
             CopyFile(sourceFile, new Java.IO.File(fileDir.Path, imageFileName));
-            // The cropped source is deleted after the copy, whether or not the copy worked,
-            // because CopyFile swallows IO errors.
+            // The cropped source is deleted only after the copy worked, because CopyFile throws
+            // on IO errors.
             sourceFile.Delete();
         }
 
@@ -534,6 +534,8 @@ namespace TheChronicle.Fragments.Birthdays
             }
             catch (Java.IO.IOException)
             {
+                destFile.Delete();
+                throw;
             }
         }
 
@@ -608,7 +610,15 @@ namespace TheChronicle.Fragments.Birthdays
 
 
                 // сохраняем изображение
-                ImageSaver(tmpImageUri, imageFileName);
+                try
+                {
+                    ImageSaver(tmpImageUri, imageFileName);
+                }
+                catch (Java.IO.IOException ex)
+                {
+                    ShowPromptDialog(activity, ex.Message ?? "");
+                    return;
+                }
 
                 // если путь к предыдущему изображению не null, значит, пользователь заменяет изображение и нужно 
                 // предыдущее удалить.
