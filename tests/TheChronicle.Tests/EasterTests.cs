@@ -34,6 +34,14 @@ namespace TheChronicle.Tests
             foreach (var row in rows.Where(r => Expected.ContainsKey(int.Parse(r[0]))))
                 Assert.Equal(Expected[int.Parse(row[0])], string.Join(" | ", row.Skip(1)));
             Assert.Contains(rows, r => Expected.ContainsKey(int.Parse(r[0])));
+
+            // The picker at the bound hides the forward arrow; a year picked away from it brings both back.
+            screen = app.Run("tap txtYearView\npick mSpinner_1 30\ntap buttonOk\nscreen");
+            Assert.DoesNotContain("imgForwardYearView", screen);
+            screen = app.Run("tap txtYearView\npick mSpinner_1 20\npick mSpinner_2 2\npick mSpinner_3 6\ntap buttonOk\nscreen");
+            Assert.Contains("txtYearView [TextView] \"2026 - 2029\"", screen);
+            Assert.Contains("imgBackYearView", screen);
+            Assert.Contains("imgForwardYearView", screen);
         }
     }
 }

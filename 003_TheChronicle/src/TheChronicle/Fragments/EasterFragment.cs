@@ -102,6 +102,10 @@ namespace TheChronicle.Fragments
 			imgBackYears.Visibility = ViewStates.Invisible;
 			imgForwardYears.Visibility = ViewStates.Invisible;
 
+			imgBackYears.Click += new EventHandler(BackInYears_Click);
+			imgForwardYears.Click += new EventHandler(ForwardInYears_Click);
+			txtEasterYears.Click += new EventHandler(YearPicker_Click);
+
 			// Overrides the field's initial 10; this page always steps and lists 3 years at a
 			// time.
 			rangeOfYears = 3;
@@ -167,6 +171,11 @@ namespace TheChronicle.Fragments
 							if (currentYear <= restrictYearMin)
 							{
 								imgBackYears.Visibility = ViewStates.Invisible;
+								imgForwardYears.Visibility = ViewStates.Visible;
+							}
+							else
+							{
+								imgBackYears.Visibility = ViewStates.Visible;
 								imgForwardYears.Visibility = ViewStates.Visible;
 							}
 						}
