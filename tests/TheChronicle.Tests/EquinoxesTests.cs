@@ -20,6 +20,13 @@ namespace TheChronicle.Tests
             AssertCaptions(new AppHost().Run("wait 6000\ntap sab_currenLocation_btn\ntap mInputLocation\ntype latitude -33.87\n" +
                 "type longitude 151.21\nbutton positive\nwait 300\nmenu EquinoxesAndSolstices\nwait 300\nscreen"),
                 "Autumnal equinox", "Winter solstice", "Vernal equinox", "Summer solstice");
+            // The year title opens the picker: 1999, whose vernal equinox fell on 21 March (01:46 UT); the arrow steps on.
+            var app = new AppHost();
+            string picked = app.Run("wait 6000\nmenu EquinoxesAndSolstices\ntap txtYearView\npick mSpinner_1 19\npick mSpinner_2 9\n" +
+                "pick mSpinner_3 9\ntap buttonOk\nwait 300\nscreen");
+            Assert.Contains("date [TextView] \"1999\"", picked);
+            Assert.Contains("btn_1 [TextView] \"Mar 21\"", picked);
+            Assert.Contains("date [TextView] \"2000\"", app.Run("tap imgForwardYearView\nwait 300\nscreen"));
             if (now.Year != 2026)
                 return;
             // Published: 20 March 14:46, 21 June 08:24, 23 September 00:05, 21 December 20:50 UT; winter runs

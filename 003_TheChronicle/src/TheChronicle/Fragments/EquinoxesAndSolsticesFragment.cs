@@ -148,6 +148,10 @@ namespace TheChronicle.Fragments
 			imgBackYears.Visibility = ViewStates.Invisible;
 			imgForwardYears.Visibility = ViewStates.Invisible;
 
+			imgBackYears.Click += new EventHandler(BackInYears_Click);
+			imgForwardYears.Click += new EventHandler(ForwardInYears_Click);
+			txtEquinoxesSolsticesYears.Click += new EventHandler(YearPicker_Click);
+
 			mSettingsBtnOk.Click += new EventHandler(Settings_OnBtnClick);
 
 			mSpinnerAdapter = new ArrayAdapter<string>(activity, Resource.Layout.support_simple_spinner_dropdown_item, spinnerRangeOfYears);
@@ -301,6 +305,8 @@ namespace TheChronicle.Fragments
 						else
 						{
 							UpdateEquinoxesSolsticesListView(currentYear, rangeOfYears);
+							// Both arrows show again after a jump away from a bound.
+							imgBackYears.Visibility = imgForwardYears.Visibility = ViewStates.Visible;
 							if (currentYear <= restrictYearMin)
 							{
 								imgBackYears.Visibility = ViewStates.Invisible;
