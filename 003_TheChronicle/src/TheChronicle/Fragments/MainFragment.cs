@@ -127,9 +127,9 @@ namespace TheChronicle.Fragments
             btnSubtractDay = view2.FindViewById<Button>(Resource.Id.btnSubtractDay);
             btnSubtractDay.SetOnClickListener(this);
 
-            // Only a fresh start takes the current time. On restore, the static localDateTime
-            // keeps the moment that was shown before.
-            if (savedInstanceState == null)
+            // A fresh start takes the current time. On restore, the static localDateTime keeps
+            // the moment that was shown before, unless it was lost with the process and is unset.
+            if (savedInstanceState == null || localDateTime == DateTime.MinValue)
             {
                 localDateTime = DateTime.Now;
             }
