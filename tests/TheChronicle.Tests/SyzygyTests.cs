@@ -56,6 +56,8 @@ namespace TheChronicle.Tests
                 Assert.Contains("txtTableMoonHeader [TextView] \"Supermoons: full moons\"", screen);
                 Assert.Contains($"menu_header [TextView] \"{DateTime.Now.Year + 1}\"", screen);
                 Assert.InRange(CheckSupermoons(screen, true), 2, 20);
+                // The forward arrow moves the span on by its length.
+                Assert.Contains($"menu_header [TextView] \"{DateTime.Now.Year + 2}\"", app.Run("tap forwardInYears\nscreen"));
             }
             using (var app = new AppHost())
             {

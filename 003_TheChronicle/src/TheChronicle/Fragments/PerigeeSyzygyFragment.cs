@@ -141,10 +141,10 @@ namespace TheChronicle.Fragments
             mSpinner = view.FindViewById<Spinner>(Resource.Id.rangeOfYearsSpinner);
             mSettingsBtnOk = view.FindViewById<Button>(Resource.Id.settingsMoonFilterBtnOk);
 
-            txtPerigeeSyzygyYears.Visibility = ViewStates.Invisible;
-            imgBackYears.Visibility = ViewStates.Invisible;
-            imgForwardYears.Visibility = ViewStates.Invisible;
-            mSettingsBtnOk.Visibility = ViewStates.Invisible;
+            txtPerigeeSyzygyYears.Visibility = ViewStates.Visible;
+            imgBackYears.Visibility = ViewStates.Visible;
+            imgForwardYears.Visibility = ViewStates.Visible;
+            mSettingsBtnOk.Visibility = ViewStates.Visible;
 
             // This value is overwritten by restored preferences when they exist. Otherwise 2
             // stays, and 2 is not a spinner entry, so GetPosition later gives -1 for it.
@@ -153,6 +153,12 @@ namespace TheChronicle.Fragments
             mSpinnerAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
             mSpinner.Adapter = mSpinnerAdapter;
             mSpinner.ItemSelected += new EventHandler<AdapterView.ItemSelectedEventArgs>(OnSpinnerItemSelected);
+            mSettingsLunationRadioGroup.CheckedChange += Lunation_OnCheckedChange;
+            mSettingsCalcMethodRadioGroup.CheckedChange += CalcMethod_OnCheckedChange;
+            mSettingsBtnOk.Click += Settings_OnBtnClick;
+            imgBackYears.Click += BackInYears_Click;
+            imgForwardYears.Click += ForwardInYears_Click;
+            txtPerigeeSyzygyYears.Click += YearPicker_Click;
             mListView.ItemClick += ListView_ItemClick;
             mListView.FastScrollEnabled = true;
             mListView.ViewTreeObserver.AddOnPreDrawListener(this);
@@ -601,6 +607,8 @@ namespace TheChronicle.Fragments
                     else
                     {
                         UpdatePerigeesSyzygyListView(lunationType, bAstronomicalCalculation, currentYear, rangeOfYears);
+                        // Both arrows show again after a jump away from a bound.
+                        imgBackYears.Visibility = imgForwardYears.Visibility = ViewStates.Visible;
                         if(currentYear <= restrictYearMin)
                         {
                             imgBackYears.Visibility = ViewStates.Invisible;
