@@ -363,7 +363,7 @@ namespace TheChronicle.Fragments
 
       // Refreshes on every resume, so a paused view catches up. If the day rolled over while
       // paused, it moves to the new today.
-      UpdateTableDataAndLocaleDate(localDate);
+      UpdateTableDataAndLocaleDate(isUpdateTwilightThroughInterval ? DateTime.Now : localDate);
     }
 
     public override void OnSaveInstanceState(Bundle outState)
