@@ -151,11 +151,11 @@ namespace TheChronicle.Helpers
             if (regex.IsMatch(value))
             {
                 StringBuilder offset_hour_ms = new StringBuilder(value);
-                // Reads fixed positions 1-2 and 4-5, so only a signed two-digit "+HH:MM" form such
-                // as "+05:30" parses as meant; "5", "05:30" or "+5" passes the pattern but then
-                // misreads or throws.
-                string h = offset_hour_ms[1] + "" + offset_hour_ms[2];
-                string m = offset_hour_ms[4] + "" + offset_hour_ms[5];
+                // The sign is dropped and the rest is split at ':', so "5", "05:30", "+5" and
+                // "+05:30" all parse; a missing minute part counts as zero.
+                string[] parts = value.TrimStart('-', '−', '±', '+').Split(':');
+                string h = parts[0];
+                string m = parts.Length > 1 ? parts[1] : "0";
 
                 int hour = int.Parse(h);
                 int minute = int.Parse(m);
