@@ -86,6 +86,7 @@ namespace Android.App
 		public virtual void OnCreate() { }
 		public virtual void OnConfigurationChanged(Configuration newConfig) { }
 		public virtual void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => callbacks.Add(callback);
+		public virtual void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => callbacks.Remove(callback);
 	}
 
 	public class Activity : ContextThemeWrapper

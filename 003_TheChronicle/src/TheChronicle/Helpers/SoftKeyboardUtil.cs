@@ -132,6 +132,10 @@ namespace TheChronicle.Helpers
                 return;
             }
             RemoveLayoutChangeListener();
+            if (activity == this.activity)
+            {
+                activity.Application.UnregisterActivityLifecycleCallbacks(this);
+            }
         }
 
         public void OnActivityPaused(Android.App.Activity activity)
