@@ -246,7 +246,7 @@ namespace TheChronicle.MRichEditor
         }
 
         /// <summary>
-        /// May fire several times at 100; each time the stored HTML is inserted again.
+        /// May fire several times at 100; the stored HTML is inserted only the first time.
         /// </summary>
         private async void CustomWebChromeClient_OnProgressChangeEvent(object sender, CustomWebChromeClient.ProgressChange e)
         {
@@ -255,6 +255,7 @@ namespace TheChronicle.MRichEditor
                 if (!TextUtils.IsEmpty(htmlContent))
                 {
                     mRichEditorAction.InsertHtml(htmlContent);
+                    htmlContent = null;
                 }
 
                 if (!mWebView.HasFocus)
