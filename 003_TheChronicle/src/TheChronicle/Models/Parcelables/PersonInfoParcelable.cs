@@ -63,7 +63,7 @@ namespace TheChronicle.Models.Parcelables
             dest.WriteInt(Person.Id);
             dest.WriteString(Person.FirstName);
             dest.WriteString(Person.LastName);
-            dest.WriteString(Person.Birthday.ToString("dd.MM.yyyy HH:mm:ss"));
+            dest.WriteString(Person.Birthday.ToString("dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture));
             dest.WriteByte((sbyte)(Person.IsBirthTimeUnknown ? 1 : 0));
             dest.WriteDouble(Person.TimeZone);
             dest.WriteDouble(Person.Latitude);
