@@ -156,8 +156,9 @@ namespace TheChronicle.Fragments
       rl_home_container.SetBackgroundResource(Resource.Drawable.side_nav_bar);
 
       // On a fresh start the date comes from the main fragment. On recreation the static value
-      // already held is kept.
+      // already held is kept, or today if it was lost with the process and is unset.
       if (savedInstanceState == null) localDate = MainFragment.GetCurrentTime;
+      else if (localDate == DateTime.MinValue) localDate = DateTime.Now;
 
       // These three controls live in the toolbar added to the activity, not in this fragment's
       // layout.
