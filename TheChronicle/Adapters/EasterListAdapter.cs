@@ -31,18 +31,18 @@ namespace TheChronicle.Adapters
             for (int i = currentYear; i <= currentYear + rangeYears; i++)
             {
                 // Years after 1582 are treated as Gregorian; the flag goes to every date
-                // conversion and gates the Orthodox block.
+                // conversion and gates the Gregorian block.
                 bool ok = i > 1582 ? true : false;
 
                 string jewishPasch = null;
+                string julianPasch = null;
                 string catholicPasch = null;
                 string orthodoxPasch = null;
-                string takenFromJewishCalendar = null;
                 bool isCatholicEqualToJewish = false;
                 bool isCatholicEqualToOrthodox = false;
-                bool isRiddle = false;
-                bool isRiddleOrthodox = false;
-                bool isRiddleCatholicLastYear = false;
+                bool isOrthodoxKyriopascha = false;
+                bool isCatholicKyriopascha = false;
+                bool isJulianKyriopascha = false;
 
                 // Passover is only computed from year -442 on; earlier years leave it null.
                 if (i >= -442)
@@ -52,17 +52,17 @@ namespace TheChronicle.Adapters
                     jewishPasch = MyDateTime.JD_To_StringDayAndMonth(aADate.Julian(), true);
                 }
 
-                // Catholic Easter is only computed after 325; earlier years leave it null.
+                // Easter by the Julian reckoning is only computed after 325; earlier years leave it null.
                 if (i > 325)
                 {
-                    EasterDetails CatholicEasterDetails = global::AstroModuleLibrary.Easter.Calculate(i, false);
-                    aADate = new AADate(i, CatholicEasterDetails.Month, CatholicEasterDetails.Day, ok);
+                    EasterDetails JulianEasterDetails = global::AstroModuleLibrary.Easter.Calculate(i, false);
+                    aADate = new AADate(i, JulianEasterDetails.Month, JulianEasterDetails.Day, ok);
 
-                    catholicPasch = MyDateTime.JD_To_StringDayAndMonth(aADate.Julian(), true);
-                    // Marks Catholic Easter falling on 25 March in years from 560 on.
-                    if (CatholicEasterDetails.Day == 25 && CatholicEasterDetails.Month == 3 && i >= 560)
+                    julianPasch = MyDateTime.JD_To_StringDayAndMonth(aADate.Julian(), true);
+                    // Marks Julian Easter falling on 25 March in years from 560 on.
+                    if (JulianEasterDetails.Day == 25 && JulianEasterDetails.Month == 3 && i >= 560)
                     {
-                        isRiddleCatholicLastYear = true;
+                        isJulianKyriopascha = true;
                     }
                 }
 
@@ -70,29 +70,29 @@ namespace TheChronicle.Adapters
                 // Passover block always runs first.
                 if (ok)
                 {
-                    EasterDetails OrthodoxEasterDetails = global::AstroModuleLibrary.Easter.Calculate(i, true);
-                    aADate = new AADate(i, OrthodoxEasterDetails.Month, OrthodoxEasterDetails.Day, ok);
-                    orthodoxPasch = MyDateTime.JD_To_StringDayAndMonth(aADate.Julian(), true);
+                    EasterDetails CatholicEasterDetails = global::AstroModuleLibrary.Easter.Calculate(i, true);
+                    aADate = new AADate(i, CatholicEasterDetails.Month, CatholicEasterDetails.Day, ok);
+                    catholicPasch = MyDateTime.JD_To_StringDayAndMonth(aADate.Julian(), true);
 
-                    // Despite the flag name, this compares Passover with Orthodox Easter.
-                    if (calendarDate.Day == OrthodoxEasterDetails.Day
-                        && calendarDate.Month == OrthodoxEasterDetails.Month)
+                    // Passover on the day of Catholic Easter.
+                    if (calendarDate.Day == CatholicEasterDetails.Day
+                        && calendarDate.Month == CatholicEasterDetails.Month)
                     {
                         isCatholicEqualToJewish = true;
                     }
 
-                    if (OrthodoxEasterDetails.Day == 25 && OrthodoxEasterDetails.Month == 3)
+                    if (CatholicEasterDetails.Day == 25 && CatholicEasterDetails.Month == 3)
                     {
-                        isRiddleOrthodox = true;
+                        isCatholicKyriopascha = true;
                     }
 
-                    // This Julian day is both shown as the "taken from Jewish calendar" date and
-                    // compared with Orthodox Easter below.
+                    // This Julian day, Orthodox Easter on the civil calendar, is both shown and
+                    // compared with Catholic Easter below.
                     double JD = global::AstroModuleLibrary.Easter.DateOfOrthodoxEasterForNewCalendar(i);
-                    takenFromJewishCalendar = MyDateTime.JD_To_StringDayAndMonth(JD, true);
+                    orthodoxPasch = MyDateTime.JD_To_StringDayAndMonth(JD, true);
                     aADate = new AADate(JD, ok);
 
-                    if (OrthodoxEasterDetails.Day == aADate.Day() && OrthodoxEasterDetails.Month == aADate.Month())
+                    if (CatholicEasterDetails.Day == aADate.Day() && CatholicEasterDetails.Month == aADate.Month())
                     {
                         isCatholicEqualToOrthodox = true;
                     }
@@ -100,12 +100,12 @@ namespace TheChronicle.Adapters
                     // Marks that date falling on 7 April.
                     if (aADate.Day() == 7 && aADate.Month() == 4)
                     {
-                        isRiddle = true;
+                        isOrthodoxKyriopascha = true;
                     }
                 }
 
-                listOfEasterInfo.Add(new EasterInfoView(i, jewishPasch, catholicPasch, orthodoxPasch, takenFromJewishCalendar,
-                   isCatholicEqualToJewish, isCatholicEqualToOrthodox, isRiddleCatholicLastYear, isRiddleOrthodox, isRiddle)
+                listOfEasterInfo.Add(new EasterInfoView(i, jewishPasch, julianPasch, catholicPasch, orthodoxPasch,
+                   isCatholicEqualToJewish, isCatholicEqualToOrthodox, isJulianKyriopascha, isCatholicKyriopascha, isOrthodoxKyriopascha)
                 );
             }
 
