@@ -80,10 +80,10 @@ namespace TheChronicle.Adapters
                 TextView txtv18 = view.FindViewById<TextView>(Resource.Id.year_date3);
                 TextView txtv19 = view.FindViewById<TextView>(Resource.Id.txt_jew_date_header3);
 
-                string strKyriopaska = context.GetString(Resource.String.easter_date);
-                string catholiKyriopaska = null;
-                string orthodokfKyriopaska = null;
-                string julianKyriopaska = null;
+                string strKyriopascha = context.GetString(Resource.String.easter_date);
+                string catholicKyriopascha = null;
+                string orthodoxKyriopascha = null;
+                string julianKyriopascha = null;
 
                 int year = EP.EasterYear;
                 string strYear = null;
@@ -112,9 +112,9 @@ namespace TheChronicle.Adapters
                 // Gregorian year
                 if (year > 1582)
                 {
-                    if (EP.IsCatholicKyriopascha) catholiKyriopaska = strKyriopaska;
-                    else if (EP.IsOrthodoxKyriopascha) orthodokfKyriopaska = strKyriopaska;
-                    else if (EP.IsJulianKyriopascha) julianKyriopaska = strKyriopaska;
+                    if (EP.IsCatholicKyriopascha) catholicKyriopascha = strKyriopascha;
+                    else if (EP.IsOrthodoxKyriopascha) orthodoxKyriopascha = strKyriopascha;
+                    else if (EP.IsJulianKyriopascha) julianKyriopascha = strKyriopascha;
 
                     // In this layout the Gregorian date is not shown. The columns show the Jewish,
                     // Revised Julian and Julian dates, and the Catholic marker is attached to the
@@ -122,37 +122,37 @@ namespace TheChronicle.Adapters
                     if (EP.JewishAndCatholic)
                     {
                         txtv10.Text = strYear;
-                        txtv11.Text = EP.JewishEasterDate + catholiKyriopaska;
-                        txtv12.Text = EP.NewJulianEasterDate + orthodokfKyriopaska;
-                        txtv13.Text = EP.JulianEasterDate + julianKyriopaska;
+                        txtv11.Text = EP.JewishEasterDate + catholicKyriopascha;
+                        txtv12.Text = EP.NewJulianEasterDate + orthodoxKyriopascha;
+                        txtv13.Text = EP.JulianEasterDate + julianKyriopascha;
                         l4.Visibility = ViewStates.Visible;          // Header layout
                     }
                     else if (EP.CatholicAndOrthodox)
                     {
                         txtv6.Text = strYear;
                         txtv7.Text = EP.JewishEasterDate;
-                        txtv8.Text = EP.NewJulianEasterDate + catholiKyriopaska + orthodokfKyriopaska;
-                        txtv9.Text = EP.JulianEasterDate + julianKyriopaska;
+                        txtv8.Text = EP.NewJulianEasterDate + catholicKyriopascha + orthodoxKyriopascha;
+                        txtv9.Text = EP.JulianEasterDate + julianKyriopascha;
                         l3.Visibility = ViewStates.Visible;            // Base layout 2
                     }
                     else
                     {
                         txtv1.Text = strYear;
                         txtv2.Text = EP.JewishEasterDate;
-                        txtv3.Text = EP.GregorianEasterDate + catholiKyriopaska;
-                        txtv4.Text = EP.NewJulianEasterDate + orthodokfKyriopaska;
-                        txtv5.Text = EP.JulianEasterDate + julianKyriopaska;
+                        txtv3.Text = EP.GregorianEasterDate + catholicKyriopascha;
+                        txtv4.Text = EP.NewJulianEasterDate + orthodoxKyriopascha;
+                        txtv5.Text = EP.JulianEasterDate + julianKyriopascha;
                         l2.Visibility = ViewStates.Visible;          // Base layout1
                     }
                 }
                 // Transitional years
                 else if (year > 325)
                 {
-                    if (EP.IsJulianKyriopascha) julianKyriopaska = strKyriopaska;
+                    if (EP.IsJulianKyriopascha) julianKyriopascha = strKyriopascha;
 
                     txtv15.Text = strYear;
                     txtv16.Text = EP.JewishEasterDate;
-                    txtv17.Text = EP.JulianEasterDate + julianKyriopaska;
+                    txtv17.Text = EP.JulianEasterDate + julianKyriopascha;
                     l5.Visibility = ViewStates.Visible;                // Header layout 2
                 }
                 else
