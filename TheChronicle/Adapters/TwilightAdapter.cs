@@ -9,7 +9,7 @@ namespace TheChronicle.Adapters
     {
         /// <summary>
         /// Builds all of the day's twilight figures from one pair of rise/transit/set results: the
-        /// given day and the day after. Despite its name, "yesterday" holds the current day.
+        /// given day and the day after.
         /// </summary>
         public static TwilightDigest GetTwilightDigest(AppCompatActivity activity, DateTime localTime)
         {
@@ -20,7 +20,7 @@ namespace TheChronicle.Adapters
             AstroModuleLibrary.AADate jdLocalTime = new AstroModuleLibrary.AADate(localTime.Year, localTime.Month, localTime.Day, localTime.Hour, localTime.Minute, localTime.Second, true);
             double localJDNow = jdLocalTime.Julian();
 
-            AstroModuleLibrary.SunRiseTransitSet.RiseTransitSetOnADay yesterday = AstroModuleLibrary.SunRiseTransitSet.SunRiseTransitSetOnADay(localJDNow, true);
+            AstroModuleLibrary.SunRiseTransitSet.RiseTransitSetOnADay today = AstroModuleLibrary.SunRiseTransitSet.SunRiseTransitSetOnADay(localJDNow, true);
             AstroModuleLibrary.SunRiseTransitSet.RiseTransitSetOnADay tomorrow = AstroModuleLibrary.SunRiseTransitSet.SunRiseTransitSetOnADay(jdLocalTime.Julian() + 1, true);
 
             int colorIndicator = 0;
@@ -29,9 +29,9 @@ namespace TheChronicle.Adapters
             // does not reach tonight (0: a white night) bounds nothing: its dawn is taken as -inf and
             // its dusk as +inf. A time that fits none of them leaves 0 for both the colour and the name.
             Func<double, double, double> orElse = (jd, none) => jd > 0 ? jd : none;
-            double astroRise = orElse(yesterday.AstronomicalTwilightRise, double.NegativeInfinity), astroSet = orElse(yesterday.AstronomicalTwilightSet, double.PositiveInfinity);
-            double nauticalRise = orElse(yesterday.NauticalTwilightRise, double.NegativeInfinity), nauticalSet = orElse(yesterday.NauticalTwilightSet, double.PositiveInfinity);
-            double civilRise = orElse(yesterday.CivilTwilightRise, double.NegativeInfinity), civilSet = orElse(yesterday.CivilTwilightSet, double.PositiveInfinity);
+            double astroRise = orElse(today.AstronomicalTwilightRise, double.NegativeInfinity), astroSet = orElse(today.AstronomicalTwilightSet, double.PositiveInfinity);
+            double nauticalRise = orElse(today.NauticalTwilightRise, double.NegativeInfinity), nauticalSet = orElse(today.NauticalTwilightSet, double.PositiveInfinity);
+            double civilRise = orElse(today.CivilTwilightRise, double.NegativeInfinity), civilSet = orElse(today.CivilTwilightSet, double.PositiveInfinity);
             if ((localJDNow < astroRise) || (localJDNow > astroSet))
             {
                 colorIndicator = Resource.Color.fabcolordawn;
@@ -49,42 +49,42 @@ namespace TheChronicle.Adapters
                 colorIndicator = Resource.Color.fabcoloreveningdark;
                 currentLightName = Resource.String.my_twilight_TwilightName_NauticalTwilight;       // NAUTICAL TWILIGHT
             }
-            else if ((localJDNow >= civilRise && localJDNow < yesterday.Rise) ||
-              (localJDNow > yesterday.Set && localJDNow <= civilSet))
+            else if ((localJDNow >= civilRise && localJDNow < today.Rise) ||
+              (localJDNow > today.Set && localJDNow <= civilSet))
             {
                 colorIndicator = Resource.Color.fabcoloramdawn;
                 currentLightName = Resource.String.my_twilight_TwilightName_CivilTwilight;      //CIVIL TWILIGHT
             }
-            else if ((localJDNow >= yesterday.Rise && localJDNow < yesterday.GoldenHourRise) ||
-            (localJDNow > yesterday.GoldenHourSet && localJDNow <= yesterday.Set))
+            else if ((localJDNow >= today.Rise && localJDNow < today.GoldenHourRise) ||
+            (localJDNow > today.GoldenHourSet && localJDNow <= today.Set))
             {
                 colorIndicator = Resource.Color.fabcolordayisgone;
                 currentLightName = Resource.String.my_twilight_TwilightName_GoldenHour;         // GOLDEN HOUR
             }
-            else if (localJDNow >= yesterday.GoldenHourRise && localJDNow < yesterday.Transit)
+            else if (localJDNow >= today.GoldenHourRise && localJDNow < today.Transit)
             {
                 colorIndicator = Resource.Color.fabcolordayisgone2;
                 currentLightName = Resource.String.my_twilight_TwilightName_MinusnoonGoldenHour;                        // FORENOON GOLDEN HOUR
             }
-            else if (localJDNow >= yesterday.Transit && localJDNow < yesterday.GoldenHourSet)
+            else if (localJDNow >= today.Transit && localJDNow < today.GoldenHourSet)
             {
                 colorIndicator = Resource.Color.fabcolordayisgone2;
                 currentLightName = Resource.String.my_twilight_TwilightName_AfternoonGoldenHour;                        // AFTERNOON GOLDEN HOUR
             }
 
             /* Local times of the day's events */
-            string sunrise = MyDateTime.JD_To_LocalStringTime(yesterday.Rise);
-            string solarnoon = MyDateTime.JD_To_LocalStringTime(yesterday.Transit);
-            string sunset = MyDateTime.JD_To_LocalStringTime(yesterday.Set);
-            string astronomicalTwilightSet = MyDateTime.JD_To_LocalStringTime(yesterday.AstronomicalTwilightSet);
-            string nauticalTwilightRise = MyDateTime.JD_To_LocalStringTime(yesterday.NauticalTwilightRise);
-            string nauticalTwilightSet = MyDateTime.JD_To_LocalStringTime(yesterday.NauticalTwilightSet);
-            string civilTwilightRise = MyDateTime.JD_To_LocalStringTime(yesterday.CivilTwilightRise);
-            string civilTwilightSet = MyDateTime.JD_To_LocalStringTime(yesterday.CivilTwilightSet);
-            string goldenHourRise = MyDateTime.JD_To_LocalStringTime(yesterday.GoldenHourRise);
-            string goldenHourSet = MyDateTime.JD_To_LocalStringTime(yesterday.GoldenHourSet);
-            string blueHourRise = MyDateTime.JD_To_LocalStringTime(yesterday.BlueHourRise);
-            string blueHourSet = MyDateTime.JD_To_LocalStringTime(yesterday.BlueHourSet);
+            string sunrise = MyDateTime.JD_To_LocalStringTime(today.Rise);
+            string solarnoon = MyDateTime.JD_To_LocalStringTime(today.Transit);
+            string sunset = MyDateTime.JD_To_LocalStringTime(today.Set);
+            string astronomicalTwilightSet = MyDateTime.JD_To_LocalStringTime(today.AstronomicalTwilightSet);
+            string nauticalTwilightRise = MyDateTime.JD_To_LocalStringTime(today.NauticalTwilightRise);
+            string nauticalTwilightSet = MyDateTime.JD_To_LocalStringTime(today.NauticalTwilightSet);
+            string civilTwilightRise = MyDateTime.JD_To_LocalStringTime(today.CivilTwilightRise);
+            string civilTwilightSet = MyDateTime.JD_To_LocalStringTime(today.CivilTwilightSet);
+            string goldenHourRise = MyDateTime.JD_To_LocalStringTime(today.GoldenHourRise);
+            string goldenHourSet = MyDateTime.JD_To_LocalStringTime(today.GoldenHourSet);
+            string blueHourRise = MyDateTime.JD_To_LocalStringTime(today.BlueHourRise);
+            string blueHourSet = MyDateTime.JD_To_LocalStringTime(today.BlueHourSet);
 
             /* FullDarkness - from the end of the darkest twilight of today to its start tomorrow */
             double durFullDarknessDay = 0;
@@ -93,21 +93,21 @@ namespace TheChronicle.Adapters
             // Darkness runs from the deepest twilight set tonight to the same twilight's rise
             // tomorrow. Each check falls back to a shallower level when the deeper one yields 0.
             // For example, 22:30 to 03:30 gives 5 h.
-            if (tomorrow.AstronomicalTwilightRise > 0 && yesterday.AstronomicalTwilightSet > 0)
+            if (tomorrow.AstronomicalTwilightRise > 0 && today.AstronomicalTwilightSet > 0)
             {
-                durFullDarknessDay = (tomorrow.AstronomicalTwilightRise - yesterday.AstronomicalTwilightSet) * 24;
+                durFullDarknessDay = (tomorrow.AstronomicalTwilightRise - today.AstronomicalTwilightSet) * 24;
                 fullDarknessStarts = astronomicalTwilightSet;
                 fullDarknessEnds = MyDateTime.JD_To_LocalStringTime(tomorrow.AstronomicalTwilightRise);
             }
-            else if (tomorrow.NauticalTwilightRise > 0 && yesterday.NauticalTwilightSet > 0)
+            else if (tomorrow.NauticalTwilightRise > 0 && today.NauticalTwilightSet > 0)
             {
-                durFullDarknessDay = (tomorrow.NauticalTwilightRise - yesterday.NauticalTwilightSet) * 24;
+                durFullDarknessDay = (tomorrow.NauticalTwilightRise - today.NauticalTwilightSet) * 24;
                 fullDarknessStarts = nauticalTwilightSet;
                 fullDarknessEnds = MyDateTime.JD_To_LocalStringTime(tomorrow.NauticalTwilightRise);
             }
-            else if (tomorrow.CivilTwilightRise > 0 && yesterday.CivilTwilightRise > 0)
+            else if (tomorrow.CivilTwilightRise > 0 && today.CivilTwilightRise > 0)
             {
-                durFullDarknessDay = (tomorrow.CivilTwilightRise - yesterday.CivilTwilightSet) * 24;
+                durFullDarknessDay = (tomorrow.CivilTwilightRise - today.CivilTwilightSet) * 24;
                 fullDarknessStarts = civilTwilightSet;
                 fullDarknessEnds = MyDateTime.JD_To_LocalStringTime(tomorrow.CivilTwilightRise);
             }
@@ -115,99 +115,99 @@ namespace TheChronicle.Adapters
             {
                 // Used when no twilight level is available, such as near the poles; here darkness
                 // is simply sunset to the next sunrise.
-                durFullDarknessDay = (tomorrow.Rise - yesterday.Set) * 24;
+                durFullDarknessDay = (tomorrow.Rise - today.Set) * 24;
                 fullDarknessStarts = sunset;
                 fullDarknessEnds = MyDateTime.JD_To_LocalStringTime(tomorrow.Rise);
             }
 
             /* Astronomical Twilight Rise */
             double durAstronTRiseDay = 0;
-            if (yesterday.NauticalTwilightRise > 0 && yesterday.AstronomicalTwilightRise > 0)
+            if (today.NauticalTwilightRise > 0 && today.AstronomicalTwilightRise > 0)
             {
-                durAstronTRiseDay = (yesterday.NauticalTwilightRise - yesterday.AstronomicalTwilightRise) * 24;
+                durAstronTRiseDay = (today.NauticalTwilightRise - today.AstronomicalTwilightRise) * 24;
             }
             /* Astronomical Twilight Set */
             double durAstronTSetDay = 0;
-            if (yesterday.AstronomicalTwilightSet > 0 && yesterday.NauticalTwilightSet > 0)
+            if (today.AstronomicalTwilightSet > 0 && today.NauticalTwilightSet > 0)
             {
-                durAstronTSetDay = (yesterday.AstronomicalTwilightSet - yesterday.NauticalTwilightSet) * 24;
+                durAstronTSetDay = (today.AstronomicalTwilightSet - today.NauticalTwilightSet) * 24;
             }
             /* Nautical Twilight Rise */
             double durNauticalTRiseDay = 0;
-            if (yesterday.CivilTwilightRise > 0 && yesterday.NauticalTwilightRise > 0)
+            if (today.CivilTwilightRise > 0 && today.NauticalTwilightRise > 0)
             {
-                durNauticalTRiseDay = (yesterday.CivilTwilightRise - yesterday.NauticalTwilightRise) * 24;
+                durNauticalTRiseDay = (today.CivilTwilightRise - today.NauticalTwilightRise) * 24;
             }
             /*  Nautical Twilight Set*/
             double durNauticalTSetDay = 0;
-            if (yesterday.NauticalTwilightSet > 0 && yesterday.CivilTwilightSet > 0)
+            if (today.NauticalTwilightSet > 0 && today.CivilTwilightSet > 0)
             {
-                durNauticalTSetDay = (yesterday.NauticalTwilightSet - yesterday.CivilTwilightSet) * 24;
+                durNauticalTSetDay = (today.NauticalTwilightSet - today.CivilTwilightSet) * 24;
             }
             /* Twilight Rise */
             double durTwilightRiseDay = 0;
-            if (yesterday.Rise > 0 && yesterday.CivilTwilightRise > 0)
+            if (today.Rise > 0 && today.CivilTwilightRise > 0)
             {
-                durTwilightRiseDay = (yesterday.Rise - yesterday.CivilTwilightRise) * 24;
+                durTwilightRiseDay = (today.Rise - today.CivilTwilightRise) * 24;
             }
             /* Twilight Set */
             double durTwilightSetDay = 0;
-            if (yesterday.CivilTwilightSet > 0 && yesterday.Set > 0)
+            if (today.CivilTwilightSet > 0 && today.Set > 0)
             {
-                durTwilightSetDay = (yesterday.CivilTwilightSet - yesterday.Set) * 24;
+                durTwilightSetDay = (today.CivilTwilightSet - today.Set) * 24;
             }
             /* Golden Hour Rise */
             double durGoldenHRiseDay = 0;
-            if (yesterday.GoldenHourRise > 0 && yesterday.BlueHourRise > 0)
+            if (today.GoldenHourRise > 0 && today.BlueHourRise > 0)
             {
-                durGoldenHRiseDay = (yesterday.GoldenHourRise - yesterday.BlueHourRise) * 24;
+                durGoldenHRiseDay = (today.GoldenHourRise - today.BlueHourRise) * 24;
             }
             /* Golden Hour Set */
             double durGoldenHSetDay = 0;
-            if (yesterday.BlueHourSet > 0 && yesterday.GoldenHourSet > 0)
+            if (today.BlueHourSet > 0 && today.GoldenHourSet > 0)
             {
-                durGoldenHSetDay = (yesterday.BlueHourSet - yesterday.GoldenHourSet) * 24;
+                durGoldenHSetDay = (today.BlueHourSet - today.GoldenHourSet) * 24;
             }
             /* Blue Hour Rise */
             double durBlueHRiseDay = 0;
-            if (yesterday.BlueHourRise > 0 && yesterday.CivilTwilightRise > 0)
+            if (today.BlueHourRise > 0 && today.CivilTwilightRise > 0)
             {
-                durBlueHRiseDay = (yesterday.BlueHourRise - yesterday.CivilTwilightRise) * 24;
+                durBlueHRiseDay = (today.BlueHourRise - today.CivilTwilightRise) * 24;
             }
             /* Blue Hour Set */
             double durBlueHSetDay = 0;
-            if (yesterday.CivilTwilightSet > 0 && yesterday.BlueHourSet > 0)
+            if (today.CivilTwilightSet > 0 && today.BlueHourSet > 0)
             {
-                durBlueHSetDay = (yesterday.CivilTwilightSet - yesterday.BlueHourSet) * 24;
+                durBlueHSetDay = (today.CivilTwilightSet - today.BlueHourSet) * 24;
             }
             /* Morning */
             double durMorningDay = 0;
-            if (yesterday.Transit > 0 && yesterday.GoldenHourRise > 0)
+            if (today.Transit > 0 && today.GoldenHourRise > 0)
             {
-                durMorningDay = (yesterday.Transit - yesterday.GoldenHourRise) * 24;
+                durMorningDay = (today.Transit - today.GoldenHourRise) * 24;
             }
             /* Afternoon */
             double durAfternoonDay = 0;
-            if (yesterday.GoldenHourSet > 0 && yesterday.Transit > 0)
+            if (today.GoldenHourSet > 0 && today.Transit > 0)
             {
-                durAfternoonDay = (yesterday.GoldenHourSet - yesterday.Transit) * 24;
+                durAfternoonDay = (today.GoldenHourSet - today.Transit) * 24;
             }
 
             /* MIDNIGHT */
-            double localMidnight = yesterday.Set + (tomorrow.Rise - yesterday.Set) / 2;
+            double localMidnight = today.Set + (tomorrow.Rise - today.Set) / 2;
 
             /* Night Duration */
-            double durNightHour = AstroModuleLibrary.DateTransformation.DHHour(24 - yesterday.DayDuration);
-            double durNightMin = 60 - AstroModuleLibrary.DateTransformation.DHMin(yesterday.DayDuration);
+            double durNightHour = AstroModuleLibrary.DateTransformation.DHHour(24 - today.DayDuration);
+            double durNightMin = 60 - AstroModuleLibrary.DateTransformation.DHMin(today.DayDuration);
 
             return new TwilightDigest
             {
                 ColorIndicator = colorIndicator,
                 CurrentLightName = currentLightName,
-                DaylightDuration = MyDateTime.GetTimeDuration(res, yesterday.DayDuration),
+                DaylightDuration = MyDateTime.GetTimeDuration(res, today.DayDuration),
                 NightDuration = MyDateTime.GetTimeDuration(res, AstroModuleLibrary.DateTransformation.HMSDH(durNightHour, durNightMin, 0)),
 
-                AstronomicalTRStarts = MyDateTime.JD_To_LocalStringTime(yesterday.AstronomicalTwilightRise),
+                AstronomicalTRStarts = MyDateTime.JD_To_LocalStringTime(today.AstronomicalTwilightRise),
                 AstronomicalTREnds = nauticalTwilightRise,
                 AstronomicalTRDuration = MyDateTime.GetTimeDuration(res, durAstronTRiseDay),
 
@@ -247,17 +247,17 @@ namespace TheChronicle.Adapters
                 BlueHSEnds = civilTwilightSet,
                 BlueHSDuration = MyDateTime.GetTimeDuration(res, durBlueHSetDay),
 
-                Sunrise = MyDateTime.JD_To_LocalStringTime(yesterday.Rise, true),
+                Sunrise = MyDateTime.JD_To_LocalStringTime(today.Rise, true),
                 MorningStarts = goldenHourRise,
                 MorningEnds = solarnoon,
                 MorningDuration = MyDateTime.GetTimeDuration(res, durMorningDay),
 
-                SolarNoon = MyDateTime.JD_To_LocalStringTime(yesterday.Transit, true),
+                SolarNoon = MyDateTime.JD_To_LocalStringTime(today.Transit, true),
                 AfternoonStarts = solarnoon,
                 AfternoonEnds = goldenHourSet,
                 AfternoonDuration = MyDateTime.GetTimeDuration(res, durAfternoonDay),
 
-                Sunset = MyDateTime.JD_To_LocalStringTime(yesterday.Set, true),
+                Sunset = MyDateTime.JD_To_LocalStringTime(today.Set, true),
                 FullDarknessStarts = fullDarknessStarts,
                 FullDarknessEnds = fullDarknessEnds,
                 FullDarknessDuration = MyDateTime.GetTimeDuration(res, durFullDarknessDay),
