@@ -291,10 +291,8 @@ namespace AstroModuleLibrary.Astrology
 		/// </summary>
 		public static LunarMonthInfo LunarDaysOfMonth(int year, int month, double longitude, double latitude)
 		{
-			// Despite its name, this holds the result of AfterPapalReform, which is passed on as
-			// the calendar flag.
-			var isBefore1582 = AADate.AfterPapalReform(year, month, 1);
-			AADate tempDate = new AADate(year, month, 1, isBefore1582);
+			var isAfterPapalReform = AADate.AfterPapalReform(year, month, 1);
+			AADate tempDate = new AADate(year, month, 1, isAfterPapalReform);
 			int DaysInMonth = (int)tempDate.DaysInMonth();
 
 			double startDateOfMonth = tempDate.Julian();
