@@ -61,8 +61,7 @@ namespace TheChronicle.Adapters
 
             try {
                 IMenuItemsType currentRow = items[position];
-                // In this model, TYPE_ITEM marks a header row, not an event row.
-                if (currentRow.GetMenuItemsType() == Models.ApogeSyzygyInfoView.TYPE_ITEM)
+                if (currentRow.GetMenuItemsType() == Models.ApogeSyzygyInfoView.TYPE_HEADER)
                 {
                     MenuHeaderItem item = (MenuHeaderItem)currentRow;
                     // A null parent means the layout's root parameters are not applied.
@@ -73,7 +72,7 @@ namespace TheChronicle.Adapters
                     TextView itemId = view.FindViewById<TextView>(Resource.Id.menu_header);
                     itemId.Text = item.HeaderText;
                 }
-                else if (currentRow.GetMenuItemsType() == Models.ApogeSyzygyInfoView.TYPE_SEPORATOR)
+                else if (currentRow.GetMenuItemsType() == Models.ApogeSyzygyInfoView.TYPE_CONTENT)
                 {
                     MenuContentItem item = (MenuContentItem)currentRow;
                     view = inflater.Inflate(TheChronicle.Resource.Layout.ApogeeSyzygyInfoViewMenuContentRow, null);

@@ -48,8 +48,8 @@ namespace TheChronicle.Adapters
             {
                 EclipsesInfoView.IMenuItemsType item = items[position];
 
-                // TYPE_ITEM is matched with header rows; the cast below fails for any other class.
-                if (item.GetMenuItemsType() == EclipsesInfoView.TYPE_ITEM)
+                // TYPE_HEADER is matched with header rows; the cast below fails for any other class.
+                if (item.GetMenuItemsType() == EclipsesInfoView.TYPE_HEADER)
                 {
                     EclipsesInfoView.MenuHeaderItem headerItem = (EclipsesInfoView.MenuHeaderItem)item;
 
@@ -62,7 +62,7 @@ namespace TheChronicle.Adapters
                     TextView headerDate = view.FindViewById<TextView>(Resource.Id.header_eclipse_location);
                     headerDate.Text = headerItem.HeaderText;
                 }
-                else if (item.GetMenuItemsType() == EclipsesInfoView.TYPE_SEPORATOR)
+                else if (item.GetMenuItemsType() == EclipsesInfoView.TYPE_CONTENT)
                 {
                     EclipsesInfoView.MenuContentItem contentItem = (EclipsesInfoView.MenuContentItem)item;
 

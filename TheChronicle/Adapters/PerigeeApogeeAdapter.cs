@@ -32,7 +32,7 @@ namespace TheChronicle.Adapters
 
             try {
                 IMenuItemsType currentRow = items[position];
-                if (currentRow.GetMenuItemsType() == TYPE_ITEM)
+                if (currentRow.GetMenuItemsType() == TYPE_HEADER)
                 {
                     MenuHeaderItem item = (MenuHeaderItem)currentRow;
                     view = inflater.Inflate(TheChronicle.Resource.Layout.ApogeeSyzygyInfoViewMenuHeaderRow, null);
@@ -40,7 +40,7 @@ namespace TheChronicle.Adapters
                     view.LongClickable = false;
                     view.FindViewById<TextView>(Resource.Id.menu_header).Text = item.HeaderText;
                 }
-                else if (currentRow.GetMenuItemsType() == TYPE_SEPORATOR)
+                else if (currentRow.GetMenuItemsType() == TYPE_CONTENT)
                 {
                     MenuContentItem item = (MenuContentItem)currentRow;
                     view = inflater.Inflate(TheChronicle.Resource.Layout.ApogeeSyzygyInfoViewMenuContentRow, null);

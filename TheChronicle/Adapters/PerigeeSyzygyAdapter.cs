@@ -55,8 +55,7 @@ namespace TheChronicle.Adapters
 
             try {
                 IMenuItemsType currentRow = items[position];
-                // TYPE_ITEM is the header row type in this model.
-                if (currentRow.GetMenuItemsType() == Models.PerigeeSyzygyInfoView.TYPE_ITEM)
+                if (currentRow.GetMenuItemsType() == Models.PerigeeSyzygyInfoView.TYPE_HEADER)
                 {
                     MenuHeaderItem item = (MenuHeaderItem)currentRow;
                     view = inflater.Inflate(TheChronicle.Resource.Layout.ApogeeSyzygyInfoViewMenuHeaderRow, null);
@@ -65,7 +64,7 @@ namespace TheChronicle.Adapters
                     TextView itemId = view.FindViewById<TextView>(Resource.Id.menu_header);
                     itemId.Text = item.HeaderText;
                 }
-                else if (currentRow.GetMenuItemsType() == Models.PerigeeSyzygyInfoView.TYPE_SEPORATOR)
+                else if (currentRow.GetMenuItemsType() == Models.PerigeeSyzygyInfoView.TYPE_CONTENT)
                 {
                     MenuContentItem item = (MenuContentItem)currentRow;
                     view = inflater.Inflate(TheChronicle.Resource.Layout.ApogeeSyzygyInfoViewMenuContentRow, null);

@@ -70,10 +70,8 @@ namespace TheChronicle.Adapters
                 IMenuItemsType item = items[position];
 
                 /****** Menu Header  ******/
-                if (item.GetMenuItemsType() == TYPE_ITEM)
+                if (item.GetMenuItemsType() == TYPE_HEADER)
                 {
-                    // TYPE_ITEM rows are handled as year headers here, even though the constant's
-                    // name suggests otherwise.
                     MenuHeaderItem menuHeaderItem = (MenuHeaderItem)item;
 
                     vi = inflater.Inflate(Resource.Layout.supermoon_header_item, null);
@@ -86,10 +84,8 @@ namespace TheChronicle.Adapters
                     objTxt.Text = menuHeaderItem.HeaderText;
                 }
                 /****** Menu Content ******/
-                else if (item.GetMenuItemsType() == TYPE_SEPORATOR)
+                else if (item.GetMenuItemsType() == TYPE_CONTENT)
                 {
-                    // TYPE_SEPORATOR rows carry the supermoon data here, despite the constant's
-                    // name.
                     MenuContentItem menuContentItem = (MenuContentItem)item;
 
                     vi = inflater.Inflate(Resource.Layout.supermoon_content_item, null);

@@ -1,16 +1,16 @@
 namespace TheChronicle.Models
 {
     /// <summary>
-    /// Apogee-near-syzygy list rows; headers report TYPE_ITEM (0) and content rows report
-    /// TYPE_SEPORATOR (1).
+    /// Apogee-near-syzygy list rows; headers report TYPE_HEADER (0) and content rows report
+    /// TYPE_CONTENT (1).
     /// </summary>
     public class ApogeSyzygyInfoView
     {
         /// <summary>
         /// Static and writable, so an assignment changes the view type of every row.
         /// </summary>
-        public static int TYPE_ITEM = 0;
-        public static int TYPE_SEPORATOR = 1;
+        public static int TYPE_HEADER = 0;
+        public static int TYPE_CONTENT = 1;
 
         public class MenuHeaderItem : IMenuItemsType
         {
@@ -18,7 +18,7 @@ namespace TheChronicle.Models
 
             public int GetMenuItemsType()
             {
-                return TYPE_ITEM;
+                return TYPE_HEADER;
             }
 
             public MenuHeaderItem(string _headerText)
@@ -80,7 +80,7 @@ namespace TheChronicle.Models
 
             public int GetMenuItemsType()
             {
-                return TYPE_SEPORATOR;
+                return TYPE_CONTENT;
             }
 
             /// <summary>

@@ -3,7 +3,7 @@ using System;
 namespace TheChronicle.Models
 {
     /// <summary>
-    /// Eclipse list rows: header items report TYPE_ITEM (0) and content items report TYPE_SEPORATOR
+    /// Eclipse list rows: header items report TYPE_HEADER (0) and content items report TYPE_CONTENT
     /// (1), so an adapter using these view types must map 0 to headers.
     /// </summary>
     public class EclipsesInfoView
@@ -12,8 +12,8 @@ namespace TheChronicle.Models
         /// These fields are static and writable, so changing them changes the view type of every
         /// row.
         /// </summary>
-        public static int TYPE_ITEM = 0;
-        public static int TYPE_SEPORATOR = 1;
+        public static int TYPE_HEADER = 0;
+        public static int TYPE_CONTENT = 1;
 
         public class MenuHeaderItem : IMenuItemsType
         {
@@ -21,7 +21,7 @@ namespace TheChronicle.Models
 
             public int GetMenuItemsType()
             {
-                return TYPE_ITEM;
+                return TYPE_HEADER;
             }
 
             public MenuHeaderItem(string _headerText)
@@ -53,7 +53,7 @@ namespace TheChronicle.Models
 
             public int GetMenuItemsType()
             {
-                return TYPE_SEPORATOR;
+                return TYPE_CONTENT;
             }
 
             public MenuContentItem(bool _isSunEclipse, string _eclipseType, string _shadowTrackType, string _date,

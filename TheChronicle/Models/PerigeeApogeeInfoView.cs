@@ -1,16 +1,16 @@
 namespace TheChronicle.Models
 {
     /// <summary>
-    /// Perigee and apogee list rows; headers report TYPE_ITEM (0) and content rows report
-    /// TYPE_SEPORATOR (1).
+    /// Perigee and apogee list rows; headers report TYPE_HEADER (0) and content rows report
+    /// TYPE_CONTENT (1).
     /// </summary>
     public class PerigeeApogeeInfoView
     {
         /// <summary>
         /// Static and writable, so changing them changes every row's view type.
         /// </summary>
-        public static int TYPE_ITEM = 0;
-        public static int TYPE_SEPORATOR = 1;
+        public static int TYPE_HEADER = 0;
+        public static int TYPE_CONTENT = 1;
 
         public class MenuHeaderItem : IMenuItemsType
         {
@@ -18,7 +18,7 @@ namespace TheChronicle.Models
 
             public int GetMenuItemsType()
             {
-                return TYPE_ITEM;
+                return TYPE_HEADER;
             }
 
             public MenuHeaderItem(string _headerText)
@@ -59,7 +59,7 @@ namespace TheChronicle.Models
 
             public int GetMenuItemsType()
             {
-                return TYPE_SEPORATOR;
+                return TYPE_CONTENT;
             }
 
             /// <summary>

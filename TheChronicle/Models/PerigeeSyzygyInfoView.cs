@@ -11,8 +11,8 @@ namespace TheChronicle.Models
         /// <summary>
         /// Static and mutable; adapters switch on these values.
         /// </summary>
-        public static int TYPE_ITEM = 0;
-        public static int TYPE_SEPORATOR = 1;
+        public static int TYPE_HEADER = 0;
+        public static int TYPE_CONTENT = 1;
 
         public interface IMenuItemsType
         {
@@ -28,7 +28,7 @@ namespace TheChronicle.Models
             /// </summary>
             public int GetMenuItemsType()
             {
-                return TYPE_ITEM;
+                return TYPE_HEADER;
             }
             public MenuHeaderItem(string _headerText)
             {
@@ -65,7 +65,7 @@ namespace TheChronicle.Models
             /// </summary>
             public int GetMenuItemsType()
             {
-                return TYPE_SEPORATOR;
+                return TYPE_CONTENT;
             }
             public MenuContentItem(
                 bool IsPerigeeInNewMoon,

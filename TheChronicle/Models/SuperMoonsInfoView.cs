@@ -12,8 +12,8 @@ namespace TheChronicle.Models
         /// These are static but not readonly, so changing them at runtime alters the view types
         /// that the adapter sees.
         /// </summary>
-        public static int TYPE_ITEM = 0;
-        public static int TYPE_SEPORATOR = 1;
+        public static int TYPE_HEADER = 0;
+        public static int TYPE_CONTENT = 1;
 
         public interface IMenuItemsType
         {
@@ -25,12 +25,12 @@ namespace TheChronicle.Models
             public string HeaderText { get; set; }
 
             /// <summary>
-            /// Headers report TYPE_ITEM (0); the adapter must map its view types with the same
+            /// Headers report TYPE_HEADER (0); the adapter must map its view types with the same
             /// values.
             /// </summary>
             public int GetMenuItemsType()
             {
-                return TYPE_ITEM;
+                return TYPE_HEADER;
             }
             public MenuHeaderItem(string _headerText)
             {
@@ -62,11 +62,11 @@ namespace TheChronicle.Models
             public bool IsExtremePerigeeSyzygy { get; private set; }
 
             /// <summary>
-            /// Content rows report TYPE_SEPORATOR (1).
+            /// Content rows report TYPE_CONTENT (1).
             /// </summary>
             public int GetMenuItemsType()
             {
-                return TYPE_SEPORATOR;
+                return TYPE_CONTENT;
             }
             public MenuContentItem(
                 bool IsPerigeeInNewMoon,
