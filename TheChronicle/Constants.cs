@@ -22,7 +22,7 @@ namespace TheChronicle
         /// Thumbnails of the 60 years of the sexagenary cycle, indexed by the position in the
         /// cycle minus 1; one placeholder image stands for all of them.
         /// </summary>
-        public static readonly int[] СhineseZodiacAnimalsThumbIds =
+        public static readonly int[] ChineseZodiacAnimalsThumbIds =
             Enumerable.Repeat(Resource.Drawable.chinese_zodiac_thumb, 60).ToArray();
     }
 }

@@ -53,7 +53,7 @@ namespace TheChronicle.Activities
         private LatLng currentPosition;        
         private string locationName;        //Short name only, like Belgrade
         private Marker myMarker;                //Marker Info data holders
-        private string mapMarkerСountry;        //Like "Serbia"
+        private string mapMarkerCountry;        //Like "Serbia"
         private string mapMarkerLocality;       //Like "Belgrade"
         private string mapMarkerStreetAddress;  //Like "Belgrade, Republic of Serbia"
 
@@ -202,7 +202,7 @@ namespace TheChronicle.Activities
             try
             {
                 GeoPointInfo info = await MyGeoCode.GetMarkerGeoData(position);
-                this.mapMarkerСountry = info.Country;
+                this.mapMarkerCountry = info.Country;
                 this.mapMarkerLocality = info.Locality;
                 this.mapMarkerStreetAddress = info.Address;
             }
@@ -438,7 +438,7 @@ namespace TheChronicle.Activities
             //Inflate our custom view
             View view = LayoutInflater.Inflate(Resource.Layout.custom_info_window, null,false);
 
-            view.FindViewById<TextView>(Resource.Id.tvInfoWindCountry).Text = mapMarkerСountry;
+            view.FindViewById<TextView>(Resource.Id.tvInfoWindCountry).Text = mapMarkerCountry;
             view.FindViewById<TextView>(Resource.Id.tvInfoWindLocality).Text = mapMarkerLocality;
             view.FindViewById<TextView>(Resource.Id.tvInfoWindAddress).Text = mapMarkerStreetAddress;
 

@@ -60,7 +60,7 @@ namespace TheChronicle.Adapters
                     jd.ElapsedYears,
                     dateConvert,
                     dayOfWeek,
-                    Constants.СhineseZodiacAnimalsThumbIds[ZodiacAnimalIndex - 1],
+                    Constants.ChineseZodiacAnimalsThumbIds[ZodiacAnimalIndex - 1],
                     chineseYearNamesTables[ZodiacAnimalIndex - 1],
                     jd.IsNianALeapYear,
                     jd.Cycle,

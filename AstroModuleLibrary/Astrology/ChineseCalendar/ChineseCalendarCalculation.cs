@@ -25,7 +25,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
         /// Китайська епоха юліанської дати.
         /// </summary>
         /// <value>Китайська епоха юліанської дати.</value>
-        internal static double СhineseEpochJD => 758325.5;
+        internal static double ChineseEpochJD => 758325.5;
 
         /// <summary>
         /// Китайська епоха назви місяця.
@@ -398,7 +398,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
             bool ld_is_set = removeSetFlagIfSame == 1;
             // The year count is the mean tropical years since the Chinese epoch, with a 1.5 offset
             // so that the floor lands on the running year number.
-            int cy = (int)Math.Floor(1.5d - (mb / 12d) + (AADate.CivilMidnight(StandardTimeFromUniversalTime(UniversalTime)) - СhineseEpochJD) /
+            int cy = (int)Math.Floor(1.5d - (mb / 12d) + (AADate.CivilMidnight(StandardTimeFromUniversalTime(UniversalTime)) - ChineseEpochJD) /
                 Constants.MeanTropicalYear);
             // The absolute year count is split into a 60-year cycle and a position in it. For
             // example, count 60 gives cycle 1, year 60, and count 61 gives cycle 2, year 1.
@@ -417,7 +417,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
         {
             // The estimate aims at mid-year (the + 0.5), so the new year on or before it is the
             // one for the requested cycle and year.
-            double approx = Math.Floor(СhineseEpochJD +
+            double approx = Math.Floor(ChineseEpochJD +
                                         ((date.Cycle - 1) * 60 + (date.Year - 1) + 0.5) *
                                         Constants.MeanTropicalYear);
             double RD_YearStart = ChineseNewYearOnOrBefore(approx);
@@ -654,7 +654,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
             // offset by the minor-term number instead of the lunar month.
             int nhy = (int) CoordinateTransformation.Amod((int) Math.Floor(1.5d - (t1 / 12d) +
                                                                               (AADate.CivilMidnight(AADate.StandardFromUniversal(RD_MCurrentMonth, timeZoneOffset)) -
-                                                                               СhineseEpochJD) / Constants.MeanTropicalYear),
+                                                                               ChineseEpochJD) / Constants.MeanTropicalYear),
                 60);
             // Months count 12 per year plus the minor-term index, and the month epoch is
             // subtracted before naming.
@@ -696,7 +696,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
             {
                 new AADate(ChineseNewYearInSui(year), true);
             }
-            double cEpoch = СhineseEpochJD;
+            double cEpoch = ChineseEpochJD;
             date.Set(2001, 5, 21, 0, 0, 0, true);
             ChineseDate CDate1 = ChineseLuniSolarFromFixed(date.Julian());
             // The converter is run for the 15th of every month from 1800 to 2199.

@@ -61,7 +61,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
 		/// <summary>
 		/// Начало эпохи китайского Календаря [целое число]
 		/// </summary>
-		internal static double СhineseEpochJD => 758325.5;
+		internal static double ChineseEpochJD => 758325.5;
 
 		/// <summary>
 		/// Victory Palace plus seven [целое число]
@@ -436,7 +436,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
 
 			// Find the ChineseDate with epoch.
 			int elapsedYears = (int)Math.Floor(1.5 - ((double)month / 12) +
-				((AADate.CivilMidnight(StandardTimeFromUniversalTime(UniversalTime)) - СhineseEpochJD) / Constants.MeanTropicalYear));
+				((AADate.CivilMidnight(StandardTimeFromUniversalTime(UniversalTime)) - ChineseEpochJD) / Constants.MeanTropicalYear));
 
 			// Cycle is 1-based: elapsed years 1..60 fall in cycle 1, 61 in cycle 2.
 			int cycle = (int)Math.Floor((1.0 / 60.0) * (elapsedYears - 1)) + 1;
@@ -459,7 +459,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
 			// by iterating over the values provided by tropical year calculation.
 			// But as a demonstration this approx. approach will suffice.
 
-			double approxNewYear = Math.Floor(СhineseEpochJD +
+			double approxNewYear = Math.Floor(ChineseEpochJD +
 				(((date.Cycle - 1) * 60) + (date.Year - 1) + 0.5) * Constants.MeanTropicalYear);
 			// The mean-year estimate lands mid-year, so the new year on or before it is the wanted
 			// one.

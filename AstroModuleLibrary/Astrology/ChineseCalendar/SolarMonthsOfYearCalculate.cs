@@ -72,7 +72,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
 #pragma warning disable CS0618 // Тип или член устарел
             int cycleOfYear = (int)CoordinateTransformation.Amod((int)Math.Floor(1.5 +
 #pragma warning restore CS0618 // Тип или член устарел
-                (AADate.CivilMidnight(jD_UniversalTimeStrateTheNewYear + 25) - ChineseCalendarCalculation.СhineseEpochJD) / Constants.MeanTropicalYear), 60);
+                (AADate.CivilMidnight(jD_UniversalTimeStrateTheNewYear + 25) - ChineseCalendarCalculation.ChineseEpochJD) / Constants.MeanTropicalYear), 60);
 
             int fromFirstMonth = 12 * (cycleOfYear - 1);
 
