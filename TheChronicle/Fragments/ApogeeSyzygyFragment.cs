@@ -465,7 +465,7 @@ namespace TheChronicle.Fragments
             }
         }
         // Save datasets for ApogeesSyzygy
-        private static void SaveCurrentSettingsForPerigeeSyzygy(LuntionFlags mLunationType, int range)
+        private static void SaveCurrentSettingsForApogeesSyzygy(LuntionFlags mLunationType, int range)
         {
             var mEditor = GetUserPreferences.Edit();
 
@@ -545,7 +545,7 @@ namespace TheChronicle.Fragments
             // values.
             lunationType = tmpLunationType;                         // Set current type from temporary
             rangeOfYears = tmpRangeOfYears;                         // Set current range from temporary
-            SaveCurrentSettingsForPerigeeSyzygy(lunationType, rangeOfYears);
+            SaveCurrentSettingsForApogeesSyzygy(lunationType, rangeOfYears);
 
             if (currentYear + rangeOfYears >= restrictYearMax)
             {
