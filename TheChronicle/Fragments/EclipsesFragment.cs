@@ -412,7 +412,7 @@ namespace TheChronicle.Fragments
         void anim_AnimationStartDown(object sender, Android.Views.Animations.Animation.AnimationStartEventArgs e)
         {
             mIsAnimating = true;
-            // Fades the panel from 0 to 1 in step with the slide down. The collapse fade at 361 is
+            // Fades the panel from 0 to 1 in step with the slide down. The collapse fade in anim_AnimationStartUp is
             // shorter than the slide.
             settingsContainer.Animate().AlphaBy(1).SetDuration(500).Start();
         }

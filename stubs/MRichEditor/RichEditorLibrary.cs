@@ -1,4 +1,4 @@
-// Stands in for the Java side of the com.even.mricheditor library (the WebView rich-text editor behind 002): no JavaScript
+// Stands in for the Java side of the com.even.mricheditor library (the WebView rich-text editor): no JavaScript
 // runs here, so the editor keeps its document's HTML itself, with its undo history; formatting commands are accepted and change nothing.
 using System;
 using System.Collections.Generic;
