@@ -335,7 +335,7 @@ namespace TheChronicle.DialogFragments
 
             // A missing extra yields null. This hides the view, and the null is still passed on to
             // the database call.
-            dayHtmlUserDescription = activityResult.Data.GetStringExtra("HTML_NOTES");
+            dayHtmlUserDescription = activityResult.Data.GetStringExtra(RichEditorActivity.HtmlTextBundleKey);
 
             wv_day_user_description.LoadDataWithBaseURL(null, "<body style='background-color:transparent'>" + dayHtmlUserDescription + "</body>", "text/html", "utf-8", null);
             wv_day_user_description.SetBackgroundColor(Android.Graphics.Color.Transparent);
@@ -356,7 +356,7 @@ namespace TheChronicle.DialogFragments
                 activityResult.Data == null)
                 return;
 
-            zSignOfLunarDayHtmlUserDescription = activityResult.Data.GetStringExtra("HTML_NOTES");
+            zSignOfLunarDayHtmlUserDescription = activityResult.Data.GetStringExtra(RichEditorActivity.HtmlTextBundleKey);
 
             wv_zSignOfLunarDayUserDescription.LoadDataWithBaseURL(null, "<body style='background-color:transparent'>" + zSignOfLunarDayHtmlUserDescription + "</body>", "text/html", "utf-8", null);
             wv_zSignOfLunarDayUserDescription.SetBackgroundColor(Android.Graphics.Color.Transparent);
@@ -394,7 +394,7 @@ namespace TheChronicle.DialogFragments
             var richEditor = new Intent(buttonImg.Context, typeof(RichEditorActivity));
             // The extra is only added for a non-empty note, so the editor opens blank otherwise.
             if (!string.IsNullOrEmpty(dayHtmlUserDescription))
-                richEditor.PutExtra("HTML_NOTES", dayHtmlUserDescription);
+                richEditor.PutExtra(RichEditorActivity.HtmlTextBundleKey, dayHtmlUserDescription);
 
             lunarDayNotesTextEditorActivityResultLauncher.Launch(richEditor);
         }
@@ -409,7 +409,7 @@ namespace TheChronicle.DialogFragments
 
             var richEditor = new Intent(buttonImg.Context, typeof(RichEditorActivity));
             if (!string.IsNullOrEmpty(zSignOfLunarDayHtmlUserDescription))
-                richEditor.PutExtra("HTML_NOTES", zSignOfLunarDayHtmlUserDescription);
+                richEditor.PutExtra(RichEditorActivity.HtmlTextBundleKey, zSignOfLunarDayHtmlUserDescription);
 
             zodiacSignNotesTextEditorActivityResultLauncher.Launch(richEditor);
         }

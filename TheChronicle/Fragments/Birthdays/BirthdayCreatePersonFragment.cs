@@ -198,7 +198,7 @@ namespace TheChronicle.Fragments.Birthdays
             // extra.
             if (!string.IsNullOrEmpty(tmpNotesHtml))
             {
-                intent.PutExtra("HTML_NOTES", tmpNotesHtml);
+                intent.PutExtra(RichEditorActivity.HtmlTextBundleKey, tmpNotesHtml);
             }
 
             textEditorActivityResultLauncher.Launch(intent);
@@ -212,7 +212,7 @@ namespace TheChronicle.Fragments.Birthdays
                 return;
             }
 
-            tmpNotesHtml = activityResult.Data.GetStringExtra("HTML_NOTES");
+            tmpNotesHtml = activityResult.Data.GetStringExtra(RichEditorActivity.HtmlTextBundleKey);
             ISpanned notesSpan = tmpNotesHtml.FromHtml();
 
             // The indicator is shown only when the notes contain visible text once the HTML is

@@ -256,7 +256,7 @@ namespace TheChronicle.Fragments.Birthdays
             Intent intent = new Intent(activity, typeof(RichEditorActivity));
             if (!string.IsNullOrEmpty(tmpNotesHtml))
             {
-                intent.PutExtra("HTML_NOTES", tmpNotesHtml);
+                intent.PutExtra(RichEditorActivity.HtmlTextBundleKey, tmpNotesHtml);
             }
             textEditorActivityResultLauncher.Launch(intent);
         }
@@ -267,7 +267,7 @@ namespace TheChronicle.Fragments.Birthdays
             {
                 if (activityResult.Data is Intent intent)
                 {
-                    tmpNotesHtml = intent.GetStringExtra("HTML_NOTES");
+                    tmpNotesHtml = intent.GetStringExtra(RichEditorActivity.HtmlTextBundleKey);
                     // The notes are judged by their plain text, so HTML that holds only tags or
                     // whitespace leaves the indicator hidden.
                     var sText = tmpNotesHtml.FromHtml();
