@@ -21,8 +21,8 @@ namespace TheChronicle.Helpers
             ISpanned result;
 
             // Below API 24 only the one-argument overload exists.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 24)
-            {    // AndroidVersion.Nougat
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.N)
+            {
                  // From API 24 "moved" to FromHtml(string, int) with option to add
                  // Html.FromHtmlOptions.ModeLegacy for new with the same behavior as old.
                  // https://developer.android.com/reference/android/os/Build.VERSION_CODES#N

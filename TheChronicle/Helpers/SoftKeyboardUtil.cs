@@ -49,7 +49,7 @@ namespace TheChronicle.Helpers
         public SoftKeyboardUtil(Android.App.Activity activity)
         {
             // высота клавиатуры по умолчанию
-            EstimatedKeyboardDP = DefaultKeyboardDP + ((int)Build.VERSION.SdkInt >= 21 ? 48 : 0);
+            EstimatedKeyboardDP = DefaultKeyboardDP + (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop ? 48 : 0);
             this.activity = activity;
             AddLayoutChangeListener();
             // The callbacks fire for every activity in the application, not only this one, because

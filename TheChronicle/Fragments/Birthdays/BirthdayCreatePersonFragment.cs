@@ -94,16 +94,15 @@ namespace TheChronicle.Fragments.Birthdays
             var mode = (int)Resources.Configuration.Orientation;
             var display = Context.GetSystemService(Context.WindowService).JavaCast<IWindowManager>().DefaultDisplay;
             var rotation = display.Rotation;
-            // Rotation is mapped to ScreenOrientation values: 1 portrait, 0 landscape, 9 reverse
-            // portrait, 8 reverse landscape. The default branch covers Rotation270. This pins the
-            // current orientation so the screen is not recreated while data is being entered.
-            // OnDestroy sets it back to Unspecified.
+            // Rotation is mapped to the matching ScreenOrientation; the default branch covers
+            // Rotation270. This pins the current orientation so the screen is not recreated while
+            // data is being entered. OnDestroy sets it back to Unspecified.
             switch (rotation)
             {
-                case SurfaceOrientation.Rotation0: mode = 1; break;
-                case SurfaceOrientation.Rotation90: mode = 0; break;
-                case SurfaceOrientation.Rotation180: mode = 9; break;
-                default: mode = 8; break;
+                case SurfaceOrientation.Rotation0: mode = (int)ScreenOrientation.Portrait; break;
+                case SurfaceOrientation.Rotation90: mode = (int)ScreenOrientation.Landscape; break;
+                case SurfaceOrientation.Rotation180: mode = (int)ScreenOrientation.ReversePortrait; break;
+                default: mode = (int)ScreenOrientation.ReverseLandscape; break;
             }
             activity.RequestedOrientation = (ScreenOrientation)mode;
 
