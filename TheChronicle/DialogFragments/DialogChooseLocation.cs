@@ -80,7 +80,7 @@ namespace TheChronicle.DialogFragments
             LocationHelper.StopRequestLocationUpdates(); //приостановили
 
             Intent maps = new Intent(Activity, typeof(GMap));
-            ((Android.App.Activity)Activity).StartActivityForResult(maps, MainActivity.GetRequestCodeOfMapActivity);
+            Activity.StartActivityForResult(maps, MainActivity.GetRequestCodeOfMapActivity);
             Dismiss();
         }
 

@@ -346,7 +346,7 @@ namespace TheChronicle.Fragments
                     }
                 });
             }, currentYear, restrictYearMin, restrictYearMax);
-            enterYear.Show(((FragmentActivity)activity).SupportFragmentManager, DialogEnterYear.TAG);
+            enterYear.Show(activity.SupportFragmentManager, DialogEnterYear.TAG);
         }
         /// <summary>
         /// Records the choice only; it takes effect on OK. Labels that do not parse are ignored and

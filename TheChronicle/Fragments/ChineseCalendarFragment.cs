@@ -103,31 +103,31 @@ namespace TheChronicle.Fragments
 			rootView = inflater.Inflate(Resource.Layout.ChineseCalendarFragment, null);
 			activity = (AppCompatActivity)Activity;
 			HasOptionsMenu = true;
-			var toolbarHolder = ((Activity)Activity).FindViewById<ViewGroup>(Resource.Id.toolbar_holder);
+			var toolbarHolder = Activity.FindViewById<ViewGroup>(Resource.Id.toolbar_holder);
 
 			int layoutId = Resource.Layout.Toolbar_Centred_Text_For_Chinese_Calendar;
 
-			View scroll_view_toolbar = ((Activity)Activity).LayoutInflater.Inflate(layoutId, toolbarHolder, false);
+			View scroll_view_toolbar = Activity.LayoutInflater.Inflate(layoutId, toolbarHolder, false);
 			// The toolbar view has not been added yet, so IndexOfChild returns -1, and AddView
 			// with index -1 appends it as the last child.
 			int indexOfToolbar = toolbarHolder.IndexOfChild(scroll_view_toolbar);
 			toolbarHolder.AddView(scroll_view_toolbar, indexOfToolbar);
 
-			mToolbar = ((Activity)Activity).FindViewById<Toolbar>(Resource.Id.toolbar_holder);
+			mToolbar = Activity.FindViewById<Toolbar>(Resource.Id.toolbar_holder);
 			mToolbar.SetBackgroundColor(Color.ParseColor("#80002552"));
 
-			bg = ((Activity)Activity).FindViewById<ImageView>(Resource.Id.bg);
+			bg = Activity.FindViewById<ImageView>(Resource.Id.bg);
 			bg.Visibility = ViewStates.Invisible;
-			var container_chinese_years_background = ((Activity)Activity).FindViewById<RelativeLayout>(Resource.Id.container);
+			var container_chinese_years_background = Activity.FindViewById<RelativeLayout>(Resource.Id.container);
 			container_chinese_years_background.SetBackgroundResource(Resource.Drawable.background_image_for_first_fragment);
 
-			header = ((Activity)Activity).LayoutInflater.Inflate(Resource.Layout.ListViewEmptyHeader, null);
+			header = Activity.LayoutInflater.Inflate(Resource.Layout.ListViewEmptyHeader, null);
 
 			mListView = rootView.FindViewById<ListView>(Resource.Id.listView1);
 			chineseYearsListContainer = rootView.FindViewById<LinearLayout>(Resource.Id.chinese_years_list_container);
-			txtChineseYears = ((Activity)activity).FindViewById<TextView>(Resource.Id.chinese_years_title);
-			imgBackYears = ((Activity)activity).FindViewById<ImageView>(Resource.Id.chinese_years_image_left_arrow);
-			imgForwardYears = ((Activity)activity).FindViewById<ImageView>(Resource.Id.chinese_years_image_right_arrow);
+			txtChineseYears = activity.FindViewById<TextView>(Resource.Id.chinese_years_title);
+			imgBackYears = activity.FindViewById<ImageView>(Resource.Id.chinese_years_image_left_arrow);
+			imgForwardYears = activity.FindViewById<ImageView>(Resource.Id.chinese_years_image_right_arrow);
 			settingsContainer = rootView.FindViewById<LinearLayout>(Resource.Id.settings_container);
 			radioBtnTimeZoneOfChina = rootView.FindViewById<RadioButton>(Resource.Id.radioChosenLocationByChinese);
 			radioBtnCurrentTimeZone = rootView.FindViewById<RadioButton>(Resource.Id.radioLocalTime);
@@ -223,8 +223,8 @@ namespace TheChronicle.Fragments
 			// Undoes what OnCreateView changed in the activity: shows the shared background again
 			// and removes the injected toolbar.
 			bg.Visibility = ViewStates.Visible;
-			var toolbarHolder = ((Activity)Activity).FindViewById<ViewGroup>(Resource.Id.toolbar_holder);
-			var scroll_view_toolbar = ((Activity)Activity).FindViewById<LinearLayout>(Resource.Id.toolbar_holder_for_chinese_calendar);
+			var toolbarHolder = Activity.FindViewById<ViewGroup>(Resource.Id.toolbar_holder);
+			var scroll_view_toolbar = Activity.FindViewById<LinearLayout>(Resource.Id.toolbar_holder_for_chinese_calendar);
 			toolbarHolder.RemoveView(scroll_view_toolbar);
 			base.OnDestroy();
 		}

@@ -95,9 +95,9 @@ namespace TheChronicle.Fragments
 			header = Activity.LayoutInflater.Inflate(Resource.Layout.easter_list_header, null);
 			mListView = view.FindViewById<ListView>(Resource.Id.EasterListView);
 			easterListContainer = view.FindViewById<LinearLayout>(Resource.Id.EasterListContainer);
-			txtEasterYears = ((Activity)activity).FindViewById<TextView>(Resource.Id.txtYearView);
-			imgBackYears = ((Activity)activity).FindViewById<ImageView>(Resource.Id.imgBackYearView);
-			imgForwardYears = ((Activity)activity).FindViewById<ImageView>(Resource.Id.imgForwardYearView);
+			txtEasterYears = activity.FindViewById<TextView>(Resource.Id.txtYearView);
+			imgBackYears = activity.FindViewById<ImageView>(Resource.Id.imgBackYearView);
+			imgForwardYears = activity.FindViewById<ImageView>(Resource.Id.imgForwardYearView);
 			//Hide the ImageView only the first run
 			imgBackYears.Visibility = ViewStates.Invisible;
 			imgForwardYears.Visibility = ViewStates.Invisible;
@@ -144,7 +144,7 @@ namespace TheChronicle.Fragments
 			DialogEnterYear dialog = DialogEnterYear.NewInstance(
 				delegate (int _currentYear)
 				{
-					((Activity)activity).RunOnUiThread(() =>
+					activity.RunOnUiThread(() =>
 					{
 						currentYear = _currentYear;
 
@@ -181,7 +181,7 @@ namespace TheChronicle.Fragments
 						}
 					});
 				}, currentYear, restrictYearMin, restrictYearMax);
-			dialog.Show(((AndroidX.Fragment.App.FragmentActivity)(activity)).SupportFragmentManager, DialogEnterYear.TAG);
+			dialog.Show(activity.SupportFragmentManager, DialogEnterYear.TAG);
 
 		}
 
@@ -211,7 +211,7 @@ namespace TheChronicle.Fragments
 			bg.Visibility = ViewStates.Visible;
 			//Remove the additional header for the fragment at destroy
 			ViewGroup parentToolbar = (ViewGroup)Activity.FindViewById(Resource.Id.toolbar);
-			LinearLayout containerTitle = ((Activity)Activity).FindViewById<LinearLayout>(Resource.Id.containerTitle);
+			LinearLayout containerTitle = Activity.FindViewById<LinearLayout>(Resource.Id.containerTitle);
 			parentToolbar.RemoveView(containerTitle);
 
 			base.OnDestroy();

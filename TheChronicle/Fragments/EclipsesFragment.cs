@@ -265,7 +265,7 @@ namespace TheChronicle.Fragments
         {
             // The callback is marshalled onto the UI thread because it changes views.
             DialogEnterYear.NewInstance(_currentYear =>
-                ((Activity)activity).RunOnUiThread(() =>
+                activity.RunOnUiThread(() =>
                 {
                     currentYear = _currentYear;
 
@@ -302,7 +302,7 @@ namespace TheChronicle.Fragments
                     }
                 })
             , currentYear, restrictYearMin, restrictYearMax).Show(
-                ((AndroidX.Fragment.App.FragmentActivity)activity).SupportFragmentManager, DialogEnterYear.TAG);
+                activity.SupportFragmentManager, DialogEnterYear.TAG);
         }
 
         /// <summary>

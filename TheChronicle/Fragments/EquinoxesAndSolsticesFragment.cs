@@ -125,9 +125,9 @@ namespace TheChronicle.Fragments
 			mListView = view.FindViewById<ListView>(Resource.Id.EquinoxesSolsticesListView);
 			equinoxesSolsticesListContainer = view.FindViewById<LinearLayout>(Resource.Id.EquinoxesSolsticesListContainer);
 			settingsContainer = view.FindViewById<LinearLayout>(Resource.Id.SettingsContainer);
-			txtEquinoxesSolsticesYears = ((Activity)activity).FindViewById<TextView>(Resource.Id.txtYearView);
-			imgBackYears = ((Activity)activity).FindViewById<ImageView>(Resource.Id.imgBackYearView);
-			imgForwardYears = ((Activity)activity).FindViewById<ImageView>(Resource.Id.imgForwardYearView);
+			txtEquinoxesSolsticesYears = activity.FindViewById<TextView>(Resource.Id.txtYearView);
+			imgBackYears = activity.FindViewById<ImageView>(Resource.Id.imgBackYearView);
+			imgForwardYears = activity.FindViewById<ImageView>(Resource.Id.imgForwardYearView);
 			mSpinner = view.FindViewById<Spinner>(Resource.Id.RangeOfYearsSpinner);
 			mSettingsBtnOk = view.FindViewById<Button>(Resource.Id.SettingsButtonOk);
 
@@ -284,7 +284,7 @@ namespace TheChronicle.Fragments
 			DialogEnterYear dialog = DialogEnterYear.NewInstance(
 				delegate (int _currentYear)
 				{
-					((Activity)activity).RunOnUiThread(() =>
+					activity.RunOnUiThread(() =>
 					{
 						currentYear = _currentYear;
 
@@ -315,7 +315,7 @@ namespace TheChronicle.Fragments
 						}
 					});
 				}, currentYear, restrictYearMin, restrictYearMax);
-			dialog.Show(((AndroidX.Fragment.App.FragmentActivity)(activity)).SupportFragmentManager, DialogEnterYear.TAG);
+			dialog.Show(activity.SupportFragmentManager, DialogEnterYear.TAG);
 
 		}
 
@@ -448,7 +448,7 @@ namespace TheChronicle.Fragments
 			bg.Visibility = ViewStates.Visible;
 			//Remove the additional header for the fragment at destroy
 			ViewGroup parentToolbar = (ViewGroup)Activity.FindViewById(Resource.Id.toolbar);
-			LinearLayout containerTitle = ((Activity)Activity).FindViewById<LinearLayout>(Resource.Id.containerTitle);
+			LinearLayout containerTitle = Activity.FindViewById<LinearLayout>(Resource.Id.containerTitle);
 			parentToolbar.RemoveView(containerTitle);
 
 			base.OnDestroy();

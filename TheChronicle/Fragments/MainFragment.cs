@@ -98,24 +98,24 @@ namespace TheChronicle.Fragments
             activity = (AppCompatActivity)Activity;
 
             var layout = Resource.Layout.toolbar;
-            var parent = (ViewGroup)((Activity)Activity).FindViewById(Resource.Id.main_toolbar);
+            var parent = (ViewGroup)Activity.FindViewById(Resource.Id.main_toolbar);
 
-            var view = ((Activity)Activity).LayoutInflater.Inflate(layout, parent, false);
+            var view = Activity.LayoutInflater.Inflate(layout, parent, false);
             // A view not yet added has no index, so IndexOfChild gives -1, and AddView with -1
             // appends the view at the end of the toolbar.
             var index = parent.IndexOfChild(view);
             parent.AddView(view, index); // attaches loaded content to the toolbar at the prior index
 
-            mToolbar = ((Activity)Activity).FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.main_toolbar);
+            mToolbar = Activity.FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.main_toolbar);
             mToolbar.SetBackgroundColor(Color.Transparent);
-            sab_linearLayout = ((Activity)Activity).FindViewById<LinearLayout>(Resource.Id.sab_linearLayout);
+            sab_linearLayout = Activity.FindViewById<LinearLayout>(Resource.Id.sab_linearLayout);
             sab_linearLayout.Visibility = ViewStates.Visible;
-            sab_currenLocation_btn = ((Activity)Activity).FindViewById<LinearLayout>(Resource.Id.sab_currenLocation_btn);
+            sab_currenLocation_btn = Activity.FindViewById<LinearLayout>(Resource.Id.sab_currenLocation_btn);
             sab_currenLocation_btn.Visibility = ViewStates.Invisible;
             sab_currenLocation_btn.SetOnClickListener(this);
 
-            sab_txtRegion = ((Activity)Activity).FindViewById<TextView>(Resource.Id.sab_txtRegion);
-            sab_txtLatLong = ((Activity)Activity).FindViewById<TextView>(Resource.Id.sab_txtLatLong);
+            sab_txtRegion = Activity.FindViewById<TextView>(Resource.Id.sab_txtRegion);
+            sab_txtLatLong = Activity.FindViewById<TextView>(Resource.Id.sab_txtLatLong);
 
             View view2 = inflater.Inflate(Resource.Layout.wdg_header, container, false);
             txtDatePicker = view2.FindViewById<TextView>(Resource.Id.txtDatePicker);

@@ -324,7 +324,7 @@ namespace TheChronicle.Fragments
                     
                 }, currentYear, restrictYearMin, restrictYearMax);
 
-            dialog.Show(((AndroidX.Fragment.App.FragmentActivity)activity).SupportFragmentManager, DialogFragments.DialogEnterYear.TAG);
+            dialog.Show(activity.SupportFragmentManager, DialogFragments.DialogEnterYear.TAG);
         }
 
         /// <summary>

@@ -619,7 +619,7 @@ namespace TheChronicle.Fragments
             },
             currentYear,
             restrictYearMin,
-            restrictYearMax).Show(((FragmentActivity)activity).SupportFragmentManager, DialogEnterYear.TAG);
+            restrictYearMax).Show(activity.SupportFragmentManager, DialogEnterYear.TAG);
         }
 
 

@@ -151,7 +151,7 @@ namespace TheChronicle.Fragments.Birthdays
             activity.RequestedOrientation = (ScreenOrientation)orientation;
 
 
-            mToolbar = ((Activity)Activity).FindViewById<Toolbar>(Resource.Id.toolbar);
+            mToolbar = Activity.FindViewById<Toolbar>(Resource.Id.toolbar);
             if (mToolbar != null)
             {
                 mToolbar.SetNavigationOnClickListener(new MenuButtonClickListener(activity));
