@@ -69,7 +69,7 @@ namespace TheChronicle.Adapters.Swipe
         private void SetupRecyclerView()
         {
             // Nested scrolling is switched off only from API 21 upward.
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
                 recyclerView.NestedScrollingEnabled = false;
 
             recyclerView.SetLayoutManager(new LinearLayoutManager(context));
