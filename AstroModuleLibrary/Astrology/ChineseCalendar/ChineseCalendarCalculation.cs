@@ -606,12 +606,8 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
         /// <param name="JD_UniversalTime">Дата во всемирное координированное время (uct).</param>
         public static FourPillars FourPillarsOfDestiny(double JD_UniversalTime, double timeZoneOffset)
         {
-            (CSName yearName, CSName monthName) namesTuple =
+            (CSName monthName, CSName yearName) =
                 SolarMonthYearName(JD_UniversalTime, timeZoneOffset);
-            // The tuple's fields are read into the opposite names. SolarMonthYearName returns its
-            // two values in the order this assignment expects.
-            CSName monthName = namesTuple.yearName;
-            CSName yearName = namesTuple.monthName;
 
             var standardTime = AADate.StandardFromUniversal(JD_UniversalTime, timeZoneOffset);
             CSName dayName = ChineseNameOfDay(standardTime);
@@ -625,7 +621,7 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
         /// computaion, the <paramref name="JD_UniversalTime"/> Universal Time, and time zone offset <paramref name="timeZoneOffset"/>
         /// to these year and month pillars.
         /// </summary>
-        public static (CSName, CSName) SolarMonthYearName(double JD_UniversalTime, double timeZoneOffset)
+        public static (CSName monthName, CSName yearName) SolarMonthYearName(double JD_UniversalTime, double timeZoneOffset)
         {
             AADate date = new AADate(JD_UniversalTime,
                 AADate.AfterPapalReform(JD_UniversalTime));
@@ -659,10 +655,10 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
             // Months count 12 per year plus the minor-term index, and the month epoch is
             // subtracted before naming.
             int ihy = (12 * (nhy - 1) + ((int) t1 - 1));
-            CSName month1 = ChineseSexagesimalName(nhy);
-            CSName month2 =
+            CSName yearName = ChineseSexagesimalName(nhy);
+            CSName monthName =
                 ChineseSexagesimalName(ihy - ChineseMonthNameEpoch);
-            return (month2, month1);
+            return (monthName, yearName);
         }
     
         /// <summary>
