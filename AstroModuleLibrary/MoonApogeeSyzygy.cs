@@ -93,12 +93,12 @@ namespace AstroModuleLibrary
 
                     // get values of distances for closest perigee
                     // and furthest apogee on a date
-                    double r0, rPerigee, rPerigeeInC, rApogeeInC;
+                    double perigeeJDE, apogeeJDE, perigeeDistance, apogeeDistance;
                     MoonPerigeeSyzygy.GetDistancesPerigeeApogeeOnADate(truePhase,
-                                                                       out r0,
-                                                                       out rPerigee,
-                                                                       out rPerigeeInC,
-                                                                       out rApogeeInC);
+                                                                       out perigeeJDE,
+                                                                       out apogeeJDE,
+                                                                       out perigeeDistance,
+                                                                       out apogeeDistance);
 
 
                     // geocentric semidiameter of the Moon
@@ -110,10 +110,10 @@ namespace AstroModuleLibrary
                     double xModifier = (0.9 / 1);
                     // Example: with a perigee of 356000 and an apogee of 407000, the span is 51000
                     // and 90% of it is 45900.
-                    double xValue = (rApogeeInC - rPerigeeInC) * xModifier;
+                    double xValue = (apogeeDistance - perigeeDistance) * xModifier;
                     // That gives a threshold of 401900. Because the test below uses ">", a
                     // distance exactly at the threshold is left out.
-                    double xDistance = rPerigeeInC + xValue;
+                    double xDistance = perigeeDistance + xValue;
 
 
                     // if the Moon is not close enough to apogee,
@@ -122,7 +122,7 @@ namespace AstroModuleLibrary
                     {
                         // relative distance of the Moon from the Earth
                         // 1 is max. distance, lower values are closer to perigee
-                        double relativeDistance = iFOTM_Details.DistanceEarthMoonDelta / rApogeeInC;
+                        double relativeDistance = iFOTM_Details.DistanceEarthMoonDelta / apogeeDistance;
 
 
                         // true if the current Moon phase already happens on the apogee
@@ -132,9 +132,9 @@ namespace AstroModuleLibrary
                         // add data in the list
                         listMAPS.Add(new MoonApogeeSyzygyDetails(isNewMoon,
                                                             truePhase,
-                                                            rPerigee,
+                                                            apogeeJDE,
                                                             iFOTM_Details.DistanceEarthMoonDelta,
-                                                            rApogeeInC,
+                                                            apogeeDistance,
                                                             geocentricSemidiameter,
                                                             relativeDistance,
                                                             isExtremeApogeeSyzygy));
