@@ -90,7 +90,7 @@ namespace AstroModuleLibrary.Astrology
                 /* Boolean flag:
                 true for integer lunation numbers (New Moons),
                 false otherwise */
-                bool isNewOrFullMoon = ((k % 1.0) == 0.0);
+                bool isNewMoon = ((k % 1.0) == 0.0);
 
                 double nextPhaseJDE = TruePhase(k);
                 AADate date = new AADate(nextPhaseJDE, AADate.AfterPapalReform(nextPhaseJDE));
@@ -134,7 +134,7 @@ namespace AstroModuleLibrary.Astrology
                     case SuperMoonsFlags.ALL_SUPERMOONS:
                         if (relativeDistanceRatio >= 0.91)
                             // struct {isPerigee, truePhaseJDE, perigeeJDE, distEarthMoon, distEarthMoonAtPerigee}
-                            superMoonDetailsList.Add(new SuperMoonDetails(isNewOrFullMoon, nextPhaseJDE, trueTimeOfMinPerigeeJDE,
+                            superMoonDetailsList.Add(new SuperMoonDetails(isNewMoon, nextPhaseJDE, trueTimeOfMinPerigeeJDE,
                                 struct_moonPhase.DistanceEarthMoonDelta,
                                 MinPerigeeOfTheYear, geocentricMoonSemiDiameter,
                                 relativeDistanceRatio, isExtremeSuperMoon));
@@ -143,7 +143,7 @@ namespace AstroModuleLibrary.Astrology
                         if (isExtremeSuperMoon)
                         {
                             // struct {isPerigee, truePhaseJDE, PerigeeJDE, distEarthMoon, distEarthMoonAtPerigee}
-                            superMoonDetailsList.Add(new SuperMoonDetails(isNewOrFullMoon, nextPhaseJDE, trueTimeOfMinPerigeeJDE,
+                            superMoonDetailsList.Add(new SuperMoonDetails(isNewMoon, nextPhaseJDE, trueTimeOfMinPerigeeJDE,
                                 struct_moonPhase.DistanceEarthMoonDelta,
                                 MinPerigeeOfTheYear,
                                 geocentricMoonSemiDiameter, relativeDistanceRatio, isExtremeSuperMoon));
@@ -211,9 +211,9 @@ namespace AstroModuleLibrary.Astrology
                 }
 
                 AADate date = new AADate(truePhaseJDE, AADate.AfterPapalReform(truePhaseJDE));
-                double nextPhaseApparentTime = date.Year();
-                if (nextPhaseApparentTime < yearOfPerigeeApogee) continue;
-                else if (nextPhaseApparentTime > yearOfPerigeeApogee) break;
+                double eventYear = date.Year();
+                if (eventYear < yearOfPerigeeApogee) continue;
+                else if (eventYear > yearOfPerigeeApogee) break;
 
                 // The event distance comes from the horizontal parallax, not from the time of the
                 // event.
