@@ -557,27 +557,27 @@ namespace AstroModuleLibrary.Astrology.ChineseCalendar
 
 		internal MarriageAuguryFlags ChineseYearMarriageAugury(ChineseDate chineseDate)
 		{
-			// Get Chinese date of Spring Begonia's last day and Spring Begonia's next day.
-			double cnY1LastDay = FixedFromChinese(new ChineseDate(chineseDate.Cycle, chineseDate.Year, 1, false, 1, 0, false));
-			int cycleOfnY2LastDay;
-			int yearOfnY2LastDay;
+			// The first days of this Chinese year and of the next.
+			double thisNewYear = FixedFromChinese(new ChineseDate(chineseDate.Cycle, chineseDate.Year, 1, false, 1, 0, false));
+			int cycleOfNextNewYear;
+			int yearOfNextNewYear;
 			// Year 60 rolls over to year 1 of the next cycle.
 			if (chineseDate.Year == 60)
 			{
-				cycleOfnY2LastDay = chineseDate.Cycle + 1;
-				yearOfnY2LastDay = 1;
+				cycleOfNextNewYear = chineseDate.Cycle + 1;
+				yearOfNextNewYear = 1;
 			}
 			else
 			{
-				cycleOfnY2LastDay = chineseDate.Cycle;
-				yearOfnY2LastDay = chineseDate.Year + 1;
+				cycleOfNextNewYear = chineseDate.Cycle;
+				yearOfNextNewYear = chineseDate.Year + 1;
 			}
-			double cnY2LastDay = FixedFromChinese(
-				new ChineseDate(cycleOfnY2LastDay, yearOfnY2LastDay, 1, false, 1, 0, false));
+			double nextNewYear = FixedFromChinese(
+				new ChineseDate(cycleOfNextNewYear, yearOfNextNewYear, 1, false, 1, 0, false));
 
 			// A year whose first day falls in minor term 1 starts after that term.
-			double ordinalN1 = CurrentMinorSolarTerm(cnY1LastDay);
-			double ordinalN2 = CurrentMinorSolarTerm(cnY2LastDay);
+			double ordinalN1 = CurrentMinorSolarTerm(thisNewYear);
+			double ordinalN2 = CurrentMinorSolarTerm(nextNewYear);
 
 			// handle each of four possibilities.
 
