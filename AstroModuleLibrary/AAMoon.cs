@@ -63,7 +63,7 @@ namespace AstroModuleLibrary
 		/// </summary>
 		internal static void EclipticPosition(double JD, out double Lambda, out double Beta, out double Delta)
 		{
-			double T = (JD - 2451545) / 36525;
+			double T = (JD - Constants.J2000) / Constants.JCEphemerisDays;
 			double T2 = T * T, T3 = T2 * T, T4 = T3 * T;
 			double Ldash = 218.3164477 + 481267.88123421 * T - 0.0015786 * T2 + T3 / 538841 - T4 / 65194000;
 			double D = Radians(297.8501921 + 445267.1114034 * T - 0.0018819 * T2 + T3 / 545868 - T4 / 113065000);
@@ -130,7 +130,7 @@ namespace AstroModuleLibrary
 		/// </summary>
 		public static double HorizontalParallaxToRadiusVector(double Parallax)
 		{
-			return 6378.14 / Math.Sin(Radians(Parallax));
+			return Constants.EarthEquatorialRadius / Math.Sin(Radians(Parallax));
 		}
 
 		/// <summary>
@@ -167,7 +167,7 @@ namespace AstroModuleLibrary
 				ApparentEquatorialPosition(JD + i - 1, out double a, out delta[i], out double distance);
 				alpha[i] = a / 15;
 				if (i == 1)
-					parallax = Math.Asin(6378.14 / distance) * 180 / Math.PI;
+					parallax = Math.Asin(Constants.EarthEquatorialRadius / distance) * 180 / Math.PI;
 			}
 			return RiseTransitSetDetails.Calculate(JD, alpha[0], delta[0], alpha[1], delta[1], alpha[2], delta[2],
 				Longitude, Latitude, 0.7275 * parallax - 0.5667);

@@ -93,7 +93,7 @@ namespace AstroModuleLibrary
             double L = VSOP87.Calculate(JD, EarthL, EarthL.Length, true) * 180 / Math.PI;
             double B = VSOP87.Calculate(JD, EarthB, EarthB.Length, false) * 180 / Math.PI;
             R = VSOP87.Calculate(JD, EarthR, EarthR.Length, false);
-            double T = (JD - 2451545.0) / 36525.0;
+            double T = (JD - Constants.J2000) / Constants.JCEphemerisDays;
             double Theta = L + 180;
             double LambdaDash = (Theta - 1.397 * T - 0.00031 * T * T) * Math.PI / 180;
             Lambda = Theta - 0.09033 / 3600;

@@ -3,7 +3,7 @@ namespace AstroModuleLibrary
     public static class Constants
     {
         /// <summary>
-        /// Epoch B1900.0 as used by the ayanamsa reference values (JD 1900 January 0.5).
+        /// Epoch J1900.0 as used by the ayanamsa reference values (JD 1900 January 0.5).
         /// </summary>
         public const double J1900 = 2415020.0;
 

@@ -44,7 +44,7 @@ namespace AstroModuleLibrary
             double JDE0 = 0;
             for (int i = 4; i >= 0; i--)
                 JDE0 = JDE0 * Y + table[k, i];
-            double T = (JDE0 - 2451545.0) / 36525;
+            double T = (JDE0 - Constants.J2000) / Constants.JCEphemerisDays;
             double W = (35999.373 * T - 2.47) * Math.PI / 180;
             double deltaLambda = 1 + 0.0334 * Math.Cos(W) + 0.0007 * Math.Cos(2 * W);
             double S = 0;

@@ -21,7 +21,7 @@ namespace AstroModuleLibrary
 			AAMoon.EclipticToEquatorial(AASun.ApparentEclipticLongitude(JDE, false), 0, epsilon, out double alpha0, out double delta0);
 
 			// The Sun's distance from the equation of the centre (Meeus, ch. 25)
-			double T = (JDE - 2451545) / 36525;
+			double T = (JDE - Constants.J2000) / Constants.JCEphemerisDays;
 			double M = CoordinateTransformation.DegreesToRadians(357.52911 + 35999.05029 * T - 0.0001537 * T * T);
 			double e = 0.016708634 - 0.000042037 * T - 0.0000001267 * T * T;
 			double C = (1.914602 - 0.004817 * T - 0.000014 * T * T) * Math.Sin(M) + (0.019993 - 0.000101 * T) * Math.Sin(2 * M) + 0.000289 * Math.Sin(3 * M);

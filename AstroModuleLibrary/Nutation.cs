@@ -59,7 +59,7 @@ namespace AstroModuleLibrary
         /// <summary>ε0 in degrees (Laskar's formula, 22.3).</summary>
         public static double MeanObliquityOfEcliptic(double JD)
         {
-            double U = (JD - 2451545.0) / 3652500.0;
+            double U = (JD - Constants.J2000) / 3652500.0;
             double[] c = { 84381.448, -4680.93, -1.55, 1999.25, -51.38, -249.67, -39.05, 7.12, 27.87, 5.79, 2.45 };
             double s = 0;
             for (int i = c.Length - 1; i >= 0; i--)
@@ -69,7 +69,7 @@ namespace AstroModuleLibrary
 
         private static double Sum(double JD, int column, Func<double, double> f)
         {
-            double T = (JD - 2451545.0) / 36525.0;
+            double T = (JD - Constants.J2000) / Constants.JCEphemerisDays;
             double T2 = T * T, T3 = T2 * T;
             double D = 297.85036 + 445267.111480 * T - 0.0019142 * T2 + T3 / 189474;
             double M = 357.52772 + 35999.050340 * T - 0.0001603 * T2 - T3 / 300000;

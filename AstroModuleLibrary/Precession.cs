@@ -14,7 +14,7 @@ namespace AstroModuleLibrary
         /// <summary>Ecliptic coordinates (degrees) of the equinox of JD0 to that of JD (21.5-21.7).</summary>
         public static AA2DCoordinate PrecessEcliptic(double Lambda0, double Beta0, double JD0, double JD)
         {
-            double T = (JD0 - 2451545.0) / 36525, t = (JD - JD0) / 36525;
+            double T = (JD0 - Constants.J2000) / Constants.JCEphemerisDays, t = (JD - JD0) / Constants.JCEphemerisDays;
             double T2 = T * T, t2 = t * t;
             double eta = ((47.0029 - 0.06603 * T + 0.000598 * T2) * t + (-0.03302 + 0.000598 * T) * t2 + 0.000060 * t2 * t) / 3600 * rad;
             double Pi = (174.876384 + (3289.4789 * T + 0.60622 * T2 - (869.8089 + 0.50491 * T) * t + 0.03536 * t2) / 3600) * rad;
@@ -41,7 +41,7 @@ namespace AstroModuleLibrary
 
         private static AA2DCoordinate PrecessEquatorial(double Alpha0, double Delta0, double JD0, double JD)
         {
-            double T = (JD0 - 2451545.0) / 36525, t = (JD - JD0) / 36525, T2 = T * T, t2 = t * t, t3 = t2 * t;
+            double T = (JD0 - Constants.J2000) / Constants.JCEphemerisDays, t = (JD - JD0) / Constants.JCEphemerisDays, T2 = T * T, t2 = t * t, t3 = t2 * t;
             double common = 2306.2181 + 1.39656 * T - 0.000139 * T2;
             double zeta = common * t + (0.30188 - 0.000344 * T) * t2 + 0.017998 * t3;
             double z = common * t + (1.09468 + 0.000066 * T) * t2 + 0.018203 * t3;
@@ -67,7 +67,7 @@ namespace AstroModuleLibrary
         /// </summary>
         public static AA2DCoordinate CalculateEllipticalPositionOfAStar(double JD, StarsCatalog.StarInformation star, PrecessMethod method, bool bMotionInSpace, bool bNutation)
         {
-            double years = (JD - 2451545.0) / 365.25;
+            double years = (JD - Constants.J2000) / 365.25;
             double a = star.Alpha0 * 15 * rad, d = star.Delta0 * rad;
             double da = star.ProperMotionAlpha / 3600000 * rad / Math.Cos(d), dd = star.ProperMotionDelta / 3600000 * rad;
             if (bMotionInSpace)
@@ -87,8 +87,8 @@ namespace AstroModuleLibrary
                 d += years * dd;
             }
             AA2DCoordinate equatorial = method == PrecessMethod.FK5
-                ? PrecessEquatorial(a / rad, d / rad, 2451545.0, JD)
-                : PrecessEquatorialFK4(a / rad, d / rad, 2451545.0, JD);
+                ? PrecessEquatorial(a / rad, d / rad, Constants.J2000, JD)
+                : PrecessEquatorialFK4(a / rad, d / rad, Constants.J2000, JD);
             double epsilon = Nutation.MeanObliquityOfEcliptic(JD) + (bNutation ? Nutation.NutationInObliquity(JD) / 3600 : 0);
             double e = epsilon * rad, ra = equatorial.X * rad, dec = equatorial.Y * rad;
             double Lambda = Math.Atan2(Math.Sin(ra) * Math.Cos(e) + Math.Tan(dec) * Math.Sin(e), Math.Cos(ra)) / rad;

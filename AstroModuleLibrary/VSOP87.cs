@@ -11,7 +11,7 @@ namespace AstroModuleLibrary
         /// <summary>Σ t^i Σ A·cos(B + C·t); an angle is brought into 0..2π.</summary>
         public static double Calculate(double JD, VSOP87Coefficient[][] table, int tableSize, bool bAngle)
         {
-            double t = (JD - 2451545.0) / 365250.0;
+            double t = (JD - Constants.J2000) / 365250.0;
             double result = 0, tPower = 1;
             for (int i = 0; i < tableSize; i++)
             {
@@ -33,7 +33,7 @@ namespace AstroModuleLibrary
         /// <summary>The rate of the same sum, per day.</summary>
         public static double Calculate_Dash(double JD, VSOP87Coefficient[][] table, int tableSize)
         {
-            double t = (JD - 2451545.0) / 365250.0;
+            double t = (JD - Constants.J2000) / 365250.0;
             double result = 0;
             for (int i = 0; i < tableSize; i++)
             {
