@@ -48,7 +48,7 @@ namespace TheChronicle.DialogFragments
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            var dialog = new AlertDialog.Builder(this.Activity, Android.App.AlertDialog.ThemeHoloLight);
+            var builder = new AlertDialog.Builder(this.Activity, Android.App.AlertDialog.ThemeHoloLight);
 
             View dialogLayout = LayoutInflater.From(this.Activity).Inflate(Resource.Layout.dialog_location, null);
 
@@ -57,18 +57,18 @@ namespace TheChronicle.DialogFragments
             mGetLatitude = (EditText)dialogLayout.FindViewById(Resource.Id.latitude);
             mGetLongitude = (EditText)dialogLayout.FindViewById(Resource.Id.longitude);
 
-            dialog.SetTitle(Resource.String.LocationEntry);
-            dialog.SetView(dialogLayout);
-            dialog.SetPositiveButton(Android.Resource.String.Ok, (EventHandler<DialogClickEventArgs>)null); //null в качестве обработчика - потому что позже сделаем тоже самое ручным способом
-            dialog.SetNegativeButton(Android.Resource.String.Cancel, CancelClicked);
+            builder.SetTitle(Resource.String.LocationEntry);
+            builder.SetView(dialogLayout);
+            builder.SetPositiveButton(Android.Resource.String.Ok, (EventHandler<DialogClickEventArgs>)null); //null в качестве обработчика - потому что позже сделаем тоже самое ручным способом
+            builder.SetNegativeButton(Android.Resource.String.Cancel, CancelClicked);
 
-            AlertDialog createDialog = dialog.Create();
-            createDialog.Show();
+            AlertDialog dialog = builder.Create();
+            dialog.Show();
 
             // переопределяем событие OkClicked, тем самым запрещаем закрытие формы пока не исправим некорректный ввод данных
-            createDialog.GetButton((int)DialogButtonType.Positive).Click += OkClicked; 
+            dialog.GetButton((int)DialogButtonType.Positive).Click += OkClicked; 
 
-            return createDialog;
+            return dialog;
         }
         
         private void OkClicked(object sender, EventArgs e)
