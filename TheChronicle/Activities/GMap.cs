@@ -115,7 +115,7 @@ namespace TheChronicle.Activities
                     index++;
                 }
 
-                //Attention: This Block of Code Fix an issue similar to like: frmExerciseActivity crash when iterate acitvities Reminders, Tasks! (Source: ArrayAdapter doesn't inherit IListAdapter on Android 5.1.1)
+                // A new ArrayAdapter is set each time rather than the old one updated (ArrayAdapter doesn't inherit IListAdapter on Android 5.1.1).
                 txtSearch.Adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleDropDownItem1Line, strPredictiveText);
                 ((ArrayAdapter)txtSearch.Adapter).NotifyDataSetChanged();
             }
