@@ -241,9 +241,9 @@ namespace TheChronicle.Adapters.Swipe
             AADate personialDate = new AADate(person.Birthday.Year, person.Birthday.Month, person.Birthday.Day, person.Birthday.Hour, (double)person.Birthday.Minute, 1, true);
 
             double timeZone = person.TimeZone;
-            double priviousNewMoon = AADate.UniversalFromStandard(personialDate.Julian(), timeZone);
+            double birthUniversalTime = AADate.UniversalFromStandard(personialDate.Julian(), timeZone);
 
-            return ChineseCalendarCalculation.FourPillarsOfDestiny(priviousNewMoon, timeZone);
+            return ChineseCalendarCalculation.FourPillarsOfDestiny(birthUniversalTime, timeZone);
         }
 
         #endregion
