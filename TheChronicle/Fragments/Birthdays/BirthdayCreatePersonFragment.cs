@@ -238,21 +238,21 @@ namespace TheChronicle.Fragments.Birthdays
 
         void UpdateUi()
         {
-            int minutes;
+            int timeZoneIndex;
 
             // compute the direction angle of the wheel
-            double rotate_60 = Math.Round(horizontalWheelView.RadiansAngle / 0.15707963267948966) + 15d;
+            double wheelStep = Math.Round(horizontalWheelView.RadiansAngle / 0.15707963267948966) + 15d;
 
             // Floored modulo keeps the index in 0..39 even for negative angles. For example, -16
             // steps + 15 = -1, which wraps to 39. Constants.TimeZones must therefore hold at least
             // 40 entries.
-            minutes = div(rotate_60, 40d);
-            static int div(in double x, double y)
+            timeZoneIndex = FloorMod(wheelStep, 40d);
+            static int FloorMod(in double x, double y)
             {
                 return (int)(x - y * Math.Floor(x / y));
             }
 
-            tmpCustomTimeZoneOffset = Constants.TimeZones[minutes];
+            tmpCustomTimeZoneOffset = Constants.TimeZones[timeZoneIndex];
 
             txtTimeZoneOffsetManual.Text = "GMT " + tmpCustomTimeZoneOffset;
         }
@@ -361,9 +361,9 @@ namespace TheChronicle.Fragments.Birthdays
             // as local time in the birth zone. The difference from its universal form is the
             // offset. For example, 12:00 local in a +2 zone gives 10:00 universal, so the offset
             // is 2 hours.
-            DateTime dateUTC = new(birthday.Year, birthday.Month, birthday.Day, birthday.Hour, birthday.Minute, 0, DateTimeKind.Local);
-            DateTime dateUTC_ToUniversal = TzTimeInfo.GetZone(timeZone).ToUniversalTime(dateUTC, false);
-            tmpTimeZoneOffset = (dateUTC - dateUTC_ToUniversal).TotalHours;
+            DateTime localBirthTime = new(birthday.Year, birthday.Month, birthday.Day, birthday.Hour, birthday.Minute, 0, DateTimeKind.Local);
+            DateTime universalBirthTime = TzTimeInfo.GetZone(timeZone).ToUniversalTime(localBirthTime, false);
+            tmpTimeZoneOffset = (localBirthTime - universalBirthTime).TotalHours;
 
             txtTimeZoneOffsetAuto.Text = "GMT " + tmpTimeZoneOffset.UTC_To_String();
 

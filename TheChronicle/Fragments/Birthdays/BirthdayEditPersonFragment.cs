@@ -374,9 +374,9 @@ namespace TheChronicle.Fragments.Birthdays
             // radians (pi/20, so 40 steps make a full turn), then shifted by 15. At zero rotation
             // this gives 15, so the starting entry is Constants.TimeZones[15]. Rounding snaps the
             // wheel to the nearest step before indexing.
-            double hWheelDegree = System.Math.Round(horizontalWheelView.RadiansAngle / 0.15707963267948966) + 15;
+            double wheelStep = System.Math.Round(horizontalWheelView.RadiansAngle / 0.15707963267948966) + 15;
 
-            timeZoneIndex = (int)NormalizeDegreesPositive(hWheelDegree);
+            timeZoneIndex = (int)WrapToTimeZoneIndex(wheelStep);
 
             // The manual offset is kept as text and only parsed to a number on save, when the
             // manual check box is checked.
@@ -389,7 +389,7 @@ namespace TheChronicle.Fragments.Birthdays
         /// becomes 39 and 41 becomes 1. The caller depends on Constants.TimeZones holding at least
         /// 40 entries.
         /// </summary>
-        static double NormalizeDegreesPositive(double degrees) => degrees - 40 * System.Math.Floor(degrees / 40);
+        static double WrapToTimeZoneIndex(double steps) => steps - 40 * System.Math.Floor(steps / 40);
 
 
 
@@ -477,15 +477,15 @@ namespace TheChronicle.Fragments.Birthdays
 
             // The birth date is rebuilt with seconds set to zero and marked Local, so it is read
             // as wall-clock time in the birthplace zone.
-            var birthdayUtc = new DateTime(birthday.Year, birthday.Month, birthday.Day, birthday.Hour, birthday.Minute, 0, DateTimeKind.Local);
+            var localBirthTime = new DateTime(birthday.Year, birthday.Month, birthday.Day, birthday.Hour, birthday.Minute, 0, DateTimeKind.Local);
             // GetTimeZone returns a task-like result, and .Result blocks the UI thread until the
             // zone id is known. The conversion runs on the zone's rules for the birth date, so
             // daylight saving and historical offsets are taken into account.
-            var convertedTimeUtc = TzTimeInfo.GetZone(tzIdTask.Result).ToUniversalTime(birthdayUtc, false);
+            var convertedTimeUtc = TzTimeInfo.GetZone(tzIdTask.Result).ToUniversalTime(localBirthTime, false);
 
             // The offset is local time minus UTC, for example 14:00 local and 11:00 UTC give +3.0
             // hours. A half-hour zone gives a fractional value such as 5.5.
-            var hoursDifference = birthdayUtc - convertedTimeUtc;
+            var hoursDifference = localBirthTime - convertedTimeUtc;
             tmpTimeZoneOffset = hoursDifference.TotalHours;
             txtTimeZoneOffsetAuto.Text = "GMT " + tmpTimeZoneOffset.UTC_To_String();
 
