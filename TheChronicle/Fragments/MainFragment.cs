@@ -220,22 +220,20 @@ namespace TheChronicle.Fragments
         {
             DateTime cTime = DateTime.Now;
 
-            Boolean condition = (setlocaleDate.Year != cTime.Year) || (setlocaleDate.Month != cTime.Month) || (setlocaleDate.Day != cTime.Day);
-            // condition is true when the chosen date is not today; condition2 is true when the
-            // chosen hour and minute match the ones on screen.
-            Boolean condition2 = (setlocaleDate.Hour == localDateTime.Hour) && (setlocaleDate.Minute == localDateTime.Minute);
+            Boolean isOtherDay = (setlocaleDate.Year != cTime.Year) || (setlocaleDate.Month != cTime.Month) || (setlocaleDate.Day != cTime.Day);
+            Boolean isSameHourAndMinute = (setlocaleDate.Hour == localDateTime.Hour) && (setlocaleDate.Minute == localDateTime.Minute);
 
             // Any date other than today, or today with a changed hour or minute, freezes the
             // display on that moment. Only today at the shown hour and minute goes back to the
             // live clock.
-            if (condition || (!condition && !condition2))
+            if (isOtherDay || (!isOtherDay && !isSameHourAndMinute))
             {
                 if (aTimer.Enabled) aTimer.Stop();
                 isUpdateDataThroughInterval = false;
                 // Another day with the same hour and minute, as from a day step or the date
                 // picker, keeps the shown time of day and seconds. Example: shown today 14:30:12,
                 // next day picked, gives tomorrow 14:30:12.
-                if (condition && condition2)
+                if (isOtherDay && isSameHourAndMinute)
                 {
                     localDateTime = new DateTime(setlocaleDate.Year, setlocaleDate.Month, setlocaleDate.Day,
                         localDateTime.Hour, localDateTime.Minute, localDateTime.Second);

@@ -183,21 +183,21 @@ namespace TheChronicle.Helpers
             AADate start = new AADate(yearStart, monthStart, dayStart, 0, 0, 0, AADate.AfterPapalReform(yearStart, monthStart, dayStart));
             AADate end = new AADate(yearEnd, monthEnd, dayEnd, 0, 0, 0, AADate.AfterPapalReform(yearEnd, monthEnd, dayEnd));
 
-            double utcStart = start.Julian();
-            double utcEnd = end.Julian();
+            double localStart = start.Julian();
+            double localEnd = end.Julian();
 
             // The offset is worked out separately for each end, so a daylight saving change inside
             // the range is taken into account.
-            GeoLocation locationStart = new GeoLocation(utcStart);
-            GeoLocation locationEnd = new GeoLocation(utcEnd);
+            GeoLocation locationStart = new GeoLocation(localStart);
+            GeoLocation locationEnd = new GeoLocation(localEnd);
 
             double utcOffsetStart = locationStart.TimeZoneOffset + locationStart.DaylightSavingTime;
             double utcOffsetEnd = locationEnd.TimeZoneOffset + locationEnd.DaylightSavingTime;
 
             // The start and end are local standard times, so they are shifted to UT first and then
             // to dynamical time.
-            jTTStart = DynamicalTime.UTC2TT(AADate.UniversalFromStandard(utcStart, utcOffsetStart));
-            jdTTEnd = DynamicalTime.UTC2TT(AADate.UniversalFromStandard(utcEnd, utcOffsetEnd));
+            jTTStart = DynamicalTime.UTC2TT(AADate.UniversalFromStandard(localStart, utcOffsetStart));
+            jdTTEnd = DynamicalTime.UTC2TT(AADate.UniversalFromStandard(localEnd, utcOffsetEnd));
 
         }
         public static float ConvertDpToPixel(float dp, Context context)

@@ -10,7 +10,7 @@ namespace TheChronicle.Helpers
     /// </summary>
     public class MyGestureListener : GestureDetector.SimpleOnGestureListener
     {
-        private MainFragment mMainActivity;
+        private MainFragment mainFragment;
         /// <summary>
         /// Both limits are raw pixel distances and pixels per second, not dp, so the feel of a
         /// swipe depends on screen density.
@@ -19,9 +19,9 @@ namespace TheChronicle.Helpers
         private static int SWIPE_VELOCITY_THRESHOLD = 100;
 
 
-        public MyGestureListener(MainFragment activity)
+        public MyGestureListener(MainFragment fragment)
         {
-            mMainActivity = activity;
+            mainFragment = fragment;
         }
         /// <summary>
         /// Every single tap opens the lunar day info dialog.
