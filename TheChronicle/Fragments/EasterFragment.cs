@@ -168,14 +168,11 @@ namespace TheChronicle.Fragments
 						else
 						{
 							UpdateEasterListView(currentYear, rangeOfYears);
+							// Both arrows show again after a jump away from a bound.
+							imgBackYears.Visibility = imgForwardYears.Visibility = ViewStates.Visible;
 							if (currentYear <= restrictYearMin)
 							{
 								imgBackYears.Visibility = ViewStates.Invisible;
-								imgForwardYears.Visibility = ViewStates.Visible;
-							}
-							else
-							{
-								imgBackYears.Visibility = ViewStates.Visible;
 								imgForwardYears.Visibility = ViewStates.Visible;
 							}
 						}
