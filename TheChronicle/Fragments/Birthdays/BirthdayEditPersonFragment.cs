@@ -96,6 +96,7 @@ namespace TheChronicle.Fragments.Birthdays
 
 
         ImageView iv_textIndicator;
+        Task notesLoading;
 
         BirthdayViewModel viewModel;
 
@@ -338,7 +339,7 @@ namespace TheChronicle.Fragments.Birthdays
             // Notes are loaded from the database off the UI thread. The indicator and tmpNotesHtml
             // are set on the UI thread, and only when the notes have visible text after HTML is
             // stripped.
-            Task.Run(() => {
+            notesLoading = Task.Run(() => {
                 var notes = DataAccess.Instance.GetPersonNotesByPersonId(person.Id);
                 if (!string.IsNullOrWhiteSpace(notes.FromHtml().ToString())) 
                 {
@@ -655,6 +656,8 @@ namespace TheChronicle.Fragments.Birthdays
 
 
 
+            // The notes load closes the user database that the update opens, so it must be over first.
+            Task.WaitAny(notesLoading);
             viewModel.UpdatePersonData(person);
 
             // The screen closes right after the update is sent, so OnDestroy follows.
