@@ -8,7 +8,9 @@ namespace TheChronicle.Tests
     public class MainScreenTests
     {
         // Kyiv (the place at a first start), times in the device zone (UTC); checked against a NOAA-style
-        // sunrise and a short lunar theory: new moon 2026-12-09 00:52 UT, Sun at 261.5°.
+        // sunrise and a short lunar theory: new moon 2026-12-09 00:52 UT, Sun at 261.5°. The days stepped to lie
+        // before 2026-12-14 (a step onto today returns to the live clock); their moonrises and moonsets checked against
+        // an independent ephemeris: 11 Dec set 15:37:17, 12 Dec rise 08:33:40 and set 16:46:46 UT (lunar days 4 and 5).
         [Fact]
         public void ChosenMomentShowsMoonAndSunThenDaysStepAndNowReturns()
         {
@@ -26,13 +28,18 @@ namespace TheChronicle.Tests
             Assert.Contains("txtMoonSet [TextView] \"5:57\u202fPM\"", s);
             Assert.Contains("txtMoonZSignName [TextView] \"Aquarius (9°", s);
 
-            s = app.Run("tap btnAddDay\nwait 300\nfling llMoonContainer left\nwait 300\nscreen");
-            Assert.Contains("txtDatePicker [TextView] \"December 15, 2026\"", s);
-            Assert.Contains("txtDayNumber [TextView] \"8\"", s);
-            Assert.Contains("txtMoonRise [TextView] \"9:26\u202fAM\"", s);
+            s = app.Run("tap btnSubtractDay\nwait 300\nscreen");
+            Assert.Contains("txtDatePicker [TextView] \"December 12, 2026\"", s);
+            Assert.Contains("txtDayNumber [TextView] \"5\"", s);
+            Assert.Contains("txtMoonSet [TextView] \"4:46\u202fPM\"", s);
             s = app.Run("fling llMoonContainer right\nwait 300\nscreen");
-            Assert.Contains("txtDatePicker [TextView] \"December 14, 2026\"", s);
-            Assert.Contains("txtMoonSet [TextView] \"7:09\u202fPM\"", s);
+            Assert.Contains("txtDatePicker [TextView] \"December 11, 2026\"", s);
+            Assert.Contains("txtDayNumber [TextView] \"4\"", s);
+            Assert.Contains("txtMoonSet [TextView] \"3:37\u202fPM\"", s);
+            s = app.Run("fling llMoonContainer left\nwait 300\nscreen");
+            Assert.Contains("txtDatePicker [TextView] \"December 12, 2026\"", s);
+            Assert.Contains("txtDayNumber [TextView] \"5\"", s);
+            Assert.Contains("txtMoonRise [TextView] \"8:33\u202fAM\"", s);
 
             s = app.Run("fling llMoonContainer down\nwait 500\nscreen");
             Assert.Contains("txtDatePicker [TextView] \"" + DateTime.Now.ToString("MMMM d, yyyy", CultureInfo.InvariantCulture) + "\"", s);
