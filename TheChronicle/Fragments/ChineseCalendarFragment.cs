@@ -135,15 +135,18 @@ namespace TheChronicle.Fragments
 			mSpinnerTimeZones = rootView.FindViewById<Spinner>(Resource.Id.spinner_of_time_zones);
 			mSpinnerYearsRange = rootView.FindViewById<Spinner>(Resource.Id.spinner_of_years_range);
 			mSettingsBtnOk = rootView.FindViewById<Button>(Resource.Id.btnok);
-			txtChineseYears.Visibility = ViewStates.Invisible;
-			imgBackYears.Visibility = ViewStates.Invisible;
-			imgForwardYears.Visibility = ViewStates.Invisible;
+			txtChineseYears.Visibility = ViewStates.Visible;
+			imgBackYears.Visibility = ViewStates.Visible;
+			imgForwardYears.Visibility = ViewStates.Visible;
 			// This is the span used when no settings are saved.
 			// RestoreCurrentSettingsForChineseCalendar replaces it only when the time-zone key
 			// exists.
 			rangeOfYears = 2;
 		
 			mSettingsBtnOk.Click += Settings_OnBtnClick;
+			imgBackYears.Click += BackInYears_Click;
+			imgForwardYears.Click += ForwardInYears_Click;
+			txtChineseYears.Click += YearPicker_Click;
 			radioBtnTimeZoneOfChina.CheckedChange += OnCheckedChangeRadioBtn1;
 			radioBtnCurrentTimeZone.CheckedChange += OnCheckedChangeRadioBtn2;
 			radioBtnSetUserTimeZone.CheckedChange += OnCheckedChangeRadioBtn3;
@@ -321,6 +324,8 @@ namespace TheChronicle.Fragments
 					else
 					{
 						UpdateChinesNewYearListView(GTimeZoneOffsetType, currentYear, rangeOfYears);
+						// Both arrows show again after a jump away from a bound.
+						imgBackYears.Visibility = imgForwardYears.Visibility = ViewStates.Visible;
 						if (currentYear <= restrictYearFrom)
 						{
 							imgBackYears.Visibility = ViewStates.Invisible;

@@ -44,6 +44,18 @@ namespace TheChronicle.Tests
             var rows = Rows(screen);
             Assert.Equal(Enumerable.Range(DateTime.Now.Year, 3), rows.Keys);
             foreach (var (year, row) in rows) Assert.Equal(NewYears[year], row);
+
+            // The year title's picker lists 2030 onward; the arrows step by the range; at 2500 the forward arrow hides,
+            // and a pick away from it brings it back.
+            screen = app.Run("tap chinese_years_title\npick mSpinner_1 4\npick mSpinner_2 3\npick mSpinner_3 0\ntap buttonOk\nwait 300\nscreen");
+            Assert.Contains("chinese_years_title [TextView] \"2030 - 2032\"", screen);
+            Assert.Equal(NewYears[2030], Rows(screen)[2030]);
+            Assert.Equal(new[] { 2032, 2033, 2034 }, Rows(app.Run("tap chinese_years_image_right_arrow\nwait 300\nscreen")).Keys);
+            Assert.Contains("chinese_years_title [TextView] \"2030 - 2032\"", app.Run("tap chinese_years_image_left_arrow\nwait 300\nscreen"));
+            screen = app.Run("tap chinese_years_title\npick mSpinner_1 9\npick mSpinner_2 0\npick mSpinner_3 0\ntap buttonOk\nwait 300\nscreen");
+            Assert.Contains("chinese_years_title [TextView] \"2500\"", screen);
+            Assert.DoesNotContain("chinese_years_image_right_arrow", screen);
+            Assert.Contains("chinese_years_image_right_arrow", app.Run("tap chinese_years_title\npick mSpinner_1 4\npick mSpinner_2 3\npick mSpinner_3 0\ntap buttonOk\nwait 300\nscreen"));
         }
 
         [Fact]
