@@ -234,7 +234,7 @@ namespace TheChronicle.Fragments
 
 		public override void OnCreateOptionsMenu(IMenu menu, MenuInflater menuInflater)
 		{
-
+			menuInflater.Inflate(Resource.Menu.chinese_calendar_menu, menu);
 			base.OnCreateOptionsMenu(menu, menuInflater);
 		}
 

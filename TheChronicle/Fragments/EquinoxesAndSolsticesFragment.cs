@@ -422,6 +422,7 @@ namespace TheChronicle.Fragments
 
 		public override void OnCreateOptionsMenu(IMenu menu, MenuInflater menuInflater)
 		{
+			menuInflater.Inflate(Resource.Menu.menu_base, menu);
 			base.OnCreateOptionsMenu(menu, menuInflater);
 		}
 

@@ -441,6 +441,7 @@ namespace TheChronicle.Fragments
 
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater menuInflater)
         {
+            menuInflater.Inflate(Resource.Menu.supermoons_menu, menu);
             base.OnCreateOptionsMenu(menu, menuInflater);
         }
 

@@ -56,6 +56,16 @@ namespace TheChronicle.Tests
             Assert.Contains("chinese_years_title [TextView] \"2500\"", screen);
             Assert.DoesNotContain("chinese_years_image_right_arrow", screen);
             Assert.Contains("chinese_years_image_right_arrow", app.Run("tap chinese_years_title\npick mSpinner_1 4\npick mSpinner_2 3\npick mSpinner_3 0\ntap buttonOk\nwait 300\nscreen"));
+
+            // The menu opens the settings: a custom zone of +08:00 (China's own) keeps the dates, a range of 5 lists six years;
+            // both are kept after a restart.
+            rows = Rows(app.Run("menu action_settings_of_chinese_calendar\nwait 700\ncheck radioCustomTimezone\npick spinner_of_time_zones 28\n" +
+                "pick spinner_of_years_range 0\ntap btnok\nwait 700\nscreen"));
+            Assert.Equal(Enumerable.Range(2030, 6), rows.Keys);
+            foreach (var (year, row) in rows.Where(r => NewYears.ContainsKey(r.Key))) Assert.Equal(NewYears[year], row);
+            Device.Launch(typeof(MainApplication).Assembly);
+            Assert.Equal(Enumerable.Range(DateTime.Now.Year, 6), Rows(app.Run("wait 6000\nmenu ChineseCalendar\nscreen")).Keys);
+            Assert.Contains("spinner_of_time_zones [Spinner] selected 28 \"+08:00\"", app.Run("menu action_settings_of_chinese_calendar\nwait 700\nscreen"));
         }
 
         [Fact]

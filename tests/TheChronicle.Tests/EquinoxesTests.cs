@@ -1,4 +1,5 @@
 using System;
+using AndroidHost;
 using Xunit;
 
 namespace TheChronicle.Tests
@@ -27,6 +28,12 @@ namespace TheChronicle.Tests
             Assert.Contains("date [TextView] \"1999\"", picked);
             Assert.Contains("btn_1 [TextView] \"Mar 21\"", picked);
             Assert.Contains("date [TextView] \"2000\"", app.Run("tap imgForwardYearView\nwait 300\nscreen"));
+            // The menu opens the settings: a range of 5 lists six years, and is kept after a restart.
+            string ranged = app.Run("menu action_settings\nwait 700\npick RangeOfYearsSpinner 1\ntap SettingsButtonOk\nwait 700\nscreen");
+            Assert.Contains("txtYearView [TextView] \"2000 - 2005\"", ranged);
+            Assert.Equal(6, ranged.Split("date [TextView]").Length - 1);
+            Device.Launch(typeof(MainApplication).Assembly);
+            Assert.Contains($"txtYearView [TextView] \"{now.Year} - {now.Year + 5}\"", app.Run("wait 6000\nmenu EquinoxesAndSolstices\nwait 300\nscreen"));
             if (now.Year != 2026)
                 return;
             // Published: 20 March 14:46, 21 June 08:24, 23 September 00:05, 21 December 20:50 UT; winter runs

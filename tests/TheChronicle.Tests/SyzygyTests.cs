@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using AndroidHost;
@@ -61,10 +60,10 @@ namespace TheChronicle.Tests
             }
             using (var app = new AppHost())
             {
-                // The saved setting the fragment reads: Nolle's method, new and full moons.
-                Directory.CreateDirectory(Path.Combine(Device.DataDir, "shared_prefs"));
-                File.WriteAllText(Path.Combine(Device.DataDir, "shared_prefs", "UserInfo_PerigeeSyzygy.json"),
-                    "{\"Perigee_syzygy_settings\":\"Show_new_moon_and_full_moon\",\"Astronomical_calculation\":false,\"RangeOfYearsToShow\":2}");
+                // The menu opens the settings: Nolle's method, new and full moons, this year; kept after a restart.
+                Assert.Contains("txtMenuItemTextSpecial [TextView] \"Super new moon\"", app.Run("wait 6000\nmenu PerigeeSyzygy\nmenu settingsbar\nwait 700\n" +
+                    "check radioBtn_Moon_Filter_NM_FM_lunation\ncheck radioBtnMoonFilterRichardNoll\npick rangeOfYearsSpinner 0\ntap settingsMoonFilterBtnOk\nwait 700\nscreen"));
+                Device.Launch(typeof(MainApplication).Assembly);
                 string screen = app.Run("wait 6000\nmenu PerigeeSyzygy\nscreen");
                 Assert.Contains("txtTableMoonHeader [TextView] \"Supermoons: new and full moons\"", screen);
                 Assert.Contains("txtMenuItemTextSpecial [TextView] \"Super new moon\"", screen);
