@@ -388,11 +388,14 @@ namespace TheChronicle.Fragments
         {
             Task.Run(() =>
             {
-                // Each tick resets the shown time to now, which would overwrite a picked date.
-                // That is why the timer is stopped whenever a fixed moment is chosen.
-                localDateTime = DateTime.Now;
                 activity.RunOnUiThread(()  =>
                 { 
+                    // A tick still on its way when the timer was stopped is dropped here, on the UI
+                    // thread where it is stopped.
+                    if (!((System.Timers.Timer)source).Enabled) return;
+                    // Each tick resets the shown time to now, which would overwrite a picked date.
+                    // That is why the timer is stopped whenever a fixed moment is chosen.
+                    localDateTime = DateTime.Now;
                     UpdateUIData(localDateTime);
                 });
             });
