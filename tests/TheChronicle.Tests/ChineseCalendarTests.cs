@@ -19,6 +19,9 @@ namespace TheChronicle.Tests
             [2029] = "February 13 Tuesday Ji-You", [2030] = "February 3 Sunday Geng-Xu", [2031] = "January 23 Thursday Xin-Hai",
         };
 
+        // The year title's picker set to 2030.
+        private const string Pick2030 = "tap chinese_years_title\npick mSpinner_1 4\npick mSpinner_2 3\npick mSpinner_3 0\ntap buttonOk\nwait 300\nscreen";
+
         // The list starts at the device's year; 2028 (a leap year) is listed through 2028.
         private static int Row2028 => 2028 - DateTime.Now.Year + 1;
 
@@ -47,7 +50,7 @@ namespace TheChronicle.Tests
 
             // The year title's picker lists 2030 onward; the arrows step by the range; at 2500 the forward arrow hides,
             // and a pick away from it brings it back.
-            screen = app.Run("tap chinese_years_title\npick mSpinner_1 4\npick mSpinner_2 3\npick mSpinner_3 0\ntap buttonOk\nwait 300\nscreen");
+            screen = app.Run(Pick2030);
             Assert.Contains("chinese_years_title [TextView] \"2030 - 2032\"", screen);
             Assert.Equal(NewYears[2030], Rows(screen)[2030]);
             Assert.Equal(new[] { 2032, 2033, 2034 }, Rows(app.Run("tap chinese_years_image_right_arrow\nwait 300\nscreen")).Keys);
@@ -55,7 +58,7 @@ namespace TheChronicle.Tests
             screen = app.Run("tap chinese_years_title\npick mSpinner_1 9\npick mSpinner_2 0\npick mSpinner_3 0\ntap buttonOk\nwait 300\nscreen");
             Assert.Contains("chinese_years_title [TextView] \"2500\"", screen);
             Assert.DoesNotContain("chinese_years_image_right_arrow", screen);
-            Assert.Contains("chinese_years_image_right_arrow", app.Run("tap chinese_years_title\npick mSpinner_1 4\npick mSpinner_2 3\npick mSpinner_3 0\ntap buttonOk\nwait 300\nscreen"));
+            Assert.Contains("chinese_years_image_right_arrow", app.Run(Pick2030));
 
             // The menu opens the settings: a custom zone of +08:00 (China's own) keeps the dates, a range of 5 lists six years;
             // both are kept after a restart.
