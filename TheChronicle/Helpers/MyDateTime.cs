@@ -163,11 +163,10 @@ namespace TheChronicle.Helpers
         {
             var curLocale = LocaleManager.GetCurrentLocale;
 
-            bool bAfterPapalReform = AADate.AfterPapalReform(JD);
-            AADate d = new AADate(JD, bAfterPapalReform);
+            // Read as Gregorian, as the DateTime it becomes and the DateTime its callers' JD came
+            // from. The year must lie within 1..9999 or the constructor throws.
+            AADate d = new AADate(JD, true);
 
-            // No reform check here, so the date is always read as Gregorian. The year must lie
-            // within 1..9999 or the constructor throws.
             DateTime gmtDtUt = new DateTime((int)d.Year(), (int)d.Month(), (int)d.Day(),
                 (int)d.Hour(), (int)d.Minute(), (int)d.Second());
 
@@ -254,8 +253,8 @@ namespace TheChronicle.Helpers
                             display_mn = mn.ToString();
 
                         string display_sc;
-                        // sc is not rounded here, so a fraction can appear, e.g. 7.25 s → "07.25"
-                        // (decimal sign per culture).
+                        // Rounded, but kept within its minute, as in JD_To_24HoursStringTime.
+                        sc = Math.Min(59, Math.Round(sc));
                         if (sc < 1)
                             display_sc = "00";
                         else if (sc >= 1 && sc < 10)
@@ -267,9 +266,9 @@ namespace TheChronicle.Helpers
                     }
                     else
                     {
-                        // Seconds are rounded into minutes, e.g. 14 min 40 s → 15. With 59 min 30
-                        // s this gives 60 while the hour stays unchanged.
-                        double roundDbSec = Math.Round(mn + (sc / 60.0));
+                        // Seconds are rounded into minutes, e.g. 14 min 40 s → 15, but kept within
+                        // the hour: 59 min 30 s stays 59.
+                        double roundDbSec = Math.Min(59, Math.Round(mn + (sc / 60.0)));
                         string display_min;
                         if (roundDbSec < 1)
                             display_min = "00";

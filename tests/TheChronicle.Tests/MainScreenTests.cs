@@ -41,6 +41,11 @@ namespace TheChronicle.Tests
             Assert.Contains("txtDayNumber [TextView] \"5\"", s);
             Assert.Contains("txtMoonRise [TextView] \"8:33\u202fAM\"", s);
 
+            // Before the reform the lunar day's dates stay Gregorian, as the picked date is: 10 March 1500 is the
+            // Julian 29 February (moonrises 9 Mar 04:39:27, 10 Mar 05:00:00 UT, same ephemeris).
+            s = app.Run("tap txtDatePicker\ndate 1500 3 10\nwait 300\nscreen");
+            Assert.Contains("txtLunarPeriodDuration [TextView] \"3/9/00 4:39\u202fAM - 3/10/00 5:00\u202fAM\"", s);
+
             s = app.Run("fling llMoonContainer down\nwait 500\nscreen");
             Assert.Contains("txtDatePicker [TextView] \"" + DateTime.Now.ToString("MMMM d, yyyy", CultureInfo.InvariantCulture) + "\"", s);
 

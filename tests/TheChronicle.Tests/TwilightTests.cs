@@ -34,6 +34,12 @@ namespace TheChronicle.Tests
                 "astronomical_twilight_duration_afternoon [TextView] \"-\"", "full_darkness_starts [TextView] \"8:06 PM",
                 "full_darkness_ends [TextView] \"11:52 PM", "full_darkness_duration [TextView] \"3h:46m" })
                 Assert.Contains(v.Replace(" AM", "\u202fAM").Replace(" PM", "\u202fPM"), s);
+
+            // Before the reform the times are written out by hand: whole seconds, and a minute rounded up stays
+            // within its hour. Solar noon of 27 June 1500 (Gregorian) is at 09:59:37.4 UT (independent ephemeris).
+            s = app.Run("tap sab_twilight__txtDTime\ndate 1500 6 27\nscreen");
+            Assert.Contains("solar_noon [TextView] \"09:59:37\"", s);
+            Assert.Contains("morning_ends [TextView] \"09:59\"", s);
         }
 
         // Today's indicator (the device clock) at a place where tonight the Sun stays about 10° below the horizon
