@@ -25,7 +25,9 @@ namespace TheChronicle.DialogFragments
         static DateTime currentDate;
         public static DatePickerFragment NewInstance(Action<DateTime> onDateSelected, DateTime currently)
         {
-            var frag = new DatePickerFragment();
+            // Retained, so a rotation keeps the handler, which a fragment rebuilt by the system
+            // would lose.
+            var frag = new DatePickerFragment { RetainInstance = true };
             frag._dateSelectedHandler = onDateSelected;
             currentDate = currently;
             return frag;

@@ -55,9 +55,12 @@ namespace TheChronicle.DialogFragments
         {
             if (_yearTo <= _yearFrom) throw new ArgumentException("_yearTo <= _yearFrom");
 
+            // Retained, so a rotation keeps the handler, which a fragment rebuilt by the system
+            // would lose.
             DialogEnterYear frag = new DialogEnterYear
             {
-                _yearSelectedHandler = onYearSelected
+                _yearSelectedHandler = onYearSelected,
+                RetainInstance = true
             };
 
             currentYear = _currentYear;

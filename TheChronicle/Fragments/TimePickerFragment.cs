@@ -20,7 +20,9 @@ namespace TheChronicle.Fragments
         public static readonly string TAG = "TimePickerFragment" + typeof(TimePickerFragment).Name.ToUpper();
         public static TimePickerFragment NewInstance(Action<TimeSpan> onTimeSelected, DateTime currently)
         {
-            TimePickerFragment frag = new TimePickerFragment();
+            // Retained, so a rotation keeps the handler, which a fragment rebuilt by the system
+            // would lose.
+            TimePickerFragment frag = new TimePickerFragment { RetainInstance = true };
             frag._timeSelectedHandler = onTimeSelected;
             // currentTime is static, so the most recently created instance decides the initial
             // time for any dialog rebuilt later.
