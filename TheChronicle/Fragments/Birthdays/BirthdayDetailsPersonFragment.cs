@@ -226,9 +226,9 @@ namespace TheChronicle.Fragments.Birthdays
                 {
                     var layout = (GridLayout.LayoutParams)view.LayoutParameters;
                     // Pinning the height to the measured height keeps the header from changing
-                    // height when its sibling cells vanish. If the view has not been laid out yet,
-                    // the measured height is 0.
-                    layout.Height = view.Height;
+                    // height when its sibling cells vanish. A view not laid out yet (a saved
+                    // collapse replayed in the first OnResume) measures 0 and is left unpinned.
+                    if (view.Height > 0) layout.Height = view.Height;
                     // All four margins are set to the current top margin, so the header keeps even
                     // spacing in the collapsed state.
                     layout.SetMargins(layout.TopMargin, layout.TopMargin, layout.TopMargin, layout.TopMargin);
@@ -278,7 +278,7 @@ namespace TheChronicle.Fragments.Birthdays
                 if (!string.IsNullOrEmpty(t) && t == "table_chinese_astrology")
                 {
                     var layout = (GridLayout.LayoutParams)view.LayoutParameters;
-                    layout.Height = view.Height;
+                    if (view.Height > 0) layout.Height = view.Height;
                     layout.SetMargins(layout.TopMargin, layout.TopMargin, layout.TopMargin, layout.TopMargin);
                     int spWidth = (int)(this.Resources.DisplayMetrics.WidthPixels * .8);
                     if (!isActivedChineseAstrology)
@@ -318,7 +318,7 @@ namespace TheChronicle.Fragments.Birthdays
                 if (!string.IsNullOrEmpty(t) && t == "table_eastern_astrology")
                 {
                     var layout = (GridLayout.LayoutParams)view.LayoutParameters;
-                    layout.Height = view.Height;
+                    if (view.Height > 0) layout.Height = view.Height;
                     layout.SetMargins(layout.TopMargin, layout.TopMargin, layout.TopMargin, layout.TopMargin);
                     int spWidth = (int)(this.Resources.DisplayMetrics.WidthPixels * .8);
                     if (!isActivedEasternAstrology)
