@@ -501,7 +501,10 @@ namespace TheChronicle.Fragments
             base.OnResume();
             // Rebuilds the list on every resume from the applied settings, after OnCreateView has
             // restored them.
-            UpdateApogeesSyzygyListView(lunationType, currentYear, rangeOfYears);
+            // Near restrictYearMax the span is cut to end there and the forward arrow hidden, as
+            // ForwardInYears_Click does, so a resume or a rotation does not list past it.
+            if (currentYear + rangeOfYears > restrictYearMax) imgForwardYears.Visibility = ViewStates.Invisible;
+            UpdateApogeesSyzygyListView(lunationType, currentYear, Math.Min(rangeOfYears, Math.Max(1, restrictYearMax - currentYear)));
         }
 
         public override void OnSaveInstanceState(Bundle outState)

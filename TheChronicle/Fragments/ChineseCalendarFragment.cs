@@ -208,7 +208,10 @@ namespace TheChronicle.Fragments
 			base.OnResume();
 			// The list is rebuilt on every resume from the committed settings, not from the values
 			// staged in the settings block.
-			UpdateChinesNewYearListView(GTimeZoneOffsetType, currentYear, rangeOfYears);
+			// Near restrictYearTo the span is cut to end there and the forward arrow hidden, as
+			// ForwardInYears_Click does, so a resume or a rotation does not list past it.
+			if (currentYear + rangeOfYears > restrictYearTo) imgForwardYears.Visibility = ViewStates.Invisible;
+			UpdateChinesNewYearListView(GTimeZoneOffsetType, currentYear, Math.Min(rangeOfYears, Math.Max(1, restrictYearTo - currentYear)));
 
 		}
 

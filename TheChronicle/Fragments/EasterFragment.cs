@@ -192,7 +192,10 @@ namespace TheChronicle.Fragments
 			base.OnResume();
 			// The list is built here rather than in OnCreateView, so it is rebuilt on every return
 			// to the page.
-			UpdateEasterListView(currentYear, rangeOfYears);
+			// Near restrictYearMax the span is cut to end there and the forward arrow hidden, as
+			// ForwardInYears_Click does, so a resume or a rotation does not list past it.
+			if (currentYear + rangeOfYears > restrictYearMax) imgForwardYears.Visibility = ViewStates.Invisible;
+			UpdateEasterListView(currentYear, Math.Min(rangeOfYears, Math.Max(1, restrictYearMax - currentYear)));
 		}
 
 		public override void OnSaveInstanceState(Bundle outState)

@@ -432,7 +432,10 @@ namespace TheChronicle.Fragments
         {
             base.OnResume();
             // The list is rebuilt on every resume from the current year, type and span.
-            UpdateEclipseListView(showEclipsesType, currentYear, rangeOfYears);
+            // Near restrictYearMax the span is cut to end there and the forward arrow hidden, as
+            // ForwardInYears_Click does, so a resume or a rotation does not list past it.
+            if (currentYear + rangeOfYears > restrictYearMax) imgForwardYears.Visibility = ViewStates.Invisible;
+            UpdateEclipseListView(showEclipsesType, currentYear, Math.Min(rangeOfYears, Math.Max(1, restrictYearMax - currentYear)));
         }
 
         public override void OnSaveInstanceState(Bundle outState)

@@ -434,7 +434,10 @@ namespace TheChronicle.Fragments
 		public override void OnResume()
 		{
 			base.OnResume();
-			UpdateEquinoxesSolsticesListView(currentYear, rangeOfYears);
+			// Near restrictYearMax the span is cut to end there and the forward arrow hidden, as
+			// ForwardInYears_Click does, so a resume or a rotation does not list past it.
+			if (currentYear + rangeOfYears > restrictYearMax) imgForwardYears.Visibility = ViewStates.Invisible;
+			UpdateEquinoxesSolsticesListView(currentYear, Math.Min(rangeOfYears, Math.Max(1, restrictYearMax - currentYear)));
 		}
 
 		public override void OnSaveInstanceState(Bundle outState)

@@ -531,7 +531,10 @@ namespace TheChronicle.Fragments
 
             // Fills the list every time the screen returns to the foreground, using the current
             // year and settings.
-            UpdatePerigeesApogeesListView(showPerigeeApogeeType, currentYear, rangeOfYears, bShowExtremeEvents);
+            // Near restrictYearMax the span is cut to end there and the forward arrow hidden, as
+            // ForwardInYears_Click does, so a resume or a rotation does not list past it.
+            if (currentYear + rangeOfYears > restrictYearMax) imgForwardYears.Visibility = ViewStates.Invisible;
+            UpdatePerigeesApogeesListView(showPerigeeApogeeType, currentYear, Min(rangeOfYears, Max(1, restrictYearMax - currentYear)), bShowExtremeEvents);
         }
 
         /// <summary>

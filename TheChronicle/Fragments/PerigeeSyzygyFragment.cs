@@ -456,7 +456,10 @@ namespace TheChronicle.Fragments
             
             // The list is rebuilt on every resume from the live fields, which also covers a
             // freshly created view.
-            UpdatePerigeesSyzygyListView(lunationType, bAstronomicalCalculation, currentYear, rangeOfYears);
+            // Near restrictYearMax the span is cut to end there and the forward arrow hidden, as
+            // ForwardInYears_Click does, so a resume or a rotation does not list past it.
+            if (currentYear + rangeOfYears > restrictYearMax) imgForwardYears.Visibility = ViewStates.Invisible;
+            UpdatePerigeesSyzygyListView(lunationType, bAstronomicalCalculation, currentYear, System.Math.Min(rangeOfYears, System.Math.Max(1, restrictYearMax - currentYear)));
         }
 
 

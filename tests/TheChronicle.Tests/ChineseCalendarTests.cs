@@ -58,6 +58,8 @@ namespace TheChronicle.Tests
             screen = app.Run("tap chinese_years_title\npick mSpinner_1 9\npick mSpinner_2 0\npick mSpinner_3 0\ntap buttonOk\nwait 300\nscreen");
             Assert.Contains("chinese_years_title [TextView] \"2500\"", screen);
             Assert.DoesNotContain("chinese_years_image_right_arrow", screen);
+            // Back from a year's screen the list still ends at 2500.
+            Assert.Contains("chinese_years_title [TextView] \"2500\"", app.Run("tap listView1 1\ntap btnYearInfo\nback\nwait 300\nscreen"));
             Assert.Contains("chinese_years_image_right_arrow", app.Run(Pick2030));
 
             // The menu opens the settings: a custom zone of +08:00 (China's own) keeps the dates, a range of 5 lists six years;
